@@ -1,0 +1,8 @@
+using Bindings = UnityEngine.Bindings;
+namespace UnityEngine
+{
+    public class WheelCollider : Collider
+    {
+        public  WheelCollider() { }
+    }
+}

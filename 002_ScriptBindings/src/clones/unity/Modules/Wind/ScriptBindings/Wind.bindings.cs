@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace UnityEngine
+{
+    public class WindZone : Component
+    {
+    }
+}

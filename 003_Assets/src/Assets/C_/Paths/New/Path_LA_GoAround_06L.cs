@@ -1,0 +1,19 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Path_LA_GoAround_06L : AircraftPath
+{
+	private Transform pathPoint;
+
+	protected override void Awake()
+	{
+		Go();
+		path = "Arr_06L";
+		pathPoint = GameObject.Find(path + "/goAroundEndOfPath").transform;
+		goAroundEndOfPath = new Waypoint(pathPoint.position.x, aircraft.elevation, pathPoint.position.z, pathPoint.name);
+		waypointList = new List<Waypoint>();
+		waypointList.Add(goAroundEndOfPath);
+		aircraft.runwayUsing = "06L";
+		aircraft.runwayCrossing = "99C";
+	}
+}

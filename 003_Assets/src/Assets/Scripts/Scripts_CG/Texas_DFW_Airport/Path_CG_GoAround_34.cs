@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Path_CG_GoAround_34 : AircraftPath
+{
+    private Transform pathPoint;
+
+    protected override void Awake()
+    {
+        base.Go();
+
+        path = "Arr_34";
+
+        pathPoint = GameObject.Find($"{path}/goAroundEndOfPath").transform;
+        goAroundEndOfPath = new Waypoint(pathPoint.position.x, aircraft.elevation, pathPoint.position.z, pathPoint.name);
+
+        waypointList = new List<Waypoint>();
+        waypointList.Add(goAroundEndOfPath);
+        aircraft.runwayUsing = "99C";
+        aircraft.runwayCrossing = "99C";
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class SpinEnginesY : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        InvokeRepeating("UpdateTest", 0.03f, 0.03f);
+
+    }
+
+    void UpdateTest()
+    {
+        transform.Rotate(0f, -1500f * Time.deltaTime, 0f);
+
+    }
+}

@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class Voice4 : VoiceScript
+{
+    void Start()
+    {
+        cockpit = (AudioClip)Resources.Load("voices4/cockpit");
+        zero = (AudioClip)Resources.Load("voices4/zero");
+        one = (AudioClip)Resources.Load("voices4/one");
+        two = (AudioClip)Resources.Load("voices4/two");
+        three = (AudioClip)Resources.Load("voices4/three");
+        four = (AudioClip)Resources.Load("voices4/four");
+        five = (AudioClip)Resources.Load("voices4/five");
+        six = (AudioClip)Resources.Load("voices4/six");
+        seven = (AudioClip)Resources.Load("voices4/seven");
+        eight = (AudioClip)Resources.Load("voices4/eight");
+        nine = (AudioClip)Resources.Load("voices4/nine");
+        ten = (AudioClip)Resources.Load("voices4/ten");
+        november = (AudioClip)Resources.Load("voices4/november");
+        yankee = (AudioClip)Resources.Load("voices4/yankee");
+        starburst = (AudioClip)Resources.Load("voices4/starburst");
+        slamjet = (AudioClip)Resources.Load("voices4/slamjet");
+        bluestar = (AudioClip)Resources.Load("voices4/bluestar");
+        budget = (AudioClip)Resources.Load("voices4/budget");
+        bigjet = (AudioClip)Resources.Load("voices4/bigjet");
+        transamerica = (AudioClip)Resources.Load("voices4/transamerica");
+        pacific = (AudioClip)Resources.Load("voices4/pacific");
+        atlantic = (AudioClip)Resources.Load("voices4/atlantic");
+        prairie = (AudioClip)Resources.Load("voices4/prairie");
+        futurejet = (AudioClip)Resources.Load("voices4/future_jet");
+        buzz = (AudioClip)Resources.Load("voices4/buzz");
+        steamerflight = (AudioClip)Resources.Load("voices4/steamer_flight");
+        steelflight = (AudioClip)Resources.Load("voices4/steel_flight");
+        ironflight = (AudioClip)Resources.Load("voices4/iron_flight");
+        copperflight = (AudioClip)Resources.Load("voices4/copper_flight");
+        fireflight = (AudioClip)Resources.Load("voices4/fire_flight");
+        starvoyager = (AudioClip)Resources.Load("voices4/star_voyager");
+        cougar = (AudioClip)Resources.Load("voices4/cougar");
+        viper = (AudioClip)Resources.Load("voices4/viper");
+        voodoo = (AudioClip)Resources.Load("voices4/voodoo");
+        nightmare = (AudioClip)Resources.Load("voices4/nightmare");
+        bam = (AudioClip)Resources.Load("voices4/bam");
+        request_taxi = (AudioClip)Resources.Load("voices4/request_taxi");
+        taxiing_to = (AudioClip)Resources.Load("voices4/taxiing_to");
+        will = (AudioClip)Resources.Load("voices4/will");
+        _is = (AudioClip)Resources.Load("voices4/is");
+        hold_short = (AudioClip)Resources.Load("voices4/hold_short");
+        line_up = (AudioClip)Resources.Load("voices4/line_up");
+        right_turn = (AudioClip)Resources.Load("voices4/right_turn");
+        left_turn = (AudioClip)Resources.Load("voices4/left_turn");
+        cleared_for_takeoff = (AudioClip)Resources.Load("voices4/cleared_for_takeoff");
+        cleared_immediate_takeoff = (AudioClip)Resources.Load("voices4/cleared_immediate_takeoff");
+        cleared_to_land = (AudioClip)Resources.Load("voices4/cleared_to_land");
+        speed_up = (AudioClip)Resources.Load("voices4/speed_up");
+        slow_down = (AudioClip)Resources.Load("voices4/slow_down");
+        going_around = (AudioClip)Resources.Load("voices4/going_around");
+        hold_overhead = (AudioClip)Resources.Load("voices4/hold_overhead");
+        will_land = (AudioClip)Resources.Load("voices4/will_land");
+        cross = (AudioClip)Resources.Load("voices4/cross");
+        runway = (AudioClip)Resources.Load("voices4/runway");
+        left = (AudioClip)Resources.Load("voices4/left");
+        right = (AudioClip)Resources.Load("voices4/right");
+        center = (AudioClip)Resources.Load("voices4/center");
+        ready_for_departure = (AudioClip)Resources.Load("voices4/ready_for_departure");
+        engine_failure = (AudioClip)Resources.Load("voices4/engine_failure");
+        hydraulic_failure = (AudioClip)Resources.Load("voices4/hydraulic_failure");
+        losing_control = (AudioClip)Resources.Load("voices4/losing_control");
+        birdstrike = (AudioClip)Resources.Load("voices4/birdstrike");
+        medical_emergency = (AudioClip)Resources.Load("voices4/medical_emergency");
+        engine_fire = (AudioClip)Resources.Load("voices4/engine_fire");
+        fire_on_board = (AudioClip)Resources.Load("voices4/fire_on_board");
+        returning_to_land = (AudioClip)Resources.Load("voices4/returning_to_land");
+        terrorist_hijack = (AudioClip)Resources.Load("voices4/terrorist_hijack");
+        roger = (AudioClip)Resources.Load("voices4/roger");
+        expedite_off = (AudioClip)Resources.Load("voices4/expedite_off");
+        abort_takeoff = (AudioClip)Resources.Load("voices4/abort_takeoff");
+        thank_you = (AudioClip)Resources.Load("voices4/thank_you");
+        on_the_pushback = (AudioClip)Resources.Load("voices4/on_the_pushback");
+    }
+}

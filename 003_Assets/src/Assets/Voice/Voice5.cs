@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class Voice5 : VoiceScript
+{
+    void Start()
+    {
+        cockpit = (AudioClip)Resources.Load("voices5/cockpit");
+        zero = (AudioClip)Resources.Load("voices5/zero");
+        one = (AudioClip)Resources.Load("voices5/one");
+        two = (AudioClip)Resources.Load("voices5/two");
+        three = (AudioClip)Resources.Load("voices5/three");
+        four = (AudioClip)Resources.Load("voices5/four");
+        five = (AudioClip)Resources.Load("voices5/five");
+        six = (AudioClip)Resources.Load("voices5/six");
+        seven = (AudioClip)Resources.Load("voices5/seven");
+        eight = (AudioClip)Resources.Load("voices5/eight");
+        nine = (AudioClip)Resources.Load("voices5/nine");
+        ten = (AudioClip)Resources.Load("voices5/ten");
+        november = (AudioClip)Resources.Load("voices5/november");
+        yankee = (AudioClip)Resources.Load("voices5/yankee");
+        starburst = (AudioClip)Resources.Load("voices5/starburst");
+        slamjet = (AudioClip)Resources.Load("voices5/slamjet");
+        bluestar = (AudioClip)Resources.Load("voices5/bluestar");
+        budget = (AudioClip)Resources.Load("voices5/budget");
+        bigjet = (AudioClip)Resources.Load("voices5/bigjet");
+        transamerica = (AudioClip)Resources.Load("voices5/transamerica");
+        pacific = (AudioClip)Resources.Load("voices5/pacific");
+        atlantic = (AudioClip)Resources.Load("voices5/atlantic");
+        prairie = (AudioClip)Resources.Load("voices5/prairie");
+        futurejet = (AudioClip)Resources.Load("voices5/future_jet");
+        buzz = (AudioClip)Resources.Load("voices5/buzz");
+        steamerflight = (AudioClip)Resources.Load("voices5/steamer_flight");
+        steelflight = (AudioClip)Resources.Load("voices5/steel_flight");
+        ironflight = (AudioClip)Resources.Load("voices5/iron_flight");
+        copperflight = (AudioClip)Resources.Load("voices5/copper_flight");
+        fireflight = (AudioClip)Resources.Load("voices5/fire_flight");
+        starvoyager = (AudioClip)Resources.Load("voices5/star_voyager");
+        cougar = (AudioClip)Resources.Load("voices5/cougar");
+        viper = (AudioClip)Resources.Load("voices5/viper");
+        voodoo = (AudioClip)Resources.Load("voices5/voodoo");
+        nightmare = (AudioClip)Resources.Load("voices5/nightmare");
+        bam = (AudioClip)Resources.Load("voices5/bam");
+        request_taxi = (AudioClip)Resources.Load("voices5/request_taxi");
+        taxiing_to = (AudioClip)Resources.Load("voices5/taxiing_to");
+        will = (AudioClip)Resources.Load("voices5/will");
+        _is = (AudioClip)Resources.Load("voices5/is");
+        hold_short = (AudioClip)Resources.Load("voices5/hold_short");
+        line_up = (AudioClip)Resources.Load("voices5/line_up");
+        right_turn = (AudioClip)Resources.Load("voices5/right_turn");
+        left_turn = (AudioClip)Resources.Load("voices5/left_turn");
+        cleared_for_takeoff = (AudioClip)Resources.Load("voices5/cleared_for_takeoff");
+        cleared_immediate_takeoff = (AudioClip)Resources.Load("voices5/cleared_immediate_takeoff");
+        cleared_to_land = (AudioClip)Resources.Load("voices5/cleared_to_land");
+        speed_up = (AudioClip)Resources.Load("voices5/speed_up");
+        slow_down = (AudioClip)Resources.Load("voices5/slow_down");
+        going_around = (AudioClip)Resources.Load("voices5/going_around");
+        hold_overhead = (AudioClip)Resources.Load("voices5/hold_overhead");
+        will_land = (AudioClip)Resources.Load("voices5/will_land");
+        cross = (AudioClip)Resources.Load("voices5/cross");
+        runway = (AudioClip)Resources.Load("voices5/runway");
+        left = (AudioClip)Resources.Load("voices5/left");
+        right = (AudioClip)Resources.Load("voices5/right");
+        center = (AudioClip)Resources.Load("voices5/center");
+        ready_for_departure = (AudioClip)Resources.Load("voices5/ready_for_departure");
+        engine_failure = (AudioClip)Resources.Load("voices5/engine_failure");
+        hydraulic_failure = (AudioClip)Resources.Load("voices5/hydraulic_failure");
+        losing_control = (AudioClip)Resources.Load("voices5/losing_control");
+        birdstrike = (AudioClip)Resources.Load("voices5/birdstrike");
+        medical_emergency = (AudioClip)Resources.Load("voices5/medical_emergency");
+        engine_fire = (AudioClip)Resources.Load("voices5/engine_fire");
+        fire_on_board = (AudioClip)Resources.Load("voices5/fire_on_board");
+        returning_to_land = (AudioClip)Resources.Load("voices5/returning_to_land");
+        terrorist_hijack = (AudioClip)Resources.Load("voices5/terrorist_hijack");
+        roger = (AudioClip)Resources.Load("voices5/roger");
+        expedite_off = (AudioClip)Resources.Load("voices5/expedite_off");
+        abort_takeoff = (AudioClip)Resources.Load("voices5/abort_takeoff");
+        thank_you = (AudioClip)Resources.Load("voices5/thank_you");
+        on_the_pushback = (AudioClip)Resources.Load("voices5/on_the_pushback");
+    }
+}

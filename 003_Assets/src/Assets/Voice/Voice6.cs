@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class Voice6 : VoiceScript
+{
+    void Start()
+    {
+        cockpit = (AudioClip)Resources.Load("voices6/cockpit");
+        zero = (AudioClip)Resources.Load("voices6/zero");
+        one = (AudioClip)Resources.Load("voices6/one");
+        two = (AudioClip)Resources.Load("voices6/two");
+        three = (AudioClip)Resources.Load("voices6/three");
+        four = (AudioClip)Resources.Load("voices6/four");
+        five = (AudioClip)Resources.Load("voices6/five");
+        six = (AudioClip)Resources.Load("voices6/six");
+        seven = (AudioClip)Resources.Load("voices6/seven");
+        eight = (AudioClip)Resources.Load("voices6/eight");
+        nine = (AudioClip)Resources.Load("voices6/nine");
+        ten = (AudioClip)Resources.Load("voices6/ten");
+        november = (AudioClip)Resources.Load("voices6/november");
+        yankee = (AudioClip)Resources.Load("voices6/yankee");
+        starburst = (AudioClip)Resources.Load("voices6/starburst");
+        slamjet = (AudioClip)Resources.Load("voices6/slamjet");
+        bluestar = (AudioClip)Resources.Load("voices6/bluestar");
+        budget = (AudioClip)Resources.Load("voices6/budget");
+        bigjet = (AudioClip)Resources.Load("voices6/bigjet");
+        transamerica = (AudioClip)Resources.Load("voices6/transamerica");
+        pacific = (AudioClip)Resources.Load("voices6/pacific");
+        atlantic = (AudioClip)Resources.Load("voices6/atlantic");
+        prairie = (AudioClip)Resources.Load("voices6/prairie");
+        futurejet = (AudioClip)Resources.Load("voices6/future_jet");
+        buzz = (AudioClip)Resources.Load("voices6/buzz");
+        steamerflight = (AudioClip)Resources.Load("voices6/steamer_flight");
+        steelflight = (AudioClip)Resources.Load("voices6/steel_flight");
+        ironflight = (AudioClip)Resources.Load("voices6/iron_flight");
+        copperflight = (AudioClip)Resources.Load("voices6/copper_flight");
+        fireflight = (AudioClip)Resources.Load("voices6/fire_flight");
+        starvoyager = (AudioClip)Resources.Load("voices6/star_voyager");
+        cougar = (AudioClip)Resources.Load("voices6/cougar");
+        viper = (AudioClip)Resources.Load("voices6/viper");
+        voodoo = (AudioClip)Resources.Load("voices6/voodoo");
+        nightmare = (AudioClip)Resources.Load("voices6/nightmare");
+        bam = (AudioClip)Resources.Load("voices6/bam");
+        request_taxi = (AudioClip)Resources.Load("voices6/request_taxi");
+        taxiing_to = (AudioClip)Resources.Load("voices6/taxiing_to");
+        will = (AudioClip)Resources.Load("voices6/will");
+        _is = (AudioClip)Resources.Load("voices6/is");
+        hold_short = (AudioClip)Resources.Load("voices6/hold_short");
+        line_up = (AudioClip)Resources.Load("voices6/line_up");
+        right_turn = (AudioClip)Resources.Load("voices6/right_turn");
+        left_turn = (AudioClip)Resources.Load("voices6/left_turn");
+        cleared_for_takeoff = (AudioClip)Resources.Load("voices6/cleared_for_takeoff");
+        cleared_immediate_takeoff = (AudioClip)Resources.Load("voices6/cleared_immediate_takeoff");
+        cleared_to_land = (AudioClip)Resources.Load("voices6/cleared_to_land");
+        speed_up = (AudioClip)Resources.Load("voices6/speed_up");
+        slow_down = (AudioClip)Resources.Load("voices6/slow_down");
+        going_around = (AudioClip)Resources.Load("voices6/going_around");
+        hold_overhead = (AudioClip)Resources.Load("voices6/hold_overhead");
+        will_land = (AudioClip)Resources.Load("voices6/will_land");
+        cross = (AudioClip)Resources.Load("voices6/cross");
+        runway = (AudioClip)Resources.Load("voices6/runway");
+        left = (AudioClip)Resources.Load("voices6/left");
+        right = (AudioClip)Resources.Load("voices6/right");
+        center = (AudioClip)Resources.Load("voices6/center");
+        ready_for_departure = (AudioClip)Resources.Load("voices6/ready_for_departure");
+        engine_failure = (AudioClip)Resources.Load("voices6/engine_failure");
+        hydraulic_failure = (AudioClip)Resources.Load("voices6/hydraulic_failure");
+        losing_control = (AudioClip)Resources.Load("voices6/losing_control");
+        birdstrike = (AudioClip)Resources.Load("voices6/birdstrike");
+        medical_emergency = (AudioClip)Resources.Load("voices6/medical_emergency");
+        engine_fire = (AudioClip)Resources.Load("voices6/engine_fire");
+        fire_on_board = (AudioClip)Resources.Load("voices6/fire_on_board");
+        returning_to_land = (AudioClip)Resources.Load("voices6/returning_to_land");
+        terrorist_hijack = (AudioClip)Resources.Load("voices6/terrorist_hijack");
+        roger = (AudioClip)Resources.Load("voices6/roger");
+        expedite_off = (AudioClip)Resources.Load("voices6/expedite_off");
+        abort_takeoff = (AudioClip)Resources.Load("voices6/abort_takeoff");
+        thank_you = (AudioClip)Resources.Load("voices6/thank_you");
+        on_the_pushback = (AudioClip)Resources.Load("voices6/on_the_pushback");
+    }
+}

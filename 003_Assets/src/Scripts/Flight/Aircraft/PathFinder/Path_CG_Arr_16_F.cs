@@ -1,0 +1,119 @@
+using UnityEngine;
+
+public class Path_CG_Arr_16_F : AircraftPath
+{
+    private Transform pathPoint;
+
+    protected override void Awake()
+    {
+        base.Go();
+        this.runwayAlignment = 180f;
+        this.path = "Arr_16_F";
+        this.pathPoint = GameObject.Find(this.path + "/ld").transform;
+        this.ld = new Waypoint(this.pathPoint.position.x, this.pathPoint.position.y, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/lb").transform;
+        this.lb = new Waypoint(this.pathPoint.position.x, this.pathPoint.position.y, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/finalLb").transform;
+        this.finalLb = new Waypoint(this.pathPoint.position.x, this.pathPoint.position.y, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/rd").transform;
+        this.rd = new Waypoint(this.pathPoint.position.x, this.pathPoint.position.y, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/rb").transform;
+        this.rb = new Waypoint(this.pathPoint.position.x, this.pathPoint.position.y, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/finalRb").transform;
+        this.finalRb = new Waypoint(this.pathPoint.position.x, this.pathPoint.position.y, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/final").transform;
+        this.final = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/final2").transform;
+        this.final2 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/final3").transform;
+        this.final3 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/threshold").transform;
+        this.threshold = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/delayDeceleration").transform;
+        this.delayDeceleration = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/decelerateForExit").transform;
+        this.decelerateForExit = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/exit").transform;
+        this.exit = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/turn1").transform;
+        this.turn1 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/turn2").transform;
+        this.turn2 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/turn3").transform;
+        this.turn3 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/parkingQueue").transform;
+        this.parkingQueue = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/gateAlign6").transform;
+        this.gateAlign6 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/gateAlign7").transform;
+        this.gateAlign7 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/gateAlign8").transform;
+        this.gateAlign8 = new Waypoint(this.pathPoint.position.x, this.aircraft.elevation, this.pathPoint.position.z, this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/gateStop6").transform;
+        this.gateStop6 = new Waypoint(AdjustPositionByAngle.adjustGateStopX(this.pathPoint.position.x, this.aircraft.aircraftType, 90f), this.aircraft.elevation, AdjustPositionByAngle.adjustGateStopZ(this.pathPoint.position.z, this.aircraft.aircraftType, 90f), this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/gateStop7").transform;
+        this.gateStop7 = new Waypoint(AdjustPositionByAngle.adjustGateStopX(this.pathPoint.position.x, this.aircraft.aircraftType, 90f), this.aircraft.elevation, AdjustPositionByAngle.adjustGateStopZ(this.pathPoint.position.z, this.aircraft.aircraftType, 90f), this.pathPoint.name);
+        this.pathPoint = GameObject.Find(this.path + "/gateStop8").transform;
+        this.gateStop8 = new Waypoint(AdjustPositionByAngle.adjustGateStopX(this.pathPoint.position.x, this.aircraft.aircraftType, 90f), this.aircraft.elevation, AdjustPositionByAngle.adjustGateStopZ(this.pathPoint.position.z, this.aircraft.aircraftType, 90f), this.pathPoint.name);
+        this.waypointList = new System.Collections.Generic.List<Waypoint>();
+        this.addNearestCircuitPointsToList();
+        this.checkForCone();
+        Waypoint[] pointArray = new Waypoint[11]
+        {
+      this.final,
+      this.final2,
+      this.final3,
+      this.threshold,
+      this.delayDeceleration,
+      this.decelerateForExit,
+      this.exit,
+      this.turn1,
+      this.turn2,
+      this.turn3,
+      this.parkingQueue
+        };
+        this.waypointList.AddRange((System.Collections.Generic.IEnumerable<Waypoint>)pointArray);
+        this.aircraft.elevation = 0.0f;
+        this.aircraft.apron = 2;
+        this.aircraft.runwayUsing = "15";
+        this.aircraft.runwayCrossing = "99C";
+    }
+
+    protected override void Update() => base.Update();
+
+    public override void addGateWaypoints()
+    {
+        switch (this.aircraft.gate)
+        {
+            case 6:
+                this.waypointList.Add(this.gateAlign6);
+                this.waypointList.Add(this.gateStop6);
+                break;
+            case 7:
+                this.waypointList.Add(this.gateAlign7);
+                this.waypointList.Add(this.gateStop7);
+                break;
+            case 8:
+                this.waypointList.Add(this.gateAlign8);
+                this.waypointList.Add(this.gateStop8);
+                break;
+        }
+    }
+
+    public override void checkForCone()
+    {
+        this.aircraft.flightPhase = FlightPhase.downWind;
+        if ((double)this.directPoint(this.final) > 120.0 && (double)this.directPoint(this.final) < 240.0)
+        {
+            this.waypointList.RemoveAt(0);
+            this.waypointList.RemoveAt(0);
+            this.aircraft.flightPhase = FlightPhase.baseLeg;
+        }
+        else if ((double)this.directPoint(this.final) > 80.0 && (double)this.directPoint(this.final) < 280.0)
+        {
+            this.waypointList.RemoveAt(0);
+            this.aircraft.flightPhase = FlightPhase.baseLeg;
+        }
+        this.aircraft.changingRunways = false;
+    }
+}
