@@ -23,7 +23,7 @@ public class CameraScript : MonoBehaviour
 	{
 		cam = transform.GetComponent<Camera>();
 		main = GameObject.Find("main").GetComponent<Main>();
-		if (GameManager.swipeDirection == GameManager.SwipeDirection.Screen)
+		if (GameManager.swipeDirection == SwipeDirection.normal)
 		{
 			rotationValue = 1f;
 		}
@@ -43,7 +43,7 @@ public class CameraScript : MonoBehaviour
 
 	public void resetSwipeDirection()
 	{
-		if (GameManager.swipeDirection == GameManager.SwipeDirection.Screen)
+		if (GameManager.swipeDirection == SwipeDirection.normal)
 		{
 			rotationValue = 1f;
 		}

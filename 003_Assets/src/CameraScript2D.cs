@@ -27,7 +27,7 @@ public class CameraScript2D : MonoBehaviour
 	{
 		cam = transform.GetComponent<Camera>();
 		main = GameObject.Find("main").GetComponent<Main>();
-		if (GameManager.swipeDirection == GameManager.SwipeDirection.Screen)
+		if (GameManager.swipeDirection == SwipeDirection.normal)
 		{
 			rotationValue = 1f;
 		}
@@ -48,7 +48,7 @@ public class CameraScript2D : MonoBehaviour
 
 	public void resetSwipeDirection()
 	{
-		if (GameManager.swipeDirection == GameManager.SwipeDirection.Screen)
+		if (GameManager.swipeDirection == SwipeDirection.normal)
 		{
 			rotationValue = 1f;
 		}

@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class Voice2 : VoiceScript
+{
+    void Start()
+    {
+        cockpit = (AudioClip)Resources.Load("voices2/cockpit");
+        zero = (AudioClip)Resources.Load("voices2/zero");
+        one = (AudioClip)Resources.Load("voices2/one");
+        two = (AudioClip)Resources.Load("voices2/two");
+        three = (AudioClip)Resources.Load("voices2/three");
+        four = (AudioClip)Resources.Load("voices2/four");
+        five = (AudioClip)Resources.Load("voices2/five");
+        six = (AudioClip)Resources.Load("voices2/six");
+        seven = (AudioClip)Resources.Load("voices2/seven");
+        eight = (AudioClip)Resources.Load("voices2/eight");
+        nine = (AudioClip)Resources.Load("voices2/nine");
+        ten = (AudioClip)Resources.Load("voices2/ten");
+        november = (AudioClip)Resources.Load("voices2/november");
+        yankee = (AudioClip)Resources.Load("voices2/yankee");
+        starburst = (AudioClip)Resources.Load("voices2/starburst");
+        slamjet = (AudioClip)Resources.Load("voices2/slamjet");
+        bluestar = (AudioClip)Resources.Load("voices2/bluestar");
+        budget = (AudioClip)Resources.Load("voices2/budget");
+        bigjet = (AudioClip)Resources.Load("voices2/bigjet");
+        transamerica = (AudioClip)Resources.Load("voices2/transamerica");
+        pacific = (AudioClip)Resources.Load("voices2/pacific");
+        atlantic = (AudioClip)Resources.Load("voices2/atlantic");
+        prairie = (AudioClip)Resources.Load("voices2/prairie");
+        futurejet = (AudioClip)Resources.Load("voices2/future_jet");
+        buzz = (AudioClip)Resources.Load("voices2/buzz");
+        steamerflight = (AudioClip)Resources.Load("voices2/steamer_flight");
+        steelflight = (AudioClip)Resources.Load("voices2/steel_flight");
+        ironflight = (AudioClip)Resources.Load("voices2/iron_flight");
+        copperflight = (AudioClip)Resources.Load("voices2/copper_flight");
+        fireflight = (AudioClip)Resources.Load("voices2/fire_flight");
+        starvoyager = (AudioClip)Resources.Load("voices2/star_voyager");
+        cougar = (AudioClip)Resources.Load("voices2/cougar");
+        viper = (AudioClip)Resources.Load("voices2/viper");
+        voodoo = (AudioClip)Resources.Load("voices2/voodoo");
+        nightmare = (AudioClip)Resources.Load("voices2/nightmare");
+        bam = (AudioClip)Resources.Load("voices2/bam");
+        request_taxi = (AudioClip)Resources.Load("voices2/request_taxi");
+        taxiing_to = (AudioClip)Resources.Load("voices2/taxiing_to");
+        will = (AudioClip)Resources.Load("voices2/will");
+        _is = (AudioClip)Resources.Load("voices2/is");
+        hold_short = (AudioClip)Resources.Load("voices2/hold_short");
+        line_up = (AudioClip)Resources.Load("voices2/line_up");
+        right_turn = (AudioClip)Resources.Load("voices2/right_turn");
+        left_turn = (AudioClip)Resources.Load("voices2/left_turn");
+        cleared_for_takeoff = (AudioClip)Resources.Load("voices2/cleared_for_takeoff");
+        cleared_immediate_takeoff = (AudioClip)Resources.Load("voices2/cleared_immediate_takeoff");
+        cleared_to_land = (AudioClip)Resources.Load("voices2/cleared_to_land");
+        speed_up = (AudioClip)Resources.Load("voices2/speed_up");
+        slow_down = (AudioClip)Resources.Load("voices2/slow_down");
+        going_around = (AudioClip)Resources.Load("voices2/going_around");
+        hold_overhead = (AudioClip)Resources.Load("voices2/hold_overhead");
+        will_land = (AudioClip)Resources.Load("voices2/will_land");
+        cross = (AudioClip)Resources.Load("voices2/cross");
+        runway = (AudioClip)Resources.Load("voices2/runway");
+        left = (AudioClip)Resources.Load("voices2/left");
+        right = (AudioClip)Resources.Load("voices2/right");
+        center = (AudioClip)Resources.Load("voices2/center");
+        ready_for_departure = (AudioClip)Resources.Load("voices2/ready_for_departure");
+        engine_failure = (AudioClip)Resources.Load("voices2/engine_failure");
+        hydraulic_failure = (AudioClip)Resources.Load("voices2/hydraulic_failure");
+        losing_control = (AudioClip)Resources.Load("voices2/losing_control");
+        birdstrike = (AudioClip)Resources.Load("voices2/birdstrike");
+        medical_emergency = (AudioClip)Resources.Load("voices2/medical_emergency");
+        engine_fire = (AudioClip)Resources.Load("voices2/engine_fire");
+        fire_on_board = (AudioClip)Resources.Load("voices2/fire_on_board");
+        returning_to_land = (AudioClip)Resources.Load("voices2/returning_to_land");
+        terrorist_hijack = (AudioClip)Resources.Load("voices2/terrorist_hijack");
+        roger = (AudioClip)Resources.Load("voices2/roger");
+        expedite_off = (AudioClip)Resources.Load("voices2/expedite_off");
+        abort_takeoff = (AudioClip)Resources.Load("voices2/abort_takeoff");
+        thank_you = (AudioClip)Resources.Load("voices2/thank_you");
+        on_the_pushback = (AudioClip)Resources.Load("voices2/on_the_pushback");
+    }
+}

@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class Voice3 : VoiceScript
+{
+    void Start()
+    {
+        cockpit = (AudioClip)Resources.Load("voices3/cockpit");
+        zero = (AudioClip)Resources.Load("voices3/zero");
+        one = (AudioClip)Resources.Load("voices3/one");
+        two = (AudioClip)Resources.Load("voices3/two");
+        three = (AudioClip)Resources.Load("voices3/three");
+        four = (AudioClip)Resources.Load("voices3/four");
+        five = (AudioClip)Resources.Load("voices3/five");
+        six = (AudioClip)Resources.Load("voices3/six");
+        seven = (AudioClip)Resources.Load("voices3/seven");
+        eight = (AudioClip)Resources.Load("voices3/eight");
+        nine = (AudioClip)Resources.Load("voices3/nine");
+        ten = (AudioClip)Resources.Load("voices3/ten");
+        november = (AudioClip)Resources.Load("voices3/november");
+        yankee = (AudioClip)Resources.Load("voices3/yankee");
+        starburst = (AudioClip)Resources.Load("voices3/starburst");
+        slamjet = (AudioClip)Resources.Load("voices3/slamjet");
+        bluestar = (AudioClip)Resources.Load("voices3/bluestar");
+        budget = (AudioClip)Resources.Load("voices3/budget");
+        bigjet = (AudioClip)Resources.Load("voices3/bigjet");
+        transamerica = (AudioClip)Resources.Load("voices3/transamerica");
+        pacific = (AudioClip)Resources.Load("voices3/pacific");
+        atlantic = (AudioClip)Resources.Load("voices3/atlantic");
+        prairie = (AudioClip)Resources.Load("voices3/prairie");
+        futurejet = (AudioClip)Resources.Load("voices3/future_jet");
+        buzz = (AudioClip)Resources.Load("voices3/buzz");
+        steamerflight = (AudioClip)Resources.Load("voices3/steamer_flight");
+        steelflight = (AudioClip)Resources.Load("voices3/steel_flight");
+        ironflight = (AudioClip)Resources.Load("voices3/iron_flight");
+        copperflight = (AudioClip)Resources.Load("voices3/copper_flight");
+        fireflight = (AudioClip)Resources.Load("voices3/fire_flight");
+        starvoyager = (AudioClip)Resources.Load("voices3/star_voyager");
+        cougar = (AudioClip)Resources.Load("voices3/cougar");
+        viper = (AudioClip)Resources.Load("voices3/viper");
+        voodoo = (AudioClip)Resources.Load("voices3/voodoo");
+        nightmare = (AudioClip)Resources.Load("voices3/nightmare");
+        bam = (AudioClip)Resources.Load("voices3/bam");
+        request_taxi = (AudioClip)Resources.Load("voices3/request_taxi");
+        taxiing_to = (AudioClip)Resources.Load("voices3/taxiing_to");
+        will = (AudioClip)Resources.Load("voices3/will");
+        _is = (AudioClip)Resources.Load("voices3/is");
+        hold_short = (AudioClip)Resources.Load("voices3/hold_short");
+        line_up = (AudioClip)Resources.Load("voices3/line_up");
+        right_turn = (AudioClip)Resources.Load("voices3/right_turn");
+        left_turn = (AudioClip)Resources.Load("voices3/left_turn");
+        cleared_for_takeoff = (AudioClip)Resources.Load("voices3/cleared_for_takeoff");
+        cleared_immediate_takeoff = (AudioClip)Resources.Load("voices3/cleared_immediate_takeoff");
+        cleared_to_land = (AudioClip)Resources.Load("voices3/cleared_to_land");
+        speed_up = (AudioClip)Resources.Load("voices3/speed_up");
+        slow_down = (AudioClip)Resources.Load("voices3/slow_down");
+        going_around = (AudioClip)Resources.Load("voices3/going_around");
+        hold_overhead = (AudioClip)Resources.Load("voices3/hold_overhead");
+        will_land = (AudioClip)Resources.Load("voices3/will_land");
+        cross = (AudioClip)Resources.Load("voices3/cross");
+        runway = (AudioClip)Resources.Load("voices3/runway");
+        left = (AudioClip)Resources.Load("voices3/left");
+        right = (AudioClip)Resources.Load("voices3/right");
+        center = (AudioClip)Resources.Load("voices3/center");
+        ready_for_departure = (AudioClip)Resources.Load("voices3/ready_for_departure");
+        engine_failure = (AudioClip)Resources.Load("voices3/engine_failure");
+        hydraulic_failure = (AudioClip)Resources.Load("voices3/hydraulic_failure");
+        losing_control = (AudioClip)Resources.Load("voices3/losing_control");
+        birdstrike = (AudioClip)Resources.Load("voices3/birdstrike");
+        medical_emergency = (AudioClip)Resources.Load("voices3/medical_emergency");
+        engine_fire = (AudioClip)Resources.Load("voices3/engine_fire");
+        fire_on_board = (AudioClip)Resources.Load("voices3/fire_on_board");
+        returning_to_land = (AudioClip)Resources.Load("voices3/returning_to_land");
+        terrorist_hijack = (AudioClip)Resources.Load("voices3/terrorist_hijack");
+        roger = (AudioClip)Resources.Load("voices3/roger");
+        expedite_off = (AudioClip)Resources.Load("voices3/expedite_off");
+        abort_takeoff = (AudioClip)Resources.Load("voices3/abort_takeoff");
+        thank_you = (AudioClip)Resources.Load("voices3/thank_you");
+        on_the_pushback = (AudioClip)Resources.Load("voices3/on_the_pushback");
+    }
+}

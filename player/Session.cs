@@ -1,0 +1,207 @@
+// The player's commands, one per line (typed or piped), and the printout of what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+
+namespace Player
+{
+    public class Session
+    {
+        public const float FrameTime = 1f / 30f;
+        public const string Help = @"commands:
+  wait <seconds>              let time pass
+  frames <n>                  run n frames
+  key <name>                  press and release a key: a..z, return, enter, escape, up, down, left, right, ""left shift""
+  hold <name> <seconds>       hold a key down for a while
+  click <x> <y>               left click at a screen point (pixels, 0 0 = bottom left)
+  rclick <x> <y>              right click at a screen point
+  press <path>                press a button by its object path (its onClick runs)
+  call <path> <method> [arg]  call a method of a component on that object, as a button, slider or toggle wired to it would
+  set <path> <value>          set a slider's value, a toggle (on/off) or an input field's text
+  screen                      print what the screen shows
+  quit                        leave the game
+paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""Canvas/Pattern A""";
+
+        readonly TextWriter output;
+        string shownScene;
+
+        public Session(TextWriter output)
+        {
+            this.output = output;
+            Debug.output = output.WriteLine;
+        }
+
+        public string Scene => SceneManager.GetActiveScene().name;
+
+        public void Start()
+        {
+            Scenes.Menus.Register();
+            Runtime.LoadNow("Intro");
+            Frames(1);
+        }
+
+        public void Frames(int n)
+        {
+            for (int i = 0; i < n && !Application.quitRequested; i++)
+            {
+                Runtime.Step(FrameTime);
+                if (Scene == shownScene) continue;
+                output.WriteLine("-- scene " + (shownScene = Scene) + " --");
+                if (i == n - 1) n++; // a new scene starts its scripts on the frame after it loads
+            }
+        }
+
+        public void Wait(float seconds) => Frames(Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime)));
+
+        /// Runs one command line; false once the game is to end.
+        public bool Run(string line)
+        {
+            List<string> a = Tokens(line);
+            if (a.Count == 0) return true;
+            try
+            {
+                switch (a[0])
+                {
+                    case "help": output.WriteLine(Help); break;
+                    case "wait": Wait(Number(a[1])); break;
+                    case "frames": Frames((int)Number(a[1])); break;
+                    case "key":
+                        Input.SetKey(a[1], true); Frames(1);
+                        Input.SetKey(a[1], false); Frames(1);
+                        break;
+                    case "hold":
+                        Input.SetKey(a[1], true); Wait(Number(a[2]));
+                        Input.SetKey(a[1], false); Frames(1);
+                        break;
+                    case "click": Click(0, Number(a[1]), Number(a[2])); break;
+                    case "rclick": Click(1, Number(a[1]), Number(a[2])); break;
+                    case "press": Press(a[1]); Frames(1); break;
+                    case "call": Call(a[1], a[2], a.Count > 3 ? a[3] : null); Frames(1); break;
+                    case "set": Set(a[1], a[2]); Frames(1); break;
+                    case "screen": output.Write(Screen()); break;
+                    case "quit": Application.Quit(); return false;
+                    default: output.WriteLine("unknown command '" + a[0] + "' (try help)"); break;
+                }
+            }
+            catch (Exception e) when (e is ArgumentException || e is InvalidOperationException || e is FormatException || e is ArgumentOutOfRangeException)
+            {
+                output.WriteLine("! " + e.Message);
+            }
+            return !Application.quitRequested;
+        }
+
+        static List<string> Tokens(string line)
+        {
+            var tokens = new List<string>();
+            var sb = new StringBuilder();
+            bool quoted = false, any = false;
+            foreach (char c in line.Trim())
+            {
+                if (c == '"') { quoted = !quoted; any = true; continue; }
+                if (char.IsWhiteSpace(c) && !quoted)
+                {
+                    if (any) tokens.Add(sb.ToString());
+                    sb.Clear(); any = false;
+                    continue;
+                }
+                sb.Append(c); any = true;
+            }
+            if (any) tokens.Add(sb.ToString());
+            return tokens;
+        }
+
+        static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+        void Click(int button, float x, float y)
+        {
+            Input.mousePosition = new Vector3(x, y, 0);
+            Input.SetMouseButton(button, true); Frames(1);
+            Input.SetMouseButton(button, false); Frames(1);
+        }
+
+        static GameObject Find(string path) =>
+            GameObject.Find(path) ?? throw new ArgumentException("no active object at " + path);
+
+        public void Press(string path)
+        {
+            Button b = Find(path).GetComponent<Button>() ?? throw new ArgumentException(path + " is not a button");
+            if (!b.interactable) throw new InvalidOperationException(path + " is not interactable");
+            b.onClick.Invoke();
+        }
+
+        public void Call(string path, string method, string arg)
+        {
+            foreach (Component c in Find(path).GetComponents<Component>())
+            {
+                MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length == (arg == null ? 0 : 1));
+                if (m == null) continue;
+                object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
+                try { m.Invoke(c, args); }
+                catch (TargetInvocationException e) { Runtime.Report(e.InnerException); }
+                return;
+            }
+            throw new ArgumentException("no component at " + path + " has a public method " + method);
+        }
+
+        public void Set(string path, string value)
+        {
+            GameObject go = Find(path);
+            if (go.GetComponent<Slider>() is Slider s) s.value = Number(value);
+            else if (go.GetComponent<Toggle>() is Toggle t) t.isOn = value == "on" || value == "true" || value == "1";
+            else if (go.GetComponent<InputField>() is InputField f) f.text = value;
+            else throw new ArgumentException(path + " is not a slider, toggle or input field");
+        }
+
+        // ---------- the screen ----------
+        public string Screen()
+        {
+            var sb = new StringBuilder("[" + Scene + "]\n");
+            foreach (GameObject root in Runtime.Roots())
+                if (root.GetComponent<Canvas>() != null) Describe(root, "", sb);
+            return sb.ToString();
+        }
+
+        static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
+
+        /// On screen: active and, for UI, inside the screen (panels are hidden by moving them off it).
+        public static bool Shown(GameObject go)
+        {
+            if (!go.activeInHierarchy) return false;
+            if (!(go.transform is RectTransform rt) || go.GetComponent<Canvas>() != null) return true;
+            Rect r = UIGeometry.ScreenRect(rt);
+            return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height;
+        }
+
+        static void Describe(GameObject go, string indent, StringBuilder sb)
+        {
+            if (!Shown(go)) return;
+            string path = PathOf(go);
+            if (go.GetComponent<Button>() is Button b)
+            {
+                string label = string.Join(" ", go.GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t != ""));
+                sb.Append("button ").Append(path).Append(label == "" ? "" : " \"" + label + "\"").Append(b.interactable ? "" : " (disabled)")
+                    .Append(go.GetComponent<Image>() is Image i && i.color.a < 0.5f ? " (faded)" : "").Append('\n');
+                return;
+            }
+            if (go.GetComponent<Slider>() is Slider s) sb.Append("slider ").Append(path).Append(" = ").Append(s.value.ToString(CultureInfo.InvariantCulture)).Append('\n');
+            else if (go.GetComponent<Toggle>() is Toggle t) sb.Append("toggle ").Append(path).Append(t.isOn ? " on" : " off").Append('\n');
+            else if (go.GetComponent<InputField>() is InputField f)
+            {
+                string hint = f.text == "" ? go.transform.Find("Placeholder")?.GetComponent<Text>()?.text : null;
+                sb.Append("input ").Append(path).Append(" \"").Append(f.text).Append('"').Append(string.IsNullOrEmpty(hint) ? "" : " (" + hint + ")").Append('\n');
+                return;
+            }
+            else if (go.GetComponent<Text>() is Text x && x.enabled && x.text != "") sb.Append("text ").Append(path).Append(": ").Append(x.text.Replace("\n", " / ")).Append('\n');
+            else if (go.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text m && m.text != "" && m.text != null) sb.Append("text ").Append(path).Append(": ").Append(m.text.Replace("\n", " / ")).Append('\n');
+            foreach (Transform child in go.transform) Describe(child.gameObject, indent, sb);
+        }
+    }
+}
