@@ -44,6 +44,7 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
         public void Start()
         {
             Scenes.Menus.Register();
+            Scenes.Level.Register();
             Runtime.LoadNow("Intro");
             Frames(1);
         }

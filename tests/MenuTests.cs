@@ -77,13 +77,13 @@ namespace Tests
         }
 
         [Fact]
-        public void GameModeAndEmergencyRateRequestTheAirportScene()
+        public void GameModeAndEmergencyRateLoadTheAirportScene()
         {
             using var play = new Play(_ => { PlayerPrefs.SetInt("tutorial_shown", 1); PlayerPrefs.SetInt("playerOwns_Boston", 1); });
             play.Do("press Canvas/Play\npress Canvas/Dallas\npress \"Canvas/Pattern A\"\nset Canvas/emergencies/Frequent on\npress Canvas/TimeTrial\nwait 0.5");
             Assert.Equal(GameMode.timeTrial, GameManager.gameMode);
             Assert.Equal(2, GameManager.emergencyRate);
-            Assert.Contains("Scene 'Dallas'", play.Log.ToString());
+            Assert.Equal("Dallas", play.Scene);
         }
 
         [Fact]

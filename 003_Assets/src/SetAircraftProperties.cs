@@ -74,7 +74,7 @@ public static class SetAircraftProperties
         switch (GameManager.airport)
         {
             case Airport.KingstonJamaica: return new List<string>(a ? new[] { "30" } : new[] { "12" });
-            case Airport.Castlegar: return new List<string>(a ? new[] { "34" } : new[] { "16" });
+            case Airport.Castlegar: return new List<string>(a ? new[] { "33" } : new[] { "15" });
             case Airport.TorontoIsland: return new List<string>(a ? new[] { "15", "06", "08" } : new[] { "33", "24", "26" });
             case Airport.RockyMountain: return new List<string>(a ? new[] { "21", "12L", "12R" } : new[] { "03", "30L", "30R" });
             case Airport.LosAngeles: return new List<string>(a ? new[] { "25L", "25R", "24L", "24R" } : new[] { "07R", "07L", "06R", "06L" });
@@ -160,8 +160,8 @@ public static class SetAircraftProperties
         {
             case "KJ30": ac.aircraftPath = second ? (AircraftPath)g.AddComponent<Path_KJ_Arr_30_S>() : g.AddComponent<Path_KJ_Arr_30_N>(); break;
             case "KJ12": ac.aircraftPath = second ? (AircraftPath)g.AddComponent<Path_KJ_Arr_12_S>() : g.AddComponent<Path_KJ_Arr_12_N>(); break;
-            case "CG34": ac.aircraftPath = g.AddComponent<Path_CG_Arr_34>(); break;
-            case "CG16": ac.aircraftPath = g.AddComponent<Path_CG_Arr_16>(); break;
+            case "CG33": ac.aircraftPath = g.AddComponent<Path_CG_Arr_34>(); break;
+            case "CG15": ac.aircraftPath = g.AddComponent<Path_CG_Arr_16>(); break;
             case "TO15": ac.aircraftPath = g.AddComponent<Path_TO_Arr_15>(); break;
             case "TO06": ac.aircraftPath = g.AddComponent<Path_TO_Arr_06>(); break;
             case "TO08": ac.aircraftPath = g.AddComponent<Path_TO_Arr_08>(); break;
@@ -241,8 +241,8 @@ public static class SetAircraftProperties
         {
             case "KJ30": ac.aircraftPath = second ? (AircraftPath)g.AddComponent<Path_KJ_Dep_30_S>() : g.AddComponent<Path_KJ_Dep_30_N>(); break;
             case "KJ12": ac.aircraftPath = second ? (AircraftPath)g.AddComponent<Path_KJ_Dep_12_S>() : g.AddComponent<Path_KJ_Dep_12_N>(); break;
-            case "CG34": ac.aircraftPath = ac.fireFighter ? (AircraftPath)g.AddComponent<Path_CG_Dep_34_F>() : g.AddComponent<Path_CG_Dep_34>(); break;
-            case "CG16": ac.aircraftPath = ac.fireFighter ? (AircraftPath)g.AddComponent<Path_CG_Dep_16_F>() : g.AddComponent<Path_CG_Dep_16>(); break;
+            case "CG33": ac.aircraftPath = ac.fireFighter ? (AircraftPath)g.AddComponent<Path_CG_Dep_34_F>() : g.AddComponent<Path_CG_Dep_34>(); break;
+            case "CG15": ac.aircraftPath = ac.fireFighter ? (AircraftPath)g.AddComponent<Path_CG_Dep_16_F>() : g.AddComponent<Path_CG_Dep_16>(); break;
             case "TO15": ac.aircraftPath = g.AddComponent<Path_TO_Dep_15>(); break;
             case "TO06": ac.aircraftPath = g.AddComponent<Path_TO_Dep_06>(); break;
             case "TO08": ac.aircraftPath = g.AddComponent<Path_TO_Dep_08>(); break;

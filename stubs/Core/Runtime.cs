@@ -177,10 +177,14 @@ namespace UnityEngine.StandIn
             catch (TargetInvocationException e) { Report(e.InnerException); }
         }
 
+        static readonly HashSet<string> reported = new HashSet<string>();
+
+        /// Logs what a script threw, as Unity does; the same fault from the same place is logged once.
         public static void Report(Exception e)
         {
             exceptions.Add(e);
-            Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+            string where = string.Join("\n", (e.StackTrace ?? "").Split('\n').Take(2));
+            if (reported.Add(e.GetType().Name + e.Message + where)) Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + where);
         }
 
         // ---------- frame loop ----------
