@@ -23,10 +23,15 @@ namespace Player
   hold <name> <seconds>       hold a key down for a while
   click <x> <y>               left click at a screen point (pixels, 0 0 = bottom left)
   rclick <x> <y>              right click at a screen point
+  drag <x1> <y1> <x2> <y2>    drag with the left button held from one screen point to another
+  scroll <amount>             turn the mouse wheel (positive away from you)
   press <path>                press a button by its object path (its onClick runs)
   call <path> <method> [arg]  call a method of a component on that object, as a button, slider or toggle wired to it would
   set <path> <value>          set a slider's value, a toggle (on/off) or an input field's text
   screen                      print what the screen shows
+  aircraft                    list the active aircraft: number, callsign, phase, altitude, speed and screen point
+  panel                       print the open aircraft panel with its text and buttons
+  hud                         print the heads-up display: score, landings, take-offs, mishaps, time
   quit                        leave the game
 paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""Canvas/Pattern A""";
 
@@ -84,10 +89,15 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
                         break;
                     case "click": Click(0, Number(a[1]), Number(a[2])); break;
                     case "rclick": Click(1, Number(a[1]), Number(a[2])); break;
+                    case "drag": Drag(Number(a[1]), Number(a[2]), Number(a[3]), Number(a[4])); break;
+                    case "scroll": Input.SetScroll(Number(a[1])); Frames(1); break;
                     case "press": Press(a[1]); Frames(1); break;
                     case "call": Call(a[1], a[2], a.Count > 3 ? a[3] : null); Frames(1); break;
                     case "set": Set(a[1], a[2]); Frames(1); break;
                     case "screen": output.Write(Screen()); break;
+                    case "aircraft": output.Write(Aircraft()); break;
+                    case "panel": output.Write(Part("/Panels/Panel_", "/Panel/")); break;
+                    case "hud": output.Write(Part("Text:", "sanitySlider")); break;
                     case "quit": Application.Quit(); return false;
                     default: output.WriteLine("unknown command '" + a[0] + "' (try help)"); break;
                 }
@@ -126,6 +136,18 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
             Input.mousePosition = new Vector3(x, y, 0);
             Input.SetMouseButton(button, true); Frames(1);
             Input.SetMouseButton(button, false); Frames(1);
+        }
+
+        void Drag(float x1, float y1, float x2, float y2)
+        {
+            Input.mousePosition = new Vector3(x1, y1, 0);
+            Input.SetMouseButton(0, true); Frames(1);
+            for (int i = 1; i <= 10; i++)
+            {
+                Input.mousePosition = new Vector3(x1 + (x2 - x1) * i / 10, y1 + (y2 - y1) * i / 10, 0);
+                Frames(1);
+            }
+            Input.SetMouseButton(0, false); Frames(1);
         }
 
         static GameObject Find(string path) =>
@@ -167,6 +189,27 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
             var sb = new StringBuilder("[" + Scene + "]\n");
             foreach (GameObject root in Runtime.Roots())
                 if (root.GetComponent<Canvas>() != null) Describe(root, "", sb);
+            return sb.ToString();
+        }
+
+        /// The lines of the screen that show one part of it, e.g. the open panel.
+        public string Part(params string[] marks) =>
+            string.Concat(Screen().Split('\n').Skip(1).Where(l => marks.Any(l.Contains)).Select(l => l + "\n"));
+
+        /// The active aircraft as the tower sees them: where each is on the tower camera's screen.
+        public string Aircraft()
+        {
+            var sb = new StringBuilder();
+            KingstonJamaica airport = UnityEngine.Object.FindObjectOfType<KingstonJamaica>();
+            if (airport == null) return "no level\n";
+            for (int i = 0; i < airport.aircraftScriptList.Count; i++)
+            {
+                global::Aircraft a = airport.aircraftScriptList[i];
+                if (a == null || !a.gameObject.activeInHierarchy) continue;
+                Vector3 p = a.transform.position, s = Camera.main != null ? Camera.main.WorldToScreenPoint(p) : Vector3.zero;
+                sb.Append(FormattableString.Invariant($"{i} {a.callsign} {a.flightPhase} alt {p.y:0} speed {a.speed:0} at ({p.x:0}, {p.z:0})"))
+                  .Append(s.z > 0 ? FormattableString.Invariant($" screen ({s.x:0}, {s.y:0})") : " behind the camera").Append('\n');
+            }
             return sb.ToString();
         }
 

@@ -1,6 +1,7 @@
 // The 12 airport scenes: one set of objects for every airport, driven by KingstonJamaica on TowerCam
 // (SCENES.md §2.15 and §3), with the waypoints of the airport's paths from Airfield; blank art.
 using System;
+using System.Linq;
 using DigitalRuby.RainMaker;
 using UnityEngine;
 using UnityEngine.Events;
@@ -51,12 +52,14 @@ namespace Player.Scenes
             kj.towerCam = towerCam;
             GameObject threshold = World("ThresholdCam", null, 0, 3000, 0);
             threshold.transform.eulerAngles = new Vector3(90, 0, 0);
+            threshold.tag = "MainCamera";
             kj.cam2 = threshold.AddComponent<Camera>();
             kj.cam2.orthographic = true;
             kj.cam2.orthographicSize = 2500;
             threshold.AddComponent<CameraScript2D>();
             kj.thresholdCam = threshold;
             kj.skyCam = World("SkyCam", null, 0, 800, -3000);
+            kj.skyCam.tag = "MainCamera";
             kj.cam3 = kj.skyCam.AddComponent<Camera>();
             kj.skyCam.AddComponent<CameraScriptSky>();
             kj.towerCab = World("TowerCab", towerCam);
@@ -104,6 +107,18 @@ namespace Player.Scenes
             }
             Airfield.Build(airport);
             Prefabs.Build(kj);
+            towerCam.GetComponent<CameraScript>().airportScript = kj;
+            threshold.GetComponent<CameraScript2D>().airportScript = kj;
+            kj.skyCam.GetComponent<CameraScriptSky>().airportScript = kj;
+
+            // the tower stands back from the middle of the gates and looks over the field
+            Vector3 middle = Vector3.zero;
+            var stops = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name.StartsWith("gateStop")).ToList();
+            foreach (Transform t in stops) middle += t.position / stops.Count;
+            towerCam.transform.position = middle + new Vector3(0, 150, -2500);
+            towerCam.transform.LookAt(middle);
+            threshold.transform.position = middle + new Vector3(0, 3000, 0);
+            kj.skyCam.transform.position = middle + new Vector3(0, 800, -3000);
 
             Interface(main, kj, settings);
         }

@@ -1,0 +1,91 @@
+// Issue 3's jobs in a level: pausing, quitting with the best score saved, and the cameras.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class LevelTests
+    {
+        public static Play Level(string airport, string pattern, string mode)
+        {
+            var play = new Play(_ => PlayerPrefs.SetInt("tutorial_shown", 1));
+            play.Do("press Canvas/Play\npress Canvas/" + airport + "\npress \"Canvas/Pattern " + pattern + "\"\npress Canvas/" + mode);
+            Assert.Equal(airport, play.Scene);
+            return play;
+        }
+
+        [Fact]
+        public void PauseStopsTimeAndPlayResumesIt()
+        {
+            using Play play = Level("Boston", "A", "BuildingTraffic");
+            play.Do("wait 2\npress UI/Panels/Panel_Toolbar/Pause");
+            Assert.Equal(0f, Time.timeScale);
+            string paused = play.Session.Part("TimeElapsedText");
+            play.Do("wait 3");
+            Assert.Equal(paused, play.Session.Part("TimeElapsedText"));
+            play.Do("press UI/Panels/Panel_Toolbar/Play\nwait 2");
+            Assert.Equal(1f, Time.timeScale);
+            Assert.NotEqual(paused, play.Session.Part("TimeElapsedText"));
+        }
+
+        [Fact]
+        public void PausePopupPausesUntilResumed()
+        {
+            using Play play = Level("Seattle", "B", "ContinuousPlay");
+            play.Do("press UI/Panels/Panel_Toolbar/PausePopup");
+            Assert.Contains("button UI/Panels/PopupPause/Panel/resume", play.Screen);
+            Assert.Equal(0f, Time.timeScale);
+            play.Do("press UI/Panels/PopupPause/Panel/resume");
+            Assert.DoesNotContain("PopupPause", play.Screen);
+            Assert.Equal(1f, Time.timeScale);
+        }
+
+        [Fact]
+        public void QuitSavesTheBestScoreAndReturnsToChooseLevel()
+        {
+            using Play play = Level("Boston", "A", "ContinuousPlay");
+            play.Do("wait 1");
+            Stats.sessionLandings = 3;
+            Stats.sessionTakeoffs = 4;
+            play.Do("press UI/Panels/Panel_Toolbar/Quit\npress UI/Panels/PopupQuit/Panel/quitButton");
+            Assert.Equal("ChooseLevel", play.Scene);
+            Assert.Equal(7f, PlayerPrefs.GetFloat("boston_cp"));
+        }
+
+        [Fact]
+        public void ExitGameQuitsTheApplication()
+        {
+            using Play play = Level("KingstonJamaica", "B", "ContinuousPlay");
+            play.Do("press UI/Panels/Panel_Toolbar/Quit\npress UI/Panels/PopupQuit/Panel/exitButton");
+            Assert.True(Application.quitRequested);
+        }
+
+        [Fact]
+        public void CameraKeysSwitchViewsAndXHidesThePanels()
+        {
+            using Play play = Level("LosAngeles", "A", "ContinuousPlay");
+            var kj = Object.FindObjectOfType<KingstonJamaica>();
+            play.Do("key o");
+            Assert.True(kj.cam2.enabled && !kj.cam1.enabled);
+            play.Do("key p");
+            Assert.True(kj.cam3.enabled && !kj.cam2.enabled);
+            play.Do("key i");
+            Assert.True(kj.cam1.enabled && !kj.cam3.enabled);
+            Assert.Contains("ScoreText", play.Screen);
+            play.Do("key x");
+            Assert.DoesNotContain("ScoreText", play.Screen);
+        }
+
+        [Fact]
+        public void DragAndWheelMoveTheTowerCamera()
+        {
+            using Play play = Level("Vancouver", "A", "ContinuousPlay");
+            Camera cam = Object.FindObjectOfType<KingstonJamaica>().cam1;
+            float fov = cam.fieldOfView, heading = cam.transform.eulerAngles.y;
+            play.Do("scroll 1\ndrag 900 500 1100 500");
+            Assert.NotEqual(fov, cam.fieldOfView);
+            Assert.NotEqual(heading, cam.transform.eulerAngles.y);
+        }
+    }
+}
