@@ -342,7 +342,7 @@ public class ForestFire : MonoBehaviour
         //setup aircraft setup at gate 0
         aircraftScript.gate = 0;
         aircraftScript.apron = 2;
-        if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternB)
+        if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternA)
         {
             aircraft.transform.position = new Vector3(AdjustPositionByAngle.adjustInstantiationX(1155f, aircraftScript.aircraftType, 90), 0f, AdjustPositionByAngle.adjustInstantiationZ(-2858f, aircraftScript.aircraftType, 90));
             aircraft.transform.rotation = Quaternion.Euler(359.9f, 180, 0);
@@ -423,7 +423,7 @@ public class ForestFire : MonoBehaviour
         //setup aircraft setup at gate 0
         aircraftScript.gate = 0;
         aircraftScript.apron = 2;
-        if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternB)
+        if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternA)
         {
             aircraft.transform.position = new Vector3(AdjustPositionByAngle.adjustInstantiationX(1155f, aircraftScript.aircraftType, 90), 0f, AdjustPositionByAngle.adjustInstantiationZ(-2750f, aircraftScript.aircraftType, 90));
             aircraft.transform.rotation = Quaternion.Euler(359.9f, 180, 0);

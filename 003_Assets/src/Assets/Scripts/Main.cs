@@ -577,7 +577,7 @@ public class Main : MonoBehaviour
         GameObject.Find("Panel_RequestingTaxi/Panel/pilotCam").SetActive(false);
         GameObject.Find("Panel_RequestingTaxi/Panel/runwayA").SetActive(true);
         GameObject.Find("Panel_RequestingTaxi/Panel/runwayD").SetActive(true);
-        if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternB && (ac.gate == 1 || ac.gate == 2 || (ac.gate == 3 || ac.gate == 7) || (ac.gate == 8 || ac.gate == 9)))
+        if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternA && (ac.gate == 1 || ac.gate == 2 || (ac.gate == 3 || ac.gate == 7) || (ac.gate == 8 || ac.gate == 9)))
         {
           GameObject.Find("Panel_RequestingTaxi/Panel/runwayA").SetActive(false);
           GameObject.Find("Panel_RequestingTaxi/Panel/runwayD").SetActive(false);
