@@ -50,6 +50,9 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
         {
             Scenes.Menus.Register();
             Scenes.Level.Register();
+            Scenes.Extras.Register();
+            Scenes.Scores.Register();
+            Scenes.Store.Register();
             Runtime.LoadNow("Intro");
             Frames(1);
         }
