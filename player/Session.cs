@@ -46,8 +46,18 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
 
         public string Scene => SceneManager.GetActiveScene().name;
 
+        /// The stand-in for the game's web servers, started afresh with each session unless GAME_SERVER_URL names
+        /// another server; the game's hosts are pointed at it. It calls GAME_LATEST_VERSION the latest version, by
+        /// default the version of this build (UIControl_Intro's installedGameVersion).
+        public static GameServer.WebServer Server { get; private set; }
+
         public void Start()
         {
+            Server?.Dispose();
+            Server = null;
+            string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            if (string.IsNullOrEmpty(url)) url = (Server = new GameServer.WebServer(Environment.GetEnvironmentVariable("GAME_LATEST_VERSION") ?? "16310")).Url;
+            UnityEngine.Networking.UnityWebRequest.serverOverride = url;
             Scenes.Menus.Register();
             Scenes.Level.Register();
             Scenes.Extras.Register();
@@ -233,7 +243,7 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
             string path = PathOf(go);
             if (go.GetComponent<Button>() is Button b)
             {
-                string label = string.Join(" ", go.GetComponentsInChildren<Text>().Select(t => t.text).Where(t => t != ""));
+                string label = string.Join(" ", go.GetComponentsInChildren<Graphic>().Select(g => (g as Text)?.text ?? (g as TMPro.TMP_Text)?.text).Where(t => !string.IsNullOrEmpty(t)));
                 sb.Append("button ").Append(path).Append(label == "" ? "" : " \"" + label + "\"").Append(b.interactable ? "" : " (disabled)")
                     .Append(go.GetComponent<Image>() is Image i && i.color.a < 0.5f ? " (faded)" : "").Append('\n');
                 return;

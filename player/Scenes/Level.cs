@@ -101,7 +101,9 @@ namespace Player.Scenes
             }
             if (fire != null)
             {
-                World("Terrain").AddComponent<Terrain>().terrainData = new TerrainData();
+                GameObject terrain = World("Terrain");
+                terrain.AddComponent<Terrain>().terrainData = new TerrainData();
+                terrain.AddComponent<RemoveTreeColliders>();
                 for (int f = 1; f <= 40; f++)
                     typeof(ForestFire).GetField("fire" + f).SetValue(fire, World("fire" + f, null, 3000 + 60 * (f % 8), 0, 3000 + 60 * (f / 8)));
             }

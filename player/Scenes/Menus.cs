@@ -19,13 +19,13 @@ namespace Player.Scenes
 
         static void Intro()
         {
-            new GameObject("GameManager").AddComponent<GameManager>();
+            new GameObject("GameManager", typeof(GameManager), typeof(DevicePerformanceManager), typeof(DeviceCrashMitigator));
             GameObject canvas = Canvas();
             var ui = canvas.AddComponent<UIControl_Intro>();
             canvas.AddComponent<mobile_intro>();
             Panel(canvas, "Panel", 0, 0, 1920, 1080);
             Text(canvas, "title", "AIRPORT MADNESS 3D", 0, 400);
-            Image(canvas, "Image", 0, 250, 600, 200);
+            Image(canvas, "Image", 0, 250, 600, 200).gameObject.AddComponent<DownloadNewProductImage>();
             Button(canvas, "Play", "PLAY", ui.selectChooseLevel, 0, 100);
             Button(canvas, "Instructions", "INSTRUCTIONS", ui.selectInstructions, 0, 20);
             Button(canvas, "Scores", "SCORES", ui.selectLocalHighScores, 0, -60);
@@ -72,8 +72,12 @@ namespace Player.Scenes
                 typeof(UIControl_ChooseLevel).GetField(airports[i] + "_buy").SetValue(ui, buy);
             }
             Text(canvas, "pleaseWait", "Please wait...", 0, -300);
-            Button(canvas, "RestorePurchasesButton", "RESTORE PURCHASES", null, 500, -450);
-            Button(canvas, "Help", "HELP", null, 200, -450);
+            var purchaser = new GameObject("Purchaser").AddComponent<Purchaser>(); // persistent, as is IAPStoreManager (SCENES.md §1.3)
+            purchaser.RestorePurchasesButton = Button(canvas, "RestorePurchasesButton", "RESTORE PURCHASES", null, 500, -450).gameObject;
+            purchaser.HelpButton = Button(canvas, "Help", "HELP", null, 200, -450).gameObject;
+            GameObject store = new GameObject("IAPStoreManager");
+            store.AddComponent<IAPStoreManager>();
+            store.AddComponent<IAPStoreManagerAutoBind>();
             Button(canvas, "Back", "BACK", ui.selectIntro, -800, -450);
             Button(canvas, "Quit", "QUIT", ui.quitGame, -500, -450);
             Button(canvas, "Unlock", "ENTER UNLOCK CODE", ui.showUnlockPanel, -150, -450);

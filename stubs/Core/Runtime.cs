@@ -191,6 +191,7 @@ namespace UnityEngine.StandIn
         /// Runs one frame of dt seconds (scaled by Time.timeScale).
         public static void Step(float dt)
         {
+            Networking.WebTransfer.Settle();
             Time.Advance(dt);
             frameCount++;
             RunStarts();
@@ -407,6 +408,7 @@ namespace UnityEngine.StandIn
             exceptions.Clear();
             Time.timeScale = 1f;
             Application.quitRequested = false;
+            StandInStore.Reset();
         }
 
         // ---------- scenes ----------

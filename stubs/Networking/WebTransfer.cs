@@ -3,9 +3,12 @@
 // published, when the response or the failure arrives, as one immutable outcome the frame loop can poll.
 // When UnityWebRequest.serverOverride is set, scheme, host and port are replaced by it (path and query kept) and
 // the host the game asked for goes along in the header X-Original-Host.
+// Frames are simulated, not timed: before each frame the loop gives the requests in flight time to finish (each
+// at most 10 s from its start), so a reply from a server on this machine reaches the game on the next frame.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -24,6 +27,7 @@ namespace UnityEngine.Networking
         }
 
         static readonly HttpClient client = new HttpClient(new SocketsHttpHandler { UseProxy = false, AllowAutoRedirect = true });
+        static readonly List<(Task task, DateTime until)> inFlight = new List<(Task, DateTime)>();
         readonly CancellationTokenSource cancel = new CancellationTokenSource();
         Outcome outcome;
 
@@ -39,7 +43,24 @@ namespace UnityEngine.Networking
                 Finish(new Outcome { result = UnityWebRequest.Result.ConnectionError, error = "Malformed URL" }, completed);
                 return;
             }
-            Task.Run(() => Run(message, completed));
+            Task task = Task.Run(() => Run(message, completed));
+            lock (inFlight) inFlight.Add((task, DateTime.UtcNow.AddSeconds(10)));
+        }
+
+        /// Waits for the requests in flight, each until it is done or 10 s after its start; the frame loop calls it.
+        internal static void Settle()
+        {
+            List<(Task task, DateTime until)> waiting;
+            lock (inFlight)
+            {
+                inFlight.RemoveAll(f => f.task.IsCompleted || f.until <= DateTime.UtcNow);
+                waiting = inFlight.ToList();
+            }
+            foreach (var (task, until) in waiting)
+            {
+                TimeSpan left = until - DateTime.UtcNow;
+                if (left > TimeSpan.Zero) task.Wait(left);
+            }
         }
 
         /// Completes a partial URL as Unity documents it: "//host/..." gets https:, "/path" goes to https://localhost,

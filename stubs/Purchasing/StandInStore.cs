@@ -26,6 +26,14 @@ namespace UnityEngine.StandIn
         /// ProcessPurchase is called). Nothing in the game, the player or the settings can reach this; only tests may.
         public static void ApprovePurchasesForTest(bool approve) => approveForTest = approve;
 
+        /// Forgets the purchases, the approval and the answers not yet delivered, as a new start of the program would.
+        internal static void Reset()
+        {
+            approveForTest = false;
+            bought.Clear();
+            answers.Clear();
+        }
+
         /// The store of the running platform, whose ids in IDs become the products' store-specific ids.
         internal static string StoreName =>
             Application.platform == RuntimePlatform.IPhonePlayer ? AppleAppStore.Name

@@ -159,10 +159,10 @@ public class LocalHighScores : MonoBehaviour {
         castlegar_bt.text = PlayerPrefs.GetFloat("castlegar_bt").ToString();
         losangeles_bt.text = PlayerPrefs.GetFloat("losangeles_bt").ToString();
         boston_bt.text = PlayerPrefs.GetFloat("boston_bt").ToString();
-        seattle_bt.text = PlayerPrefs.GetFloat("seattle_bt").ToString() + " planes";
-        gibraltar_bt.text = PlayerPrefs.GetFloat("gibraltar_bt").ToString() + " planes";
-        sandiego_bt.text = PlayerPrefs.GetFloat("sandiego_bt").ToString() + " planes";
-        dallas_bt.text = PlayerPrefs.GetFloat("dallas_bt").ToString() + " planes";
+        seattle_bt.text = PlayerPrefs.GetFloat("seattle_bt").ToString();
+        gibraltar_bt.text = PlayerPrefs.GetFloat("gibraltar_bt").ToString();
+        sandiego_bt.text = PlayerPrefs.GetFloat("sandiego_bt").ToString();
+        dallas_bt.text = PlayerPrefs.GetFloat("dallas_bt").ToString();
         
         jamaica_tt.text = PlayerPrefs.GetFloat("jamaica_tt").ToString() + " planes";
         newyork_tt.text = PlayerPrefs.GetFloat("newyork_tt").ToString() + " planes";
@@ -185,10 +185,10 @@ public class LocalHighScores : MonoBehaviour {
         castlegar_m100.text = convertTimeForDisplay(PlayerPrefs.GetFloat("castlegar_m100"));
         losangeles_m100.text = convertTimeForDisplay(PlayerPrefs.GetFloat("losangeles_m100"));
         boston_m100.text = convertTimeForDisplay(PlayerPrefs.GetFloat("boston_m100"));
-        seattle_m100.text = PlayerPrefs.GetFloat("seattle_m100").ToString() + " planes";
-        gibraltar_m100.text = PlayerPrefs.GetFloat("gibraltar_m100").ToString() + " planes";
-        sandiego_m100.text = PlayerPrefs.GetFloat("sandiego_m100").ToString() + " planes";
-        dallas_m100.text = PlayerPrefs.GetFloat("dallas_m100").ToString() + " planes";
+        seattle_m100.text = convertTimeForDisplay(PlayerPrefs.GetFloat("seattle_m100"));
+        gibraltar_m100.text = convertTimeForDisplay(PlayerPrefs.GetFloat("gibraltar_m100"));
+        sandiego_m100.text = convertTimeForDisplay(PlayerPrefs.GetFloat("sandiego_m100"));
+        dallas_m100.text = convertTimeForDisplay(PlayerPrefs.GetFloat("dallas_m100"));
         
         if(PlayerPrefs.GetString("regFireExtinguishString") != null && PlayerPrefs.GetString("regFireExtinguishString") != ""){
             castlegar_fire_reg.text = PlayerPrefs.GetString("regFireExtinguishString");

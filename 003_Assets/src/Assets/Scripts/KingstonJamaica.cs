@@ -797,6 +797,7 @@ public class KingstonJamaica : AirportScript
 		targetLightIntensitySave = targetLight.intensity;
 
 		GameManager.m100_achieved = false;
+		GameManager.aPanelIsOpen = false;
 		GameManager.emergencyInEffect = false;
 		GameManager.newEmergencyTweet = false;
 
