@@ -28,7 +28,6 @@ namespace Player.Scenes
     static class Airfield
     {
         const float CircuitHeight = 800, Glide = 0.14545f;
-        const float GateAlign = 220, Pushback = 160;
 
         static Vector3 Dir(float heading) => new Vector3(Mathf.Sin(heading * Mathf.Deg2Rad), 0, Mathf.Cos(heading * Mathf.Deg2Rad));
 
@@ -39,20 +38,21 @@ namespace Player.Scenes
             public readonly Dictionary<string, Runway> runways = new Dictionary<string, Runway>();
             public readonly Dictionary<int, (Vector3 p, float h)> gates = new Dictionary<int, (Vector3, float)>();
             public string[] roots;
-            public float height = CircuitHeight, circuit = 1;
+            public float height = CircuitHeight, circuit = 1, align = 220, push = 160;
         }
 
-        // "12/30 x z heading length exit": the threshold of the first designator, the other at the far end.
+        // "12/30 x z heading length exit[/exit]": the threshold of the first designator, the other at the far end;
+        // the exit lies that far from each threshold.
         static void Runways(Field f, params string[] lines)
         {
             foreach (string line in lines)
             {
                 string[] a = line.Split(' ');
-                float x = F(a[1]), z = F(a[2]), h = F(a[3]), len = F(a[4]), exit = F(a[5]);
-                string[] d = a[0].Split('/');
+                float x = F(a[1]), z = F(a[2]), h = F(a[3]), len = F(a[4]);
+                string[] d = a[0].Split('/'), exit = a[5].Split('/');
                 var t = new Vector3(x, 0, z);
-                f.runways[d[0]] = new Runway { t = t, h = h, len = len, exit = exit };
-                if (d.Length > 1) f.runways[d[1]] = new Runway { t = t + Dir(h) * len, h = h + 180, len = len, exit = exit };
+                f.runways[d[0]] = new Runway { t = t, h = h, len = len, exit = F(exit[0]) };
+                if (d.Length > 1) f.runways[d[1]] = new Runway { t = t + Dir(h) * len, h = h + 180, len = len, exit = F(exit[exit.Length - 1]) };
             }
         }
 
@@ -113,8 +113,8 @@ namespace Player.Scenes
                     foreach (int g in Numbers(t.Substring(2)))
                     {
                         var (p, h) = f.gates.TryGetValue(g, out var gate) ? gate : (nowhere, 0f);
-                        if (t[0] == 'a') { at["gateAlign" + g] = p - Dir(h) * GateAlign; at["gateStop" + g] = p; }
-                        else at["pushbackStop" + g] = p - Dir(h) * Pushback;
+                        if (t[0] == 'a') { at["gateAlign" + g] = p - Dir(h) * f.align; at["gateStop" + g] = p; }
+                        else at["pushbackStop" + g] = p - Dir(h) * f.push;
                     }
                     continue;
                 }
@@ -197,6 +197,11 @@ namespace Player.Scenes
                 at["departureTurn"] = Air(turn, f.height);
                 at["endOfPath1"] = Air(turn + Dir(r.h - 30) * 8000, f.height);
                 at["endOfPath2"] = Air(turn + Dir(r.h + 30) * 8000, f.height);
+                // Castlegar's fire fighters circle back to the circuit on the root's side over the fire
+                at["crosswind"] = Air(t + u * (r.len + 1500) + n * 1500, 700);
+                at["downwind"] = Air(t + u * (r.len + 500) + n * 3000, 700);
+                at["drop"] = Air(t + u * (r.len / 2) + n * 3000, 700);
+                at["arrive"] = Air(t - u * 1500 + n * 3000, 700);
             }
         }
 
@@ -214,15 +219,98 @@ namespace Player.Scenes
                     {
                         "Arr_12_N L exit turn1=@1450:163 parkingQueue=g1:220:-150 a:1-4",
                         "Arr_12_S R exit turn1=@1450:163 parkingQueue=g6:220:150 a:6,7",
-                        "Arr_30_N R exit turn1=@1450:163 turn2 parkingQueue=g4:220:150 a:1-4 | holdForOther pastHoldForOther",
-                        "Arr_30_S R exit=@1080:40 makeAircraftATaxiShort turn1=@1160:163 turn2 turn3 holdForOther=@1280:163 " +
-                            "pastHoldForOther=@1300:-163 parkingQueue=g7:220:-150 a:6,7",
+                        "Arr_30_N R exit turn1=@1400:163 turn2 parkingQueue=g4:220:150 a:1-4 | holdForOther pastHoldForOther",
+                        "Arr_30_S R exit=@1040:40 makeAircraftATaxiShort turn1=@1120:163 turn2 turn3 holdForOther=@1320:163 " +
+                            "pastHoldForOther=@1340:-163 parkingQueue=g7:220:-150 a:6,7",
                         "Dep_12_N L turn1=g1:220:-200 turn2 turn3=@-60:300 holdShortLine p:1-4 | changeArrowDirection3 changeArrowDirectionDown",
                         "Dep_12_S L apronTurn1=@2000:-163 holdForOther=@1900:-163 pastHoldForOther=@1900:163 turn1 turn2 " +
                             "turn3=@-60:300 holdShortLine p:6,7 | changeArrowDirection3 changeArrowDirectionDown",
                         "Dep_30_N R apronTurn1=g2:220:80 turn1=g4:220:200 turn2=@-60:300 holdShortLine p:1-4,6-9 " +
                             "| apronTurn2 apronTurn3 apronTurn4 holdForOther pastHoldForOther changeArrowDirection1 changeArrowDirectionDown",
                         "Dep_30_S L apronTurn1=@-60:300 holdShortLine p:6,7",
+                    };
+                    return f;
+                case Airport.Castlegar:
+                    // the runway east of both aprons; a taxiway 250 m west of it; gates 6-8 where ForestFire parks
+                    Runways(f, "34/16 1400 -3150 0 3300 1300/2100");
+                    Gates(f, "1 785.15 -1029.5 270; 2 785.97 -1212.8 270; 3 787.11 -1392.7 270; 4 789.9 -1578.8 270; " +
+                             "6 1025.3 -2335 90; 7 1025.3 -2478.4 90; 8 1025.3 -2644 90");
+                    f.roots = new[]
+                    {
+                        "Arr_34 L exit turn1=@1350:250 parkingQueue=g4:220:-200 a:1-4",
+                        "Arr_16 R exit turn1=@2100:250 parkingQueue=g4:220:-200 a:1-4",
+                        "Arr_34_F L exit=@800:40 turn1=@1000:250 turn2 turn3 parkingQueue=g6:220:-185 a:6-8",
+                        "Arr_16_F R exit=@2200:40 turn1=@2300:250 turn2 turn3 parkingQueue=g6:220:-185 a:6-8",
+                        "Dep_34 L turn1=@1450:250 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_34_F L turn1=g8:160:200 turn2=@-60:300 holdShortLine p:6-8",
+                        "Dep_16 R turn1=@1050:250 turn2=@-60:300 holdShortLine p:1-4 | changeArrowDirection1 changeArrowDirectionDown",
+                        "Dep_16_F R turn1=g6:160:-185 turn2=@2300:250 turn3 turn4 turn5=@-60:300 holdShortLine p:6-8 " +
+                            "| changeArrowDirection1 changeArrowDirectionDown",
+                    };
+                    return f;
+                case Airport.TorontoIsland:
+                    // 08/26 between the apron and the far ends of 15/33 and 06/24, which pass beyond its ends
+                    Runways(f, "08/26 2868.1 4465.9 80 3550 1200", "15/33 7079.3 5817.7 150 3000 1800/2600", "24/06 2783.4 5009.4 240 3000 2300/2200");
+                    Gates(f, "1 4290 5209 5; 2 4443 5238 350; 3 4620.6 5270.4 350; 4 4797.4 5301.8 350");
+                    f.roots = new[]
+                    {
+                        "Arr_06 R exit turn1=08:-200:270 parkingQueue=g1:220:-110 a:1-4",
+                        "Arr_08 L exit turn1=@1280:200 turn2 parkingQueue=g1:220:-110 a:1-4",
+                        "Arr_15 R exit makeAircraftATaxiShort holdForOther=08:4300:-150 pastHoldForOther=08:4300:150 turn1 parkingQueue=g4:220:135 a:1-4",
+                        "Arr_24 L exit makeAircraftATaxiShort holdForOther=08:-300:-150 pastHoldForOther=08:-300:150 turn1 parkingQueue=g1:220:-110 a:1-4",
+                        "Arr_26 R exit turn1=@1280:200 turn2 parkingQueue=g4:220:135 a:1-4",
+                        "Arr_33 L exit turn1=08:3900:260 parkingQueue=g4:220:135 a:1-4",
+                        "Dep_06 R turn1=08:-100:250 holdForOther=08:-300:150 pastHoldForOther=08:-300:-150 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_08 L turn1=g1:220:-200 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_15 R turn1=g4:220:200 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_24 L turn1=@-60:300 holdShortLine p:1-4",
+                        "Dep_26 R turn1=g4:220:200 turn2=@-60:300 holdShortLine p:1-4 | changeArrowDirection1 changeArrowDirectionDown",
+                        "Dep_33 L turn1=08:4050:260 holdForOther=08:4300:150 pastHoldForOther=08:4300:-150 turn2 turn3=@-60:300 holdShortLine p:1-4",
+                    };
+                    return f;
+                case Airport.RockyMountain:
+                    // 12L/30R and 12R/30L south-west of the apron, the outer one longer so both cross behind the
+                    // other's traffic; 03/21 east of their ends
+                    Runways(f, "12L/30R 12184.5 489.8 125 3600 1150/1100", "12R/30L 11353.0 522.7 125 5000 1300", "03/21 15851.7 -3164.4 35 3000 1500");
+                    Gates(f, "1 13712.4 45.2 35; 2 13830.1 -121.6 35; 3 14017.6 -208.3 35; 4 14180.3 -331.53 35");
+                    f.push = 260;   // gate 2 stands out of line
+                    f.roots = new[]
+                    {
+                        "Arr_03 L exit turn1=12L:4800:560 turn2 parkingQueue=g4:220:145 a:1-4",
+                        "Arr_21 R exit turn1=12L:4800:560 turn2 parkingQueue=g4:220:145 a:1-4",
+                        "Arr_12L L exit turn1=@1250:200 parkingQueue=g1:220:-110 a:1-4",
+                        "Arr_12R L exit makeAircraftATaxiShort holdForOther=12L:650:-190 pastHoldForOther=12L:650:170 turn1 parkingQueue=g1:220:-110 a:1-4",
+                        "Arr_30R R exit turn1=@1200:210 parkingQueue=g4:220:145 a:1-4",
+                        "Arr_30L R exit makeAircraftATaxiShort holdForOther=12L:2950:-190 pastHoldForOther=12L:2950:170 turn1 parkingQueue=g4:220:145 a:1-4",
+                        "Dep_03 L turn1=12L:4850:360 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_12L L turn1=@-60:300 holdShortLine p:1-4",
+                        "Dep_12R L turn1=12L:-250:300 holdForOther=12L:-300:150 pastHoldForOther=12L:-300:-150 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_21 R turn1=12L:2300:310 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_30L R turn1=12L:3750:300 holdForOther=12L:3900:150 pastHoldForOther=12L:3900:-150 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_30R R turn1=@-60:300 holdShortLine p:1-4",
+                    };
+                    return f;
+                case Airport.Vancouver:
+                    // water lanes north and east of the float docks; 17/35 crosses 09/27's line beyond its east end,
+                    // a smaller, lower circuit for the slow float planes
+                    Runways(f, "09/27 4300 6300 90 2000 1000", "35/17 7300 5000 350 2000 1600");
+                    Gates(f, "1 4759.8 5441.8 223; 2 4717.6 5484.6 223; 3 4634.5 5559.3 223; 4 4600.8 5594.2 223");
+                    f.height = 480;
+                    f.circuit = 0.6f;
+                    string docks = " parkingQueue=g2:450:60 gateAlign1B=g1:110:0 gateAlign2B=g2:110:0 gateAlign3B=g3:110:0 gateAlign4B=g4:110:0 a:1-4";
+                    f.roots = new[]
+                    {
+                        "Arr_09 R exit makeAircraftATaxiShort holdForOther=09:900:-200 pastHoldForOther=09:850:-300" + docks + " | changeArrowDirection5 changeArrowDirectionDown",
+                        "Arr_17 R exit turn1=09:2400:-850" + docks,
+                        "Arr_27 L exit turn1=09:900:-250" + docks,
+                        "Arr_35 L exit makeAircraftATaxiShort holdForOther=09:2700:150 pastHoldForOther=09:2700:-150" + docks,
+                        "Dep_09 R apronTurn1=g2:250:0 apronTurn2=g4:220:150 turn1=@-60:300 holdShortLine p:1-4 " +
+                            "| changeArrowDirection1 changeArrowDirectionDown holdForOther pastHoldForOther turn2",
+                        "Dep_17 R apronTurn1=g1:300:-150 holdForOther=09:2700:-150 pastHoldForOther=09:2700:150 turn1=@-60:300 holdShortLine p:1-4 " +
+                            "| apronTurn2 apronTurn3 changeArrowDirection2 changeArrowDirectionDown turn2",
+                        "Dep_27 L apronTurn1=g1:300:-150 holdForOther=09:1700:-300 pastHoldForOther=09:1850:-250 turn1=@-60:300 holdShortLine p:1-4 " +
+                            "| apronTurn2 apronTurn3 turn2",
+                        "Dep_35 L turn1=@-60:300 holdShortLine p:1-4 | changeArrowDirection4 changeArrowDirectionDown",
                     };
                     return f;
             }

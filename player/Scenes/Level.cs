@@ -43,7 +43,9 @@ namespace Player.Scenes
             towerCam.AddComponent<clickScript>();
             towerCam.AddComponent<Voice1>(); towerCam.AddComponent<Voice2>(); towerCam.AddComponent<Voice3>();
             towerCam.AddComponent<Voice4>(); towerCam.AddComponent<Voice5>(); towerCam.AddComponent<Voice6>();
-            towerCam.AddComponent<Sounds>();
+            Sounds sounds = towerCam.AddComponent<Sounds>();
+            foreach (string clip in new[] { "sound_tweet", "sound_notification", "sound_achievement", "sound_success", "sound_failure", "explosion", "touchdown", "reverser", "gap" })
+                typeof(Sounds).GetField(clip).SetValue(sounds, Resources.Load<AudioClip>(clip));
             towerCam.AddComponent<CameraScript>();
             Settings settings = towerCam.AddComponent<Settings>();
             ForestFire fire = airport == Airport.Castlegar ? towerCam.AddComponent<ForestFire>() : null;
@@ -66,14 +68,18 @@ namespace Player.Scenes
             GameObject radarCams = World("radarCams");
             World("radarCam", radarCams, 0, 5000, 0).AddComponent<Camera>();
             World("ASDECam", radarCams, 0, 3000, 0).AddComponent<Camera>();
+            radarCams.AddComponent<MiniMap>();
+            radarCams.AddComponent<MiniMapASDE>();
             World("radar", World("Tower", World("Airport")));
 
             // the field: sun, rain, wind, lightning, vehicles, gates and the paths' waypoints
             World("Sun", null, 0, 1000, 0).AddComponent<Light>();
             World("RainPrefab").AddComponent<RainScript>();
             World("windsock1", null, 300, 0, 300).AddComponent<Wind>();
-            World("windsock2", null, -300, 0, -300).AddComponent<Wind>();
-            World("Lightning", null, 0, 2000, 0).AddComponent<Lightning>();
+            if (airport != Airport.Vancouver) World("windsock2", null, -300, 0, -300).AddComponent<Wind>(); // Vancouver's one sock
+            GameObject lightning = World("Lightning", null, 0, 2000, 0);
+            lightning.AddComponent<Light>();
+            lightning.AddComponent<Lightning>();
             kj.aircraftParent = World("aircraftParent");
             kj.targetLight = World("targetLight").AddComponent<Light>();
             kj.tireSmoke = World("tireSmoke").AddComponent<ParticleSystem>();
@@ -86,6 +92,7 @@ namespace Player.Scenes
                 ft.spray = World("spray", truck).AddComponent<ParticleSystem>();
                 ft.light_left = World("light_left", truck);
                 ft.light_right = World("light_right", truck);
+                ft.directionOfAttack = n == 1 ? 1 : -1; // the two trucks come in from either side of the aircraft
                 typeof(AirportScript).GetField("fireTruck" + n).SetValue(kj, truck);
             }
             for (int g = 1; g <= 12; g++)
@@ -171,14 +178,22 @@ namespace Player.Scenes
             an.awardImage = Image(bg, "Award", -250, 0, 80, 80).gameObject;
 
             GameObject radar = Node(p, "Panel_Radar", 0, 0, 1920, 1080);
-            Node(radar, "Radar", 0, 0, 400, 400);
+            GameObject overlays = Node(radar, "Radar", 0, 0, 1920, 1080);
+            AdjustRadar adjustRadar = Image(overlays, "radarImage", -780, -280, 300, 300).gameObject.AddComponent<AdjustRadar>();
+            PointerTrigger.On(adjustRadar.gameObject, adjustRadar.pointerDown, adjustRadar.OnDrag, adjustRadar.pointerUp);
+            AdjustASDE adjustAsde = Image(overlays, "asdeImage", -450, -280, 300, 300).gameObject.AddComponent<AdjustASDE>();
+            PointerTrigger.On(adjustAsde.gameObject, adjustAsde.pointerDown, adjustAsde.OnDrag, adjustAsde.pointerUp);
             GameObject screens = Node(radar, "newRadarScreens", 0, 0, 1920, 1080);
             NewRadarDisplay nrd = Panel(screens, "NewRadarPanel", 700, 200, 350, 350).AddComponent<NewRadarDisplay>();
             nrd.bg = Image(nrd.gameObject, "bg", 0, 0, 350, 350).gameObject;
             nrd.dragger = Image(nrd.gameObject, "dragger", -165, 165, 20, 20).gameObject;
+            PointerTrigger.On(nrd.gameObject, nrd.down_radar, nrd.drag_radar, nrd.up_radar);
+            PointerTrigger.On(nrd.dragger, nrd.down_tl, nrd.drag_tl, nrd.up_tl);
             NewAsdeDisplay nad = Panel(screens, "NewAsdePanel", 700, -200, 350, 350).AddComponent<NewAsdeDisplay>();
             nad.bg = Image(nad.gameObject, "bg", 0, 0, 350, 350).gameObject;
             nad.dragger = Image(nad.gameObject, "dragger", -165, 165, 20, 20).gameObject;
+            PointerTrigger.On(nad.gameObject, nad.down_radar, nad.drag_radar, nad.up_radar);
+            PointerTrigger.On(nad.dragger, nad.down_tl, nad.drag_tl, nad.up_tl);
 
             // popups
             GameObject quit = Panel(p, "PopupQuit", 0, 0, 700, 400);
@@ -229,6 +244,8 @@ namespace Player.Scenes
                 s.onValueChanged.AddListener(_ => call());
             }
             Button(sp, "close", "CLOSE", () => { settings.close(); kj.closeSettings(); }, 0, -300);
+            Button fullscreen = Button(sp, "Fullscreen", "FULLSCREEN", null, 300, -300);
+            fullscreen.onClick.AddListener(fullscreen.gameObject.AddComponent<WindowModeToggle>().ToggleFullscreen);
 
             AircraftPanels(p, main);
 
@@ -249,7 +266,9 @@ namespace Player.Scenes
             info.AddComponent<CanvasGroup>();
             PopupMessage pm = info.AddComponent<PopupMessage>();
             pm.backgroundPanel = Image(info, "Background", 0, 0, 600, 200).gameObject;
-            pm.messageText = Node(info, "Message", 0, 0, 560, 160).AddComponent<TMPro.TextMeshProUGUI>();
+            pm.messageText = Node(pm.backgroundPanel, "Message", 0, 0, 560, 160).AddComponent<TMPro.TextMeshProUGUI>();
+            pm.backgroundPanel.AddComponent<Button>().onClick.AddListener(pm.HidePopup); // a tap dismisses the tip
+            pm.backgroundPanel.SetActive(false);
             Panel(ui, "KeyboardPopup", 0, 0, 700, 500);
             Button(ui, "KeyboardButton", "KEYS", null, 900, -440);
             Button(ui.transform.Find("KeyboardPopup").gameObject, "KeyboardCloseButton", "CLOSE", null, 0, -200);

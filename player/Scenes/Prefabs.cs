@@ -48,6 +48,7 @@ namespace Player.Scenes
                 GameObject target = Image(null, "NewRadarTarget", 0, 0, 16, 16).gameObject;
                 RadarTargetClickScript click = target.AddComponent<RadarTargetClickScript>();
                 target.AddComponent<Button>().onClick.AddListener(click.targetClicked);
+                PointerTrigger.On(target, click.down_target, null, click.up_target);
                 Resources.Register("NewRadarTarget", target);
             }
             finally { Runtime.buildingAsset = false; }
@@ -74,8 +75,17 @@ namespace Player.Scenes
             ac.engine_fire = Effect("engine_fire");
             ac.cabin_fire = Effect("cabin_fire");
             ac.smoke = Effect("smoke");
-            foreach (GameObject fx in new[] { ac.engine_fire, ac.cabin_fire, ac.smoke }) fx.transform.SetParent(go.transform, false);
-            for (int i = 1; i <= 4; i++) typeof(global::Aircraft).GetField("chute" + i).SetValue(ac, Child(go, "chute" + i));
+            foreach (GameObject fx in new[] { ac.engine_fire, ac.cabin_fire, ac.smoke })
+            {
+                fx.transform.SetParent(go.transform, false);
+                fx.SetActive(false); // shown by an emergency
+            }
+            for (int i = 1; i <= 4; i++)
+            {
+                GameObject chute = Child(go, "chute" + i);
+                chute.SetActive(false); // slides out when the aircraft stops with an emergency
+                typeof(global::Aircraft).GetField("chute" + i).SetValue(ac, chute);
+            }
             if (type.EndsWith("F"))
             {
                 ac.trailRenderer1 = Child(go, "trail1").AddComponent<TrailRenderer>();
@@ -83,7 +93,98 @@ namespace Player.Scenes
             }
             if (type == "CL215L" || type == "BER2" || type == "DC6" || type == "DC10")
                 ac.instantiatedDrop = Child(go, "drop").AddComponent<ParticleSystem>();
+            Animation(go, ac, type);
             return go;
+        }
+
+        /// The moving parts each type carries: propellers with the Spin* script of its type (found where the script looks
+        /// for its Aircraft: on itself, its parent or its grandparent), or jet fans with SpinEngines (SpinEnginesY for
+        /// tail engines) and Engine; gear and flaps with MoveLandingGear and MoveFlaps on the jets and the Dash 8s
+        /// and Metro, which retract their gear; and the shadow on the root.
+        static void Animation(GameObject go, global::Aircraft ac, string type)
+        {
+            go.AddComponent<ShadowController>();
+            GameObject model = Child(go, "model");
+            bool gear = true;
+            switch (type)
+            {
+                case "C172F":
+                    go.AddComponent<SpinPropeller_C172F>().propeller = Child(model, "propeller");
+                    gear = false;
+                    break;
+                case "DHC2F":
+                case "DHC3F":
+                    SpinPropeller single = go.AddComponent<SpinPropeller>();
+                    single.propeller = Child(model, "propeller");
+                    single.aircraft = ac;
+                    gear = false;
+                    break;
+                case "DHC6F":
+                    SpinPropellers_DHC6 otter = go.AddComponent<SpinPropellers_DHC6>();
+                    otter.leftPropeller = Child(model, "propeller_left");
+                    otter.rightPropeller = Child(model, "propeller_right");
+                    otter.aircraft = ac;
+                    gear = false;
+                    break;
+                case "CL215F":
+                case "CL215L":
+                    GameObject rotors = Child(go, "rotors");
+                    Child(rotors, "rotor1");
+                    Child(rotors, "rotor2");
+                    rotors.AddComponent<SpinPropellers_CL21>();
+                    gear = false;
+                    break;
+                case "DH8C":
+                    GameObject dash = Child(model, "propellers");
+                    SpinPropellersDH8C dh8c = dash.AddComponent<SpinPropellersDH8C>();
+                    dh8c.leftPropeller = Child(dash, "propeller_left");
+                    dh8c.rightPropeller = Child(dash, "propeller_right");
+                    break;
+                case "DH8":
+                case "SW4":
+                case "DC6":
+                    GameObject props = Child(model, "propellers");
+                    string[] sides = type == "DC6" ? new[] { "1", "4", "2", "3" } : new[] { "_left", "_right" };
+                    for (int i = 0; i < sides.Length; i += 2)
+                    {
+                        SpinPropellers pair = props.AddComponent<SpinPropellers>();
+                        pair.leftPropeller = Child(props, "propeller" + sides[i]);
+                        pair.rightPropeller = Child(props, "propeller" + sides[i + 1]);
+                    }
+                    break;
+                default:
+                    int engines = type == "B747" || type == "A380" || type == "Concorde" ? 4 : type == "DC10" || type == "MD11" ? 3 : 2;
+                    var fans = new GameObject[engines];
+                    for (int i = 0; i < engines; i++)
+                    {
+                        bool tail = type == "MD80" || type == "GLF4" || i == 2 && engines == 3;
+                        fans[i] = Child(Child(model, "engine" + (i + 1)), "fan");
+                        if (tail) fans[i].AddComponent<SpinEnginesY>();
+                        else fans[i].AddComponent<SpinEngines>();
+                    }
+                    Engine engine = go.AddComponent<Engine>();
+                    engine.aircraft = ac;
+                    engine.spinDirection = Engine.SpinDirection.z;
+                    engine.numberOneEngine = fans[0];
+                    engine.numberTwoEngine = fans[1];
+                    if (engines > 2) engine.numberThreeEngine = fans[2];
+                    if (engines > 3) engine.numberFourEngine = fans[3];
+                    MoveFlaps flaps = go.AddComponent<MoveFlaps>();
+                    foreach (string flap in new[] { "left_outer", "left_inner", "right_inner", "right_outer" })
+                        foreach (string lod in new[] { "_LOD0", "_LOD1" })
+                            typeof(MoveFlaps).GetField(flap + lod).SetValue(flaps, Child(model, flap + lod).transform);
+                    break;
+            }
+            if (!gear) return;
+            MoveLandingGear legs = go.AddComponent<MoveLandingGear>();
+            bool wide = type == "B747" || type == "A380" || type == "B777" || type == "DC10" || type == "MD11";
+            foreach (string part in wide ? new[] { "frontGear", "leftGear1", "leftGear2", "rightGear1", "rightGear2", "frontLeftDoor", "frontRightDoor", "leftDoor1", "leftDoor2", "rightDoor1", "rightDoor2" }
+                                         : new[] { "frontGear", "leftGear1", "rightGear1", "frontLeftDoor", "frontRightDoor", "leftDoor1", "rightDoor1" })
+            {
+                GameObject g = Child(model, part);
+                typeof(MoveLandingGear).GetField(part).SetValue(legs, g.transform);
+                typeof(MoveLandingGear).GetField(part + "_go").SetValue(legs, g);
+            }
         }
 
         static GameObject Label()

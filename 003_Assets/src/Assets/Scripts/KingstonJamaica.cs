@@ -1636,13 +1636,13 @@ public class KingstonJamaica : AirportScript
 			case Airport.LaGuardia:
 				if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternB)
 				{
-					GameObject.Find("windsock1").GetComponent<Wind>().setParams(245, 265, 285);
-					GameObject.Find("windsock2").GetComponent<Wind>().setParams(245, 265, 285);
+					GameObject.Find("windsock1").GetComponent<Wind>().setParams(285, 265, 245);
+					GameObject.Find("windsock2").GetComponent<Wind>().setParams(285, 265, 245);
 				}
 				else
 				{
-					GameObject.Find("windsock1").GetComponent<Wind>().setParams(065, 085, 105);
-					GameObject.Find("windsock2").GetComponent<Wind>().setParams(065, 085, 105);
+					GameObject.Find("windsock1").GetComponent<Wind>().setParams(105, 085, 065);
+					GameObject.Find("windsock2").GetComponent<Wind>().setParams(105, 085, 065);
 				}
 
 				break;
