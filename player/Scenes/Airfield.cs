@@ -181,7 +181,7 @@ namespace Player.Scenes
                 at["delayDeceleration"] = t + u * 600;
                 at["decelerateForExit"] = t + u * (r.exit - 250);
                 at["exit"] = t + u * r.exit + n * 40;
-                at["goAroundEndOfPath"] = Air(t + u * (r.len + 9000), f.height);
+                at["goAroundEndOfPath"] = Air(t + u * (r.len + 9000 * c), f.height);
             }
             else
             {
@@ -193,16 +193,43 @@ namespace Player.Scenes
                 at["rotate_s"] = t + u * 900;
                 at["rotate_m"] = t + u * 1500;
                 at["rotate_l"] = t + u * 2100;
-                Vector3 turn = t + u * (r.len + 4000);
+                Vector3 turn = t + u * (r.len + 4000 * c);
                 at["departureTurn"] = Air(turn, f.height);
-                at["endOfPath1"] = Air(turn + Dir(r.h - 30) * 8000, f.height);
-                at["endOfPath2"] = Air(turn + Dir(r.h + 30) * 8000, f.height);
+                at["endOfPath1"] = Air(turn + Dir(r.h - 30) * 8000 * c, f.height);
+                at["endOfPath2"] = Air(turn + Dir(r.h + 30) * 8000 * c, f.height);
                 // Castlegar's fire fighters circle back to the circuit on the root's side over the fire
                 at["crosswind"] = Air(t + u * (r.len + 1500) + n * 1500, 700);
                 at["downwind"] = Air(t + u * (r.len + 500) + n * 3000, 700);
                 at["drop"] = Air(t + u * (r.len / 2) + n * 3000, 700);
                 at["arrive"] = Air(t - u * 1500 + n * 3000, 700);
             }
+        }
+
+        // Boston's paths, also flown at Gibraltar, San Diego and Dallas: q1/q2 the parking queues of gates 1-5 and 6-9
+        static string[] BostonRoots(string q1, string q2)
+        {
+            const string chain = " apronTurn1=g5:180:-180 apronTurn2=g5:180:-450 apronTurn3=g6:180:180 apronTurn4=g6:180:450 p:1-9",
+                unused = " holdForOther1 pastHoldForOther1 holdForOther2 pastHoldForOther2 makeAircraftATaxiShort";
+            return new[]
+            {
+                "Arr_04L L exit turn1=09:1933:1794 turn2 parkingQueue=" + q1 + " a:1-5",
+                "Arr_04R L exit makeAircraftATaxiShort turn1=09:2621:1909 turn2 holdForOther=09:2470:1731 pastHoldForOther=09:2242:1926 " +
+                    "turn3=09:1884:1968 turn4=09:454:494 parkingQueue=" + q2 + " a:6-9",
+                "Arr_09 L exit makeAircraftATaxiShort turn1=09:2000:250 turn2 holdForOther2=09:1908:350 pastHoldForOther2=09:1468:350 " +
+                    "makeAircraftATaxiShort2 holdForOther3=09:1278:350 pastHoldForOther3=09:918:350 turn3=09:518:350 parkingQueue=" + q1 + " a:1-5",
+                "Arr_27 R exit turn1=09:400:300 turn2 parkingQueue=" + q1 + " a:1-5",
+                "Arr_32 R exit turn1=09:-1100:414 turn2 parkingQueue=" + q2 + " a:6-9 | changeArrowDirection1 changeArrowDirectionDown",
+                "Arr_33L L exit turn1=09:207:1449 turn2 parkingQueue=" + q1 + " a:1-5",
+                "Dep_04L L turn1=09:495:638 turn2 turn3=@-60:300 holdShortLine" + chain + " |" + unused + " turn4",
+                "Dep_04R L turn1=09:495:638 turn2=09:972:511 turn3=09:1296:236 turn4=@-60:300 holdShortLine" + chain + " |" + unused,
+                "Dep_09 L turn1=09:48:350 turn2 turn3=@-60:300 holdShortLine" + chain + " |" + unused + " turn4",
+                "Dep_27 R turn1=09:495:638 turn2 turn3 holdForOther=09:592:820 pastHoldForOther=09:855:963 turn4=@-60:300 holdShortLine" + chain +
+                    " | changeArrowDirection3 changeArrowDirectionDown",
+                "Dep_32 R turn1=09:-433:124 turn2=09:-550:-102 turn3=09:-207:-721 turn4=@-60:300 holdShortLine" + chain +
+                    " | changeArrowDirection1 changeArrowDirectionDown holdForOther3 pastHoldForOther3" + unused,
+                "Dep_33L L turn1=09:495:638 turn2 turn3 turn4=09:495:274 holdForOther3 pastHoldForOther3 turn5=@-60:300 holdShortLine" + chain +
+                    " | changeArrowDirection3 changeArrowDirectionDown",
+            };
         }
 
         static Field Table(Airport airport)
@@ -293,7 +320,7 @@ namespace Player.Scenes
                 case Airport.Vancouver:
                     // water lanes north and east of the float docks; 17/35 crosses 09/27's line beyond its east end,
                     // a smaller, lower circuit for the slow float planes
-                    Runways(f, "09/27 4300 6300 90 2000 1000", "35/17 7300 5000 350 2000 1600");
+                    Runways(f, "09/27 4300 6300 90 2000 1000", "35/17 7600 5000 350 2000 1600");
                     Gates(f, "1 4759.8 5441.8 223; 2 4717.6 5484.6 223; 3 4634.5 5559.3 223; 4 4600.8 5594.2 223");
                     f.height = 480;
                     f.circuit = 0.6f;
@@ -303,15 +330,123 @@ namespace Player.Scenes
                         "Arr_09 R exit makeAircraftATaxiShort holdForOther=09:900:-200 pastHoldForOther=09:850:-300" + docks + " | changeArrowDirection5 changeArrowDirectionDown",
                         "Arr_17 R exit turn1=09:2400:-850" + docks,
                         "Arr_27 L exit turn1=09:900:-250" + docks,
-                        "Arr_35 L exit makeAircraftATaxiShort holdForOther=09:2700:150 pastHoldForOther=09:2700:-150" + docks,
+                        "Arr_35 L exit makeAircraftATaxiShort holdForOther=09:2650:150 pastHoldForOther=09:2650:-150" + docks,
                         "Dep_09 R apronTurn1=g2:250:0 apronTurn2=g4:220:150 turn1=@-60:300 holdShortLine p:1-4 " +
                             "| changeArrowDirection1 changeArrowDirectionDown holdForOther pastHoldForOther turn2",
-                        "Dep_17 R apronTurn1=g1:300:-150 holdForOther=09:2700:-150 pastHoldForOther=09:2700:150 turn1=@-60:300 holdShortLine p:1-4 " +
+                        "Dep_17 R apronTurn1=g1:300:-150 holdForOther=09:2650:-150 pastHoldForOther=09:2650:150 turn1=@-60:300 holdShortLine p:1-4 " +
                             "| apronTurn2 apronTurn3 changeArrowDirection2 changeArrowDirectionDown turn2",
                         "Dep_27 L apronTurn1=g1:300:-150 holdForOther=09:1700:-300 pastHoldForOther=09:1850:-250 turn1=@-60:300 holdShortLine p:1-4 " +
                             "| apronTurn2 apronTurn3 turn2",
                         "Dep_35 L turn1=@-60:300 holdShortLine p:1-4 | changeArrowDirection4 changeArrowDirectionDown",
                     };
+                    return f;
+                case Airport.LosAngeles:
+                    // 24L/06R and 25R/07L 250 m outside the terminal's north and south taxi lanes, 24R/06L and 25L/07R
+                    // 450 m further out; arrivals queue at the terminal's north-west and south-west corners
+                    Runways(f, "24L/06R 16923.4 -4080 263 3000 1400", "24R/06L 16967.8 -3621.1 263 3200 1400",
+                        "25R/07L 17154.7 -5963.8 263 3000 1400", "25L/07R 17308.8 -6398.3 263 3200 1400");
+                    Gates(f, "1 16689.3 -4581 173; 2 16379.8 -4621 173; 3 16058.44 -4661.29 173; 4 15716.2 -4972.6 83; 5 15738.4 -5172.8 83; " +
+                             "6 15764.32 -5390.09 83; 7 16199.22 -5617.03 353; 8 16509.1 -5567.7 353; 9 16825 -5528.8 353");
+                    string north = " parkingQueue=06R:1471:-250 turn3=06R:1850:-250 gateBank1=06R:1471:-488 a:1-5",
+                        south = " parkingQueue=07L:1471:250 turn3=07L:1850:250 gateBank1=07L:1471:490 a:6-9",
+                        early = " decelerateForExit_early=@750:0 exit_early=@1000:40";
+                    f.roots = new[]
+                    {
+                        "Arr_24L L exit parkingQueue=06R:1471:-250" + early + " turn1_early=06R:1950:-150 turn2_early" + north,
+                        "Arr_24R L exit makeAircraftATaxiShort holdForOther=06R:1650:200 pastHoldForOther=06R:1650:-178 parkingQueue=06R:1471:-250" +
+                            early + " makeAircraftATaxiShort_early holdForOther_early=06R:2050:200 pastHoldForOther_early=06R:2050:-150 turn1_early turn2_early" + north,
+                        "Arr_06R R exit turn1=06R:1450:-150" + north + early + " turn1_early=06R:1100:-150 turn2_early parkingQueue=06R:1471:-250",
+                        "Arr_06L R exit makeAircraftATaxiShort holdForOther=06R:1350:200 pastHoldForOther=06R:1350:-178 turn1 turn2 parkingQueue=06R:1471:-250" +
+                            early + " makeAircraftATaxiShort_early holdForOther_early=06R:950:200 pastHoldForOther_early=06R:950:-150 turn1_early turn2_early" + north,
+                        "Arr_25R R exit parkingQueue=07L:1471:250" + early + " turn1_early=07L:1950:150 turn2_early" + south + " turn1=07L:1471:490",
+                        "Arr_25L R exit makeAircraftATaxiShort holdForOther=07L:1650:-200 pastHoldForOther=07L:1650:150 turn1 parkingQueue=07L:1471:250" +
+                            early + " makeAircraftATaxiShort_early holdForOther_early=07L:2050:-200 pastHoldForOther_early=07L:2050:150 turn1_early turn2_early" +
+                            south + " turn2=07L:1471:490",
+                        "Arr_07L L exit turn1=07L:1450:140" + south + early + " turn1_early=07L:1100:150 turn2_early parkingQueue=07L:1471:250",
+                        "Arr_07R L exit makeAircraftATaxiShort holdForOther=07L:1350:-200 pastHoldForOther=07L:1350:150 turn1 turn2 parkingQueue=07L:1471:250" +
+                            early + " makeAircraftATaxiShort_early holdForOther_early=07L:950:-200 pastHoldForOther_early=07L:950:150 turn1_early turn2_early" + south,
+                        "Dep_24L L turn1=06R:1471:-250 turn2=@-60:300 holdShortLine p:1-6",
+                        "Dep_24R L turn1=06R:1471:-250 turn2=06R:3150:-310 holdForOther=06R:3300:-150 pastHoldForOther=06R:3300:150 holdShortLine p:1-6",
+                        "Dep_06R R turn2=07L:1250:305 turn3=07L:1250:700 turn4=06R:1250:-500 turn1=@-60:300 holdShortLine p:1-9",
+                        "Dep_06L R turn2=07L:1250:305 turn3=07L:1250:700 turn4=06R:1250:-500 turn1=06R:200:-300 holdForOther=06R:-300:-150 " +
+                            "pastHoldForOther=06R:-300:150 holdShortLine p:1-9",
+                        "Dep_07L L turn1=06R:1200:-310 turn2=@-60:300 holdShortLine p:1-9",
+                        "Dep_07R L turn1=06R:1200:-310 turn2=07L:100:300 holdForOther=07L:-300:150 pastHoldForOther=07L:-300:-150 holdShortLine p:1-9",
+                        "Dep_25R R turn1=07L:1350:160 turn2 turn3=@-60:300 holdShortLine p:4-9",
+                        "Dep_25L R turn1=07L:1350:160 turn2 turn3=07L:3150:310 holdForOther=07L:3300:150 pastHoldForOther=07L:3300:-150 holdShortLine p:4-9",
+                    };
+                    return f;
+                case Airport.LaGuardia:
+                    // 04/22 north-west of the two terminals, 13/31 north-east of them; 13/31 crosses 04/22's line 600 m
+                    // beyond its end, so arrivals on 31 and departures from 13 cross 04/22's extended centreline
+                    Runways(f, "04/22 12121.3 -2209 32 3000 1400", "13/31 13011.3 1479.9 122 3000 1400/2200");
+                    Gates(f, "1 13835.3 -837 73; 2 13776.5 -626 87; 3 13836.2 -518.3 166; 4 13948.1 -591.7 226; " +
+                             "6 14353.8 -591.9 136; 7 14464.5 -545.1 203; 8 14503.3 -663.6 288; 9 14433.2 -847.3 280");
+                    f.push = 220;
+                    f.roots = new[]
+                    {
+                        "Arr_22_W L exit turn1=04:1500:-350 turn2 parkingQueue=04:2600:-300 gateAlign1B=04:1950:-350 a:1-4",
+                        "Arr_04_W R exit makeAircraftATaxiShort turn1=04:1650:-250 holdForOther=04:1950:-250 pastHoldForOther=04:2200:-260 parkingQueue=04:2600:-300 gateAlign1B=04:1950:-350 a:1-4",
+                        "Arr_13_W R exit turn1=04:3350:-250 turn2 parkingQueue=04:2600:-300 gateAlign1B=04:1950:-350 a:1-4",
+                        "Arr_31_W L exit makeAircraftATaxiShort turn1=04:3400:300 holdForOther=04:3400:150 pastHoldForOther=04:3400:-150 parkingQueue=04:2000:-200 gateAlign4B=04:2700:-450 a:1-4",
+                        "Arr_22_E L exit turn1=04:3200:-450 parkingQueue=04:2900:-1400 apronTurn1=04:2950:-800 a:6-9",
+                        "Arr_04_E R exit makeAircraftATaxiShort turn1=04:1650:-250 holdForOther=04:1950:-250 pastHoldForOther=04:2200:-260 turn2=04:2850:-270 turn3=04:3200:-550 turn4 parkingQueue=04:2900:-1400 apronTurn1=04:2950:-800 a:6-9",
+                        "Arr_13_E R exit turn1=04:3200:-850 parkingQueue=04:2900:-1400 apronTurn1=04:2950:-800 a:6-9",
+                        "Dep_04_W R gateAlign4B=04:2600:-350 turn1=@-60:300 holdShortLine p:1-4",
+                        "Dep_13_W R apronTurn1=04:2050:-250 apronTurn2=04:2600:-250 gateAlign3B=04:2600:-330 apronTurn3=04:2750:-300 turn1=04:3150:-250 holdForOther=04:3400:-150 pastHoldForOther=04:3400:150 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_22_W L apronTurn1=04:2050:-250 apronTurn2=04:2600:-250 turn1=04:2700:-260 holdForOther=04:2800:-270 pastHoldForOther=04:2900:-285 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_31_W L apronTurn1=04:2050:-250 apronTurn2=04:2600:-250 apronTurn3=04:2900:-400 turn1=04:3150:-650 turn2=@-60:300 holdShortLine p:1-4",
+                        "Dep_04_E R apronTurn1=04:3000:-1300 apronTurn3=04:2650:-1600 apronTurn2=04:2800:-350 turn1=@-60:300 holdShortLine p:6-9",
+                        "Dep_13_E R apronTurn1=04:3000:-1300 apronTurn2=04:3000:-850 apronTurn3=04:3100:-450 turn1=04:3250:-300 holdForOther=04:3400:-150 pastHoldForOther=04:3400:150 turn2=@-60:300 holdShortLine p:6-9",
+                        "Dep_22_E L apronTurn1=04:2950:-800 turn1=04:3300:-1000 turn2=04:3300:-700 turn3=04:3250:-500 holdForOther=04:3190:-430 pastHoldForOther=04:3130:-365 turn4=@-60:300 holdShortLine p:6-9",
+                        "Dep_31_E L apronTurn1=04:2950:-800 turn1=04:3300:-1000 turn2=@-60:300 holdShortLine p:6-9",
+                    };
+                    return f;
+                case Airport.Seattle:
+                    // three parallel runways 450 m apart west of the concourse; the "outer" taxiway 250 m east of 16L/34R
+                    // from outer2 (south) to outer8 (north), outer9-14 and inner1-2 around the concourse's north end
+                    Runways(f, "16L/34R 14700 2500 180.221 3500 3200/3300", "16C/34C 14250 2500 180.221 3500 3200/3300",
+                        "16R/34L 13800 2500 180.221 3500 3200/3300");
+                    Gates(f, "1 15910.04 -367.87 90; 2 15908.86 -159.73 90; 3 15803.3 113.7 46; 4 15672.2 245 46; 5 15614.66 365.61 98; " +
+                             "6 15712.4 490.2 133; 7 15845.16 625.54 133; 8 15707 1006.4 45; 9 15578.9 1135.9 45; 10 15596.5 1260 135; " +
+                             "11 15716.7 1287.9 225; 12 15844.3 1161.8 225");
+                    const string southQueue = " parkingQueue=16L:3100:450", northQueue = " parkingQueue=34R:3100:-500";
+                    f.roots = new[]
+                    {
+                        "all - outer1=34R:0:-250 outer2=34R:400:-250 outer3=34R:800:-250 outer4=34R:1250:-250 outer5=34R:1650:-250 " +
+                            "outer6=34R:2050:-250 outer7=34R:2450:-250 outer8=34R:2850:-250 outer9=34R:3150:-450 outer10=34R:3000:-800 " +
+                            "outer11=34R:2850:-1050 outer12=34R:2800:-650 outer13=34R:2650:-300 outer14=34R:3000:-1000 inner1=34R:2850:-450 " +
+                            "inner2=34R:2950:-950 gateAlign7=g7:350:0 pushbackStop7=g7:350:0 pushbackStop12=g12:385:93 a:1-12 p:1-12",
+                        "Arr_16L L exit turn1=16L:3250:250" + southQueue + " | makeAircraftATaxiShort turn2 turn3 turn4 holdForOther pastHoldForOther",
+                        "Arr_16C L exit makeAircraftATaxiShort holdForOther3=16L:3250:-200 pastHoldForOther3=16L:3300:150 turn1=16L:3200:280" + southQueue +
+                            " | turn2 turn3 turn4",
+                        "Arr_16R L exit makeAircraftATaxiShort turn1=16L:3260:-720 turn2 holdForOther1=16L:3350:-650 pastHoldForOther1=16L:3350:-300 " +
+                            "holdForOther2=16L:3350:-150 pastHoldForOther2=16L:3350:150" + southQueue + " | turn3 turn4",
+                        "Arr_34R R exit turn1=34R:3200:-250" + northQueue + " | makeAircraftATaxiShort turn2 turn3 turn4 holdForOther pastHoldForOther",
+                        "Arr_34C R exit makeAircraftATaxiShort holdForOther3=34R:3350:200 pastHoldForOther3=34R:3400:-150 turn1=34R:3300:-280 turn2" +
+                            northQueue + " | turn3 turn4",
+                        "Arr_34L R exit makeAircraftATaxiShort turn1=34R:3360:720 turn2 holdForOther1=34R:3450:650 pastHoldForOther1=34R:3450:300 " +
+                            "holdForOther2=34R:3450:150 pastHoldForOther2=34R:3450:-150 turn3" + northQueue + " | turn4",
+                        "Dep_16L L turn1=@-60:300 holdShortLine",
+                        "Dep_16C L turn1=16L:-60:300 holdForOther=16L:-300:150 pastHoldForOther=16L:-300:-150 holdShortLine",
+                        "Dep_16R L turn1=16L:-60:300 holdForOther1=16L:-300:150 pastHoldForOther1=16L:-300:-150 makeAircraftATaxiShort " +
+                            "holdForOther2=16L:-300:-300 pastHoldForOther2=16L:-300:-600 turn2 turn3 holdShortLine",
+                        "Dep_34R R turn3=34R:350:-700 turn1=34R:150:-280 turn2=@-60:300 holdShortLine",
+                        "Dep_34C R turn1=34R:-60:-300 holdForOther=34R:-300:-150 pastHoldForOther=34R:-300:150 holdShortLine",
+                        "Dep_34L R turn1=34R:-60:-300 holdForOther1=34R:-300:-150 pastHoldForOther1=34R:-300:150 makeAircraftATaxiShort " +
+                            "holdForOther2=34R:-300:300 pastHoldForOther2=34R:-300:600 turn2 turn3 holdShortLine",
+                    };
+                    return f;
+                case Airport.Boston:
+                    // 09/27 south-east of the pier; 04L/04R north-east of it, their thresholds 900 m beyond 09/27 so 09
+                    // arrivals cross under their approaches; 33L north-east and 32 south-west of the pier
+                    Runways(f, "09/27 15300 -5900 74 3000 2000/2500", "04L 16441 -4859 24.4 3000 1300", "04R 17009 -4696 24.4 3000 1300",
+                        "33L 16100 -5200 315.5 3000 1400", "32 15555 -7085 304.4 3000 1800");
+                    Gates(f, "1 14444.9 -4705.4 208; 2 14589.5 -4790 208; 3 14736.9 -4876.6 208; 4 14879.6 -4957.3 208; 5 14994.2 -5051.3 224; " +
+                             "6 14779.4 -5429.4 15; 7 14637.6 -5380.6 30; 8 14494.9 -5299.2 30; 9 14351.5 -5212.5 30");
+                    f.align = 260;
+                    f.push = 180;
+                    f.roots = BostonRoots("09:266:857", "09:-334:269");
                     return f;
             }
             return null;
