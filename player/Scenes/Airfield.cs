@@ -206,29 +206,24 @@ namespace Player.Scenes
         }
 
         // Boston's paths, also flown at Gibraltar, San Diego and Dallas: q1/q2 the parking queues of gates 1-5 and 6-9
-        static string[] BostonRoots(string q1, string q2)
+        static string[] BostonRoots(string q1, string q2, string turns, params string[] routes)
         {
-            const string chain = " apronTurn1=g5:180:-180 apronTurn2=g5:180:-450 apronTurn3=g6:180:180 apronTurn4=g6:180:450 p:1-9",
-                unused = " holdForOther1 pastHoldForOther1 holdForOther2 pastHoldForOther2 makeAircraftATaxiShort";
+            string chain = turns + " p:1-9", unused = " holdForOther1 pastHoldForOther1 holdForOther2 pastHoldForOther2 makeAircraftATaxiShort";
+            string R(string name) => routes.First(r => r.StartsWith(name + " ")).Substring(name.Length + 1);
             return new[]
             {
-                "Arr_04L L exit turn1=09:1933:1794 turn2 parkingQueue=" + q1 + " a:1-5",
-                "Arr_04R L exit makeAircraftATaxiShort turn1=09:2621:1909 turn2 holdForOther=09:2470:1731 pastHoldForOther=09:2242:1926 " +
-                    "turn3=09:1884:1968 turn4=09:454:494 parkingQueue=" + q2 + " a:6-9",
-                "Arr_09 L exit makeAircraftATaxiShort turn1=09:2000:250 turn2 holdForOther2=09:1908:350 pastHoldForOther2=09:1468:350 " +
-                    "makeAircraftATaxiShort2 holdForOther3=09:1278:350 pastHoldForOther3=09:918:350 turn3=09:518:350 parkingQueue=" + q1 + " a:1-5",
-                "Arr_27 R exit turn1=09:400:300 turn2 parkingQueue=" + q1 + " a:1-5",
-                "Arr_32 R exit turn1=09:-1100:414 turn2 parkingQueue=" + q2 + " a:6-9 | changeArrowDirection1 changeArrowDirectionDown",
-                "Arr_33L L exit turn1=09:207:1449 turn2 parkingQueue=" + q1 + " a:1-5",
-                "Dep_04L L turn1=09:495:638 turn2 turn3=@-60:300 holdShortLine" + chain + " |" + unused + " turn4",
-                "Dep_04R L turn1=09:495:638 turn2=09:972:511 turn3=09:1296:236 turn4=@-60:300 holdShortLine" + chain + " |" + unused,
-                "Dep_09 L turn1=09:48:350 turn2 turn3=@-60:300 holdShortLine" + chain + " |" + unused + " turn4",
-                "Dep_27 R turn1=09:495:638 turn2 turn3 holdForOther=09:592:820 pastHoldForOther=09:855:963 turn4=@-60:300 holdShortLine" + chain +
-                    " | changeArrowDirection3 changeArrowDirectionDown",
-                "Dep_32 R turn1=09:-433:124 turn2=09:-550:-102 turn3=09:-207:-721 turn4=@-60:300 holdShortLine" + chain +
-                    " | changeArrowDirection1 changeArrowDirectionDown holdForOther3 pastHoldForOther3" + unused,
-                "Dep_33L L turn1=09:495:638 turn2 turn3 turn4=09:495:274 holdForOther3 pastHoldForOther3 turn5=@-60:300 holdShortLine" + chain +
-                    " | changeArrowDirection3 changeArrowDirectionDown",
+                "Arr_04L L exit " + R("Arr_04L") + " parkingQueue=" + q1 + " a:1-5",
+                "Arr_04R L exit makeAircraftATaxiShort " + R("Arr_04R") + " parkingQueue=" + q2 + " a:6-9",
+                "Arr_09 L exit makeAircraftATaxiShort " + R("Arr_09") + " parkingQueue=" + q1 + " a:1-5",
+                "Arr_27 R exit " + R("Arr_27") + " parkingQueue=" + q1 + " a:1-5",
+                "Arr_32 R exit " + R("Arr_32") + " parkingQueue=" + q2 + " a:6-9 | changeArrowDirection1 changeArrowDirectionDown",
+                "Arr_33L " + R("Arr_33L") + " parkingQueue=" + q1 + " a:1-5",
+                "Dep_04L L " + R("Dep_04L") + " holdShortLine" + chain + " |" + unused + " turn4",
+                "Dep_04R L " + R("Dep_04R") + " holdShortLine" + chain + " |" + unused,
+                "Dep_09 L " + R("Dep_09") + " holdShortLine" + chain + " |" + unused + " turn4",
+                "Dep_27 R " + R("Dep_27") + " holdShortLine" + chain + " | changeArrowDirection3 changeArrowDirectionDown",
+                "Dep_32 R " + R("Dep_32") + " holdShortLine" + chain + " | changeArrowDirection1 changeArrowDirectionDown holdForOther3 pastHoldForOther3" + unused,
+                "Dep_33L " + R("Dep_33L") + " holdShortLine" + chain + " | changeArrowDirection3 changeArrowDirectionDown",
             };
         }
 
@@ -441,12 +436,51 @@ namespace Player.Scenes
                     // 09/27 south-east of the pier; 04L/04R north-east of it, their thresholds 900 m beyond 09/27 so 09
                     // arrivals cross under their approaches; 33L north-east and 32 south-west of the pier
                     Runways(f, "09/27 15300 -5900 74 3000 2000/2500", "04L 16441 -4859 24.4 3000 1300", "04R 17009 -4696 24.4 3000 1300",
-                        "33L 16100 -5200 315.5 3000 1400", "32 15555 -7085 304.4 3000 1800");
+                        "33L 15995 -5093 315.5 3000 1400", "32 15555 -7085 304.4 3000 1800");
                     Gates(f, "1 14444.9 -4705.4 208; 2 14589.5 -4790 208; 3 14736.9 -4876.6 208; 4 14879.6 -4957.3 208; 5 14994.2 -5051.3 224; " +
                              "6 14779.4 -5429.4 15; 7 14637.6 -5380.6 30; 8 14494.9 -5299.2 30; 9 14351.5 -5212.5 30");
                     f.align = 260;
                     f.push = 180;
-                    f.roots = BostonRoots("09:266:857", "09:-334:269");
+                    f.roots = BostonRoots("09:266:857", "09:-334:269", " apronTurn1=g5:180:-180 apronTurn2=g5:180:-450 apronTurn3=g6:180:180 apronTurn4=g6:180:450",
+                        "Arr_04L turn1=09:1933:1794 turn2",
+                        "Arr_04R turn1=09:2621:1909 turn2 holdForOther=09:2470:1731 pastHoldForOther=09:2242:1926 turn3=09:1884:1968 turn4=09:454:494",
+                        "Arr_09 turn1=09:2000:250 turn2 holdForOther2=09:1908:350 pastHoldForOther2=09:1468:350 makeAircraftATaxiShort2 " +
+                            "holdForOther3=09:1278:350 pastHoldForOther3=09:918:350 turn3=09:518:350",
+                        "Arr_27 turn1=09:400:300 turn2",
+                        "Arr_32 turn1=09:-1100:414 turn2",
+                        "Arr_33L L exit turn1=09:207:1449 turn2",
+                        "Dep_04L turn1=09:495:638 turn2 turn3=@-60:300",
+                        "Dep_04R turn1=09:495:638 turn2=09:972:511 turn3=09:1296:236 turn4=@-60:300",
+                        "Dep_09 turn1=09:48:350 turn2 turn3=@-60:300",
+                        "Dep_27 turn1=09:495:638 turn2 turn3 holdForOther=09:520:952 pastHoldForOther=09:784:1095 turn4=@-60:300",
+                        "Dep_32 turn1=09:-433:124 turn2=09:-550:-102 turn3=09:-207:-721 turn4=@-60:300",
+                        "Dep_33L L turn1=09:495:638 turn2 turn3 turn4=09:495:274 holdForOther3 pastHoldForOther3 turn5=@-60:300");
+                    return f;
+                case Airport.Gibraltar:
+                case Airport.SanDiego:
+                case Airport.Dallas:
+                    // Boston's paths around Los Angeles' terminal (createGatedPlanes uses LA's gate points there): its
+                    // aprons open to the west; 09/27 south of the terminal, 04L/04R east of it, 32 and 33L to the west
+                    Runways(f, "09/27 15000 -6800 74 4000 3750/3400", "04L 17678 -5318 24.4 3000 1300", "04R 18246 -5155 24.4 3000 1300",
+                        "33L 13900 -4800 315.5 3000 1400", "32 14400 -5900 304.4 3000 1300");
+                    Gates(f, "1 16689.3 -4581 173; 2 16379.8 -4621 173; 3 16058.44 -4661.29 173; 4 15716.2 -4972.6 83; 5 15738.4 -5172.8 83; " +
+                             "6 15764.32 -5390.09 83; 7 16199.22 -5617.03 353; 8 16509.1 -5567.7 353; 9 16825 -5528.8 353");
+                    f.align = 300;
+                    f.push = 260;
+                    f.roots = BostonRoots("09:552:1381", "09:552:1381", " apronTurn1=09:743:1503 apronTurn2=09:455:1586 apronTurn3=09:647:1167 apronTurn4=09:358:1250",
+                        "Arr_04L turn1=09:3285:2023 turn2=09:950:2588",
+                        "Arr_04R turn1=09:4253:1947 turn2 holdForOther=09:4102:1770 pastHoldForOther=09:3873:1964 turn3=09:3285:2023 turn4=09:950:2588",
+                        "Arr_09 turn1=09:3650:250 turn2 holdForOther2=09:3445:300 pastHoldForOther2=09:3045:300 makeAircraftATaxiShort2 " +
+                            "holdForOther3=09:2834:300 pastHoldForOther3=09:2474:300 turn3=09:468:542",
+                        "Arr_27 turn1=09:600:300 turn2",
+                        "Arr_32 turn1=09:-990:2300 turn2",
+                        "Arr_33L R exit turn1=09:-863:3511 turn2=09:30:2280",
+                        "Dep_04L turn1=09:468:542 turn2=09:2143:218 turn3=@-60:300",
+                        "Dep_04R turn1=09:468:542 turn2=09:2143:218 turn3=09:2895:236 turn4=@-60:300",
+                        "Dep_09 turn1=09:303:1057 turn2 turn3=@-60:300",
+                        "Dep_27 turn1=09:468:542 turn2 turn3 holdForOther=09:1044:377 pastHoldForOther=09:1237:322 turn4=@-60:300",
+                        "Dep_32 turn1=09:187:1195 turn2 turn3 turn4=@-60:300",
+                        "Dep_33L R turn1=09:139:1573 turn2 turn3 turn4=09:-149:2019 holdForOther3 pastHoldForOther3 turn5=@-60:300");
                     return f;
             }
             return null;
