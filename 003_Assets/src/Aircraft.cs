@@ -1985,6 +1985,7 @@ public class Aircraft : MonoBehaviour
             break;
 
             case Airport.Gibraltar:
+            goto case Airport.Boston;    // flies Boston's paths, as its arrivals do
             switch (aircraftPath.path)
             {
                 case "Arr_34L":
@@ -2038,6 +2039,7 @@ public class Aircraft : MonoBehaviour
             break;
 
             case Airport.SanDiego:
+            goto case Airport.Boston;    // flies Boston's paths, as its arrivals do
             switch (aircraftPath.path)
             {
                 case "Arr_34L":
@@ -2091,6 +2093,7 @@ public class Aircraft : MonoBehaviour
             break;
 
             case Airport.Dallas:
+            goto case Airport.Boston;    // flies Boston's paths, as its arrivals do
             switch (aircraftPath.path)
             {
                 case "Arr_34L":

@@ -242,8 +242,8 @@ namespace Player.Scenes
                         "Arr_12_N L exit turn1=@1450:163 parkingQueue=g1:220:-150 a:1-4",
                         "Arr_12_S R exit turn1=@1450:163 parkingQueue=g6:220:150 a:6,7",
                         "Arr_30_N R exit turn1=@1400:163 turn2 parkingQueue=g4:220:150 a:1-4 | holdForOther pastHoldForOther",
-                        "Arr_30_S R exit=@1040:40 makeAircraftATaxiShort turn1=@1120:163 turn2 turn3 holdForOther=@1320:163 " +
-                            "pastHoldForOther=@1340:-163 parkingQueue=g7:220:-150 a:6,7",
+                        "Arr_30_S R exit=@1040:40 makeAircraftATaxiShort turn1=@1090:163 turn2 turn3 holdForOther=@1160:163 " +
+                            "pastHoldForOther=@1180:-163 parkingQueue=g7:220:-150 a:6,7",
                         "Dep_12_N L turn1=g1:220:-200 turn2 turn3=@-60:300 holdShortLine p:1-4 | changeArrowDirection3 changeArrowDirectionDown",
                         "Dep_12_S L apronTurn1=@2000:-163 holdForOther=@1900:-163 pastHoldForOther=@1900:163 turn1 turn2 " +
                             "turn3=@-60:300 holdShortLine p:6,7 | changeArrowDirection3 changeArrowDirectionDown",
