@@ -30,7 +30,6 @@ namespace Player.Scenes
         static void Build()
         {
             var airport = (Airport)Enum.Parse(typeof(Airport), SceneManager.GetActiveScene().name);
-            new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
             Main main = World("main").AddComponent<Main>();
 
             // cameras: the tower (cam1, carrying the level's scripts), the threshold/satellite view and the drone

@@ -51,6 +51,7 @@ namespace UnityEngine.EventSystems
 
         void Update()
         {
+            if (current != this) return;    // only the current EventSystem takes input, as in Unity
             Vector2 point = Input.mousePosition;
             if (Input.GetMouseButtonDown(0))
             {
