@@ -30,6 +30,7 @@ namespace Tests
         public Play(Action<Play> before = null)
         {
             Runtime.Reset();
+            UnityEngine.Random.InitState(1);
             foreach (var (field, value) in statics) field.SetValue(null, Copy(value));
             PlayerPrefs.path = prefs;
             before?.Invoke(this);

@@ -61,7 +61,7 @@ namespace UnityEngine.StandIn
 
         internal static void ComponentAdded(Component c)
         {
-            if (c is Behaviour b)
+            if (c is Behaviour b && !c.gameObject.isAsset) // an asset's scripts never run; its clones' do
             {
                 int order = Order(b.GetType());
                 int i = behaviours.FindIndex(x => Order(x.GetType()) > order);
@@ -400,13 +400,18 @@ namespace UnityEngine.StandIn
         public static void Reset()
         {
             foreach (GameObject root in Roots().ToList()) DestroyNow(root);
+            foreach (GameObject asset in objects) { asset.destroyed = true; foreach (Component c in asset.components) c.destroyed = true; }
+            objects.Clear(); // the assets too: a new run builds its own
+            byName.Clear();
+            behaviours.Clear();
+            started.Clear();
             destroyQueue.Clear();
             invocations.Clear();
             routines.Clear();
             startQueue.Clear();
             pendingLoad = null;
             exceptions.Clear();
-            Time.timeScale = 1f;
+            Time.Reset();
             Application.quitRequested = false;
             StandInStore.Reset();
         }

@@ -10,6 +10,8 @@ namespace UnityEngine
         public static float realtimeSinceStartup => unscaledTime;
         public static float timeScale = 1f;
 
+        internal static void Reset() { deltaTime = time = unscaledDeltaTime = unscaledTime = 0; timeScale = 1f; }
+
         internal static void Advance(float dt)
         {
             unscaledDeltaTime = dt;

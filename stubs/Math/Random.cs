@@ -3,7 +3,10 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static System.Random rng = new System.Random();
+
+        // Unity: starts the sequence over from a seed (the tests use it to replay the same traffic).
+        public static void InitState(int seed) { lock (rng) rng = new System.Random(seed); }
 
         // Unity: a float in [0, 1], both ends inclusive.
         public static float value { get { lock (rng) return (float)(rng.Next(0, 16777217) / 16777216.0); } }
