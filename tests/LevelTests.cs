@@ -62,7 +62,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CameraKeysSwitchViewsAndXHidesThePanels()
+        public void CameraKeysAndButtonsSwitchViewsAndXHidesThePanels()
         {
             using Play play = Level("LosAngeles", "A", "ContinuousPlay");
             var kj = Object.FindObjectOfType<KingstonJamaica>();
@@ -72,13 +72,17 @@ namespace Tests
             Assert.True(kj.cam3.enabled && !kj.cam2.enabled);
             play.Do("key i");
             Assert.True(kj.cam1.enabled && !kj.cam3.enabled);
+            play.Do("press UI/Panels/Panel_Toolbar/Threshold");
+            Assert.True(kj.cam2.enabled && !kj.cam1.enabled);
+            play.Do("press UI/Panels/Panel_Toolbar/Tower");
+            Assert.True(kj.cam1.enabled && !kj.cam2.enabled);
             Assert.Contains("ScoreText", play.Screen);
             play.Do("key x");
             Assert.DoesNotContain("ScoreText", play.Screen);
         }
 
         [Fact]
-        public void DragAndWheelMoveTheTowerCamera()
+        public void DragWheelAndKeysMoveTheTowerCamera()
         {
             using Play play = Level("Vancouver", "A", "ContinuousPlay");
             Camera cam = Object.FindObjectOfType<KingstonJamaica>().cam1;
@@ -86,6 +90,9 @@ namespace Tests
             play.Do("scroll 1\ndrag 900 500 1100 500");
             Assert.NotEqual(fov, cam.fieldOfView);
             Assert.NotEqual(heading, cam.transform.eulerAngles.y);
+            float pitch = cam.transform.eulerAngles.x;
+            play.Do("hold w 0.5");
+            Assert.NotEqual(pitch, cam.transform.eulerAngles.x);
         }
     }
 }

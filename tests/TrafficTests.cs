@@ -31,10 +31,18 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("KingstonJamaica", "A")] [InlineData("TorontoIsland", "B")] [InlineData("RockyMountain", "A")]
-        [InlineData("LaGuardia", "B")] [InlineData("Vancouver", "A")] [InlineData("Castlegar", "B")]
-        [InlineData("LosAngeles", "A")] [InlineData("Boston", "B")] [InlineData("Seattle", "A")]
-        [InlineData("Gibraltar", "B")] [InlineData("SanDiego", "A")] [InlineData("Dallas", "B")]
+        [InlineData("KingstonJamaica", "A")] [InlineData("KingstonJamaica", "B")]
+        [InlineData("TorontoIsland", "A")] [InlineData("TorontoIsland", "B")]
+        [InlineData("RockyMountain", "A")] [InlineData("RockyMountain", "B")]
+        [InlineData("LaGuardia", "A")] [InlineData("LaGuardia", "B")]
+        [InlineData("Vancouver", "A")] [InlineData("Vancouver", "B")]
+        [InlineData("Castlegar", "A")] [InlineData("Castlegar", "B")]
+        [InlineData("LosAngeles", "A")] [InlineData("LosAngeles", "B")]
+        [InlineData("Boston", "A")] [InlineData("Boston", "B")]
+        [InlineData("Seattle", "A")] [InlineData("Seattle", "B")]
+        [InlineData("Gibraltar", "A")] [InlineData("Gibraltar", "B")]
+        [InlineData("SanDiego", "A")] [InlineData("SanDiego", "B")]
+        [InlineData("Dallas", "A")] [InlineData("Dallas", "B")]
         public void EveryAirportOpensWithDeparturesAtTheGatesAndLandsItsArrivals(string airport, string pattern)
         {
             using Play play = Level(airport, pattern, "ContinuousPlay");
