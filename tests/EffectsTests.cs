@@ -6,49 +6,21 @@ using System.Linq;
 using DigitalRuby.RainMaker;
 using UnityEngine;
 using Xunit;
+using static Tests.LevelTests;
 
 namespace Tests
 {
     public class EffectsTests
     {
-        /// A level started through the menus; prefs run first, as the saved state of a returning player.
-        static Play Level(string airport, string pattern, string mode, Action prefs = null, string emergencies = null)
-        {
-            var play = new Play(_ => { PlayerPrefs.SetInt("tutorial_shown", 1); prefs?.Invoke(); });
-            play.Do("press Canvas/Play\npress Canvas/" + airport + "\npress \"Canvas/Pattern " + pattern + "\"" +
-                    (emergencies == null ? "" : "\nset Canvas/emergencies/" + emergencies + " on") + "\npress Canvas/" + mode);
-            Assert.Equal(airport, play.Scene);
-            return play;
-        }
-
         static KingstonJamaica Airport => UnityEngine.Object.FindObjectOfType<KingstonJamaica>();
         static List<string> Played(int source) => Airport.GetComponents<AudioSource>()[source].oneShots.Select(c => c.name).ToList();
         static string Notice => GameObject.Find("UI/Panels/achievementNotification/bg/Text").GetComponent<UnityEngine.UI.Text>().text;
-
-        /// Runs frames until the condition holds or the seconds pass; whether it held.
-        static bool WaitFor(Play play, float seconds, Func<bool> condition)
-        {
-            for (int i = 0; i < seconds * 30; i++)
-            {
-                if (condition()) return true;
-                play.Session.Frames(1);
-            }
-            return condition();
-        }
 
         /// Opens an aircraft's panel the player's way: a click on it in the tower view.
         static void Select(Play play, Aircraft a)
         {
             Vector3 p = Camera.main.WorldToScreenPoint(a.transform.position);
             play.Do(FormattableString.Invariant($"wait 0.2\nclick {p.x} {p.y}"));
-        }
-
-        static Aircraft Arrival(Play play)
-        {
-            Aircraft a = null;
-            Assert.True(WaitFor(play, 60, () => (a = Airport.aircraftScriptList.FirstOrDefault(x => x.gameObject.activeSelf && x.flightPhase == FlightPhase.downWind)) != null));
-            play.Do("wait 1"); // its Start has given it its callsign
-            return a;
         }
 
         // ---------- emergencies ----------

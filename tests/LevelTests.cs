@@ -7,12 +7,35 @@ namespace Tests
 {
     public class LevelTests
     {
-        public static Play Level(string airport, string pattern, string mode)
+        /// A level started through the menus; prefs run first, as the saved state of a returning player.
+        public static Play Level(string airport, string pattern, string mode, System.Action prefs = null, string emergencies = null)
         {
-            var play = new Play(_ => PlayerPrefs.SetInt("tutorial_shown", 1));
-            play.Do("press Canvas/Play\npress Canvas/" + airport + "\npress \"Canvas/Pattern " + pattern + "\"\npress Canvas/" + mode);
+            var play = new Play(_ => { PlayerPrefs.SetInt("tutorial_shown", 1); prefs?.Invoke(); });
+            play.Do("press Canvas/Play\npress Canvas/" + airport + "\npress \"Canvas/Pattern " + pattern + "\"" +
+                    (emergencies == null ? "" : "\nset Canvas/emergencies/" + emergencies + " on") + "\npress Canvas/" + mode);
             Assert.Equal(airport, play.Scene);
             return play;
+        }
+
+        /// Runs frames until the condition holds or the seconds pass; whether it held.
+        public static bool WaitFor(Play play, float seconds, System.Func<bool> condition)
+        {
+            for (int i = 0; i < seconds * 30; i++)
+            {
+                if (condition()) return true;
+                play.Session.Frames(1);
+            }
+            return condition();
+        }
+
+        /// The first arrival on its downwind leg, once its Start has given it its callsign.
+        public static Aircraft Arrival(Play play)
+        {
+            Aircraft a = null;
+            Assert.True(WaitFor(play, 60, () => (a = Object.FindObjectOfType<KingstonJamaica>().aircraftScriptList
+                .FirstOrDefault(x => x.gameObject.activeSelf && x.flightPhase == FlightPhase.downWind)) != null));
+            play.Do("wait 1");
+            return a;
         }
 
         [Fact]

@@ -18,11 +18,7 @@ namespace Tests
         static Aircraft In(FlightPhase phase) => Active.First(a => a.flightPhase == phase);
 
         // wait, up to `seconds`, until the condition holds
-        static void Until(Play play, Func<bool> done, float seconds)
-        {
-            for (float t = 0; t < seconds && !done(); t += 2) play.Do("wait 2");
-            Assert.True(done());
-        }
+        static void Until(Play play, Func<bool> done, float seconds) => Assert.True(WaitFor(play, seconds, done));
 
         static string At(Aircraft a)
         {
@@ -51,10 +47,6 @@ namespace Tests
             Assert.Contains("text UI/Panels/LandingsText: ARRIVALS:  1", play.Session.Part("Text:"));
             Assert.Equal(0, Stats.sessionMishaps);
         }
-
-        static void Press(string panel, string button) => Target(panel, button).onClick.Invoke();
-        static UnityEngine.UI.Button Target(string panel, string button) =>
-            GameObject.Find("UI/Panels/" + panel + "/Panel/" + button).GetComponent<UnityEngine.UI.Button>();
 
         // select an aircraft as the player would: at its point on the tower's screen, else its target on the radar
         static void Select(Play play, Aircraft a)
@@ -119,8 +111,7 @@ namespace Tests
         public void ArrivalsTakeSpeedApproachAndGoAroundCommandsFromKeysAndButtons()
         {
             using Play play = Level("Seattle", "A", "ContinuousPlay");
-            Until(play, () => Active.Any(a => a.flightPhase == FlightPhase.downWind), 120);
-            Aircraft a = In(FlightPhase.downWind);
+            Aircraft a = Arrival(play);
             Select(play, a);
             Assert.Contains("Panel_Inbound/Panel/Faster", play.Screen);
             float lb = a.aircraftPath.lb.x + a.aircraftPath.lb.z;
@@ -142,8 +133,7 @@ namespace Tests
         // an arrival flies into an aircraft parked at its gate
         static (Aircraft, Aircraft) Collide(Play play)
         {
-            Until(play, () => Active.Any(a => a.flightPhase == FlightPhase.downWind), 120);
-            Aircraft arrival = In(FlightPhase.downWind), parked = In(FlightPhase.requestingTaxi);
+            Aircraft arrival = Arrival(play), parked = In(FlightPhase.requestingTaxi);
             arrival.transform.position = parked.transform.position + Vector3.up * 10;
             play.Do("frames 2");
             return (arrival, parked);
@@ -294,8 +284,7 @@ namespace Tests
         public void AnArrivalChangesRunwayAndExpeditesOff()
         {
             using Play play = Level("LosAngeles", "B", "ContinuousPlay");
-            Until(play, () => Active.Any(a => a.flightPhase == FlightPhase.downWind), 120);
-            Aircraft a = In(FlightPhase.downWind);
+            Aircraft a = Arrival(play);
             Select(play, a);
             play.Do("press \"UI/Panels/Panel_Inbound/Panel/Change Runway\"\nwait 0.3");
             string panel = play.Session.Part("Panel_RunwayChange/Panel/runway");
