@@ -41,8 +41,9 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData("KingstonJamaica", Airport.KingstonJamaica, "RUNWAY 12", "RUNWAY 30")]
-        [InlineData("LaGuardia", Airport.LaGuardia, "RUNWAYS 04, 13", "RUNWAYS 22, 31")]
+        [InlineData("KingstonJamaica", Airport.KingstonJamaica, "RUNWAY 30", "RUNWAY 12")]
+        [InlineData("LaGuardia", Airport.LaGuardia, "RUNWAYS 22, 31", "RUNWAYS 04, 13")]
+        [InlineData("Castlegar", Airport.Castlegar, "RUNWAY 33", "RUNWAY 15")]
         public void ChoosingAnAirportSetsItAndItsRunwayLabels(string button, Airport airport, string a, string b)
         {
             using var play = new Play(_ => PlayerPrefs.SetInt("tutorial_shown", 1));
@@ -65,12 +66,33 @@ namespace Tests
             Assert.Equal(new[] { "34C" }, GameManager.deniedRunways);
         }
 
+        /// The runway is clicked in the diagram by the Pattern A button; that button's label and level leave it out.
+        [Theory]
+        [InlineData("TorontoIsland", "to15", "15")]
+        [InlineData("RockyMountain", "rm21", "21")]
+        [InlineData("Boston", "bo3233", "32")]
+        [InlineData("Seattle", "se34", "34L")]
+        public void ARunwayClosedByTheButtonIsLeftOutOfItsLabelAndItsLevel(string airport, string diagram, string closed)
+        {
+            using var play = new Play(_ => PlayerPrefs.SetInt("tutorial_shown", 1));
+            play.Do("press Canvas/Play\npress Canvas/" + airport);
+            Rect button = UIGeometry.ScreenRect((RectTransform)GameObject.Find("Canvas/Pattern A").transform);
+            Rect runway = UIGeometry.ScreenRect((RectTransform)GameObject.Find("Canvas/" + diagram + "/" + closed).transform);
+            Assert.InRange(runway.center.x, button.xMin, button.xMax);
+            play.Do(System.FormattableString.Invariant($"click {runway.center.x} {runway.center.y}"));
+            string label = GameObject.Find("Canvas/Pattern A/Text").GetComponent<UnityEngine.UI.Text>().text;
+            Assert.DoesNotContain(closed, label);
+            play.Do("press \"Canvas/Pattern A\"\npress Canvas/ContinuousPlay");
+            Assert.Equal(new[] { closed }, GameManager.deniedRunways);
+            Assert.Contains(" " + LevelTests.Arrival(play).runwayUsing, label);
+        }
+
         [Fact]
         public void ClosingEveryRunwayLeavesOneOpen()
         {
             using var play = new Play(_ => PlayerPrefs.SetInt("tutorial_shown", 1));
             play.Do("press Canvas/Play\npress Canvas/Boston\npress Canvas/bo0409/04L\npress Canvas/bo0409/04R\npress Canvas/bo0409/09");
-            Assert.Contains("button Canvas/Pattern A \"NO RUNWAY\"", play.Screen);
+            Assert.Contains("button Canvas/Pattern B \"NO RUNWAY\"", play.Screen);
             play.Do("press \"Canvas/Pattern B\"");
             Assert.Equal(GameManager.TrafficPattern.PatternB, GameManager.trafficPattern);
             Assert.Equal(2, GameManager.deniedRunways.Count);
@@ -84,6 +106,21 @@ namespace Tests
             Assert.Equal(GameMode.timeTrial, GameManager.gameMode);
             Assert.Equal(2, GameManager.emergencyRate);
             Assert.Equal("Dallas", play.Scene);
+        }
+
+        [Fact]
+        public void TheEmergencyRatesAreOneGroupSoNoneCanBeChosenAgain()
+        {
+            using var play = new Play(_ => PlayerPrefs.SetInt("tutorial_shown", 1));
+            play.Do("press Canvas/Play\npress Canvas/Boston\npress \"Canvas/Pattern A\"\nset Canvas/emergencies/Insanity on");
+            Assert.Contains("toggle Canvas/emergencies/None off", play.Screen);
+            Rect none = UIGeometry.ScreenRect((RectTransform)GameObject.Find("Canvas/emergencies/None").transform);
+            string click = System.FormattableString.Invariant($"click {none.center.x} {none.center.y}");
+            play.Do(click + "\n" + click); // the second click leaves it on
+            Assert.Contains("toggle Canvas/emergencies/None on", play.Screen);
+            Assert.Contains("toggle Canvas/emergencies/Insanity off", play.Screen);
+            play.Do("press Canvas/ContinuousPlay\nwait 1");
+            Assert.Equal(0, Object.FindObjectOfType<Emergency>().emergencyRate);
         }
 
         [Fact]

@@ -122,16 +122,18 @@ namespace Player.Scenes
             ui.LoadingScene.SetActive(false);
         }
 
+        // Each pair's first diagram holds the runways trafficPatternA flies and stands by its button, the second by
+        // trafficPatternB's; Castlegar's runways are named as runwayUsing names them.
         static readonly (string name, string[] runways)[] diagrams =
         {
-            ("kj12", new[] { "12" }), ("kj30", new[] { "30" }),
+            ("kj30", new[] { "30" }), ("kj12", new[] { "12" }),
             ("to15", new[] { "06", "08", "15" }), ("to33", new[] { "24", "26", "33" }),
-            ("rm03", new[] { "03", "30L", "30R" }), ("rm21", new[] { "21", "12L", "12R" }),
-            ("lg04", new[] { "04", "13" }), ("lg22", new[] { "22", "31" }),
-            ("vh09", new[] { "09", "17" }), ("vh27", new[] { "27", "35" }),
-            ("cg34", new[] { "34" }), ("cg16", new[] { "16" }),
-            ("la0607", new[] { "06L", "06R", "07L", "07R" }), ("la2425", new[] { "24L", "24R", "25L", "25R" }),
-            ("bo0409", new[] { "04L", "04R", "09" }), ("bo3233", new[] { "32", "33L", "27" }),
+            ("rm21", new[] { "21", "12L", "12R" }), ("rm03", new[] { "03", "30L", "30R" }),
+            ("lg22", new[] { "22", "31" }), ("lg04", new[] { "04", "13" }),
+            ("vh27", new[] { "27", "35" }), ("vh09", new[] { "09", "17" }),
+            ("cg34", new[] { "33" }), ("cg16", new[] { "15" }),
+            ("la2425", new[] { "24L", "24R", "25L", "25R" }), ("la0607", new[] { "06L", "06R", "07L", "07R" }),
+            ("bo3233", new[] { "32", "33L", "27" }), ("bo0409", new[] { "04L", "04R", "09" }),
             ("se34", new[] { "34L", "34C", "34R" }), ("se16", new[] { "16L", "16C", "16R" }),
             ("gi09", new string[0]), ("gi27", new string[0]), ("sa09", new string[0]), ("sa27", new string[0]), ("da36", new string[0]), ("da18", new string[0]),
         };
@@ -143,8 +145,9 @@ namespace Player.Scenes
             canvas.AddComponent<mobile_choose_traffic_pattern>();
             Panel(canvas, "Panel", 0, 0, 1920, 1080);
             Text(canvas, "header", "CHOOSE YOUR RUNWAYS", 0, 450);
-            ui.ButtonA = Button(canvas, "Pattern A", "", ui.trafficPatternA, -400, -300).GetComponentInChildren<UnityEngine.UI.Text>();
-            ui.ButtonB = Button(canvas, "Pattern B", "", ui.trafficPatternB, 400, -300).GetComponentInChildren<UnityEngine.UI.Text>();
+            // ButtonA's text names the runways trafficPatternB flies (selectLevelN, updateRunwayButtons, getDeniedRunways)
+            ui.ButtonB = Button(canvas, "Pattern A", "", ui.trafficPatternA, -400, -300).GetComponentInChildren<UnityEngine.UI.Text>();
+            ui.ButtonA = Button(canvas, "Pattern B", "", ui.trafficPatternB, 400, -300).GetComponentInChildren<UnityEngine.UI.Text>();
             Button(canvas, "Back", "BACK", ui.selectChooseLevel, -800, -450);
             ui.select_runway_description = Text(canvas, "select_runway_description", "Click a runway to close it", 0, 350).gameObject;
             for (int d = 0; d < diagrams.Length; d++)
@@ -187,6 +190,8 @@ namespace Player.Scenes
             rates.toggleFew = Toggle(emergencies, "Few", "FEW", false, -100, 0);
             rates.toggleFrequent = Toggle(emergencies, "Frequent", "FREQUENT", false, 100, 0);
             rates.toggleInsanity = Toggle(emergencies, "Insanity", "INSANITY", false, 300, 0);
+            var rateGroup = emergencies.AddComponent<UnityEngine.UI.ToggleGroup>();
+            foreach (var t in new[] { rates.toggleNone, rates.toggleFew, rates.toggleFrequent, rates.toggleInsanity }) t.group = rateGroup;
             ui.noEmergenciesGameObject = Node(canvas, "noEmergencies", 0, -300, 1200, 100);
             ui.noEmergenciesText = Text(ui.noEmergenciesGameObject, "Text", "");
 

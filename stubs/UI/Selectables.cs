@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Selectable, Button, Toggle, Slider and InputField (Unity UI), written from the
+// Stand-in for UnityEngine.UI.Selectable, Button, Toggle, ToggleGroup, Slider and InputField (Unity UI), written from the
 // game's calls. EventSystem turns mouse input into clicks and drags on them (see EventSystem.cs).
 using System;
 using System.Text;
@@ -45,8 +45,9 @@ namespace UnityEngine.UI
 
         bool on;
         public ToggleEvent onValueChanged = new ToggleEvent();
+        public ToggleGroup group;
 
-        /// Setting a different value raises onValueChanged with it.
+        /// Setting a different value raises onValueChanged with it; turned on, it turns the other toggles of its group off.
         public bool isOn
         {
             get => on;
@@ -55,10 +56,20 @@ namespace UnityEngine.UI
                 if (on == value) return;
                 on = value;
                 onValueChanged.Invoke(value);
+                if (value && group != null)
+                    foreach (Toggle t in Object.FindObjectsOfType<Toggle>())
+                        if (t != this && t.group == group) t.isOn = false;
             }
         }
 
-        internal override void Click() => isOn = !isOn;
+        /// A click turns it over, but one that is on stays on in a group that does not allow switching off.
+        internal override void Click() { if (!on || group == null || group.allowSwitchOff) isOn = !isOn; }
+    }
+
+    /// The toggles whose group it is: at most one of them is on.
+    public class ToggleGroup : UIBehaviour
+    {
+        public bool allowSwitchOff;
     }
 
     public class Slider : Selectable
