@@ -202,7 +202,26 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
             var sb = new StringBuilder("[" + Scene + "]\n");
             foreach (GameObject root in Runtime.Roots())
                 if (root.GetComponent<Canvas>() != null) Describe(root, "", sb);
+            Tags(sb);
             return sb.ToString();
+        }
+
+        /// The data tags of the active aircraft on the screen, each with its aircraft: its lines, the emergency mark, where it
+        /// stands, and whether its image is hidden (a right-click on the aircraft toggles it).
+        static void Tags(StringBuilder sb)
+        {
+            KingstonJamaica airport = UnityEngine.Object.FindObjectOfType<KingstonJamaica>();
+            if (airport == null) return;
+            foreach (global::Aircraft a in airport.aircraftScriptList)
+            {
+                if (a == null || !a.gameObject.activeInHierarchy || a.aircraftLabel == null) continue;
+                Transform panel = a.aircraftLabel.transform.Find("DataTagPanel");
+                if (!Shown(a.aircraftLabel) || !Shown(panel.gameObject)) continue;
+                string text = string.Join(" / ", new[] { "SuperText", "EmrText" }.Select(n => panel.Find(n).GetComponent<Text>().text).Where(t => t != ""));
+                sb.Append("tag ").Append(a.callsign).Append(": ").Append(text.Replace("\n", " / "))
+                  .Append(FormattableString.Invariant($" at ({panel.position.x:0}, {panel.position.y:0})"))
+                  .Append(panel.Find("Image").GetComponent<Image>().canvasRenderer.GetAlpha() > 0 ? "" : " (image hidden)").Append('\n');
+            }
         }
 
         /// The lines of the screen that show one part of it, e.g. the open panel.
@@ -228,10 +247,12 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
 
         static string PathOf(GameObject go) => go.transform.parent == null ? go.name : PathOf(go.transform.parent.gameObject) + "/" + go.name;
 
-        /// On screen: active and, for UI, inside the screen (panels are hidden by moving them off it).
+        /// On screen: active, not under a disabled canvas or a transparent group and, for UI, inside the screen (panels
+        /// are hidden by moving them off it).
         public static bool Shown(GameObject go)
         {
-            if (!go.activeInHierarchy) return false;
+            if (!go.activeInHierarchy || go.GetComponent<Canvas>() is Canvas c && !c.enabled) return false;
+            if (go.GetComponent<CanvasGroup>() is CanvasGroup g && g.enabled && g.alpha <= 0) return false;
             if (!(go.transform is RectTransform rt) || go.GetComponent<Canvas>() != null) return true;
             Rect r = UIGeometry.ScreenRect(rt);
             return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height;

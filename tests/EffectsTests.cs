@@ -234,7 +234,7 @@ namespace Tests
             Assert.StartsWith("Congrats! You extinguished the fire in", Notice);
             Assert.Equal(100000 - Mathf.Floor(Stats.sessionTimeElapsed), PlayerPrefs.GetFloat("largefireExtinguishTime"));
             Assert.Equal(1, PlayerPrefs.GetInt("fire"));
-            play.Do("wait 6.2");
+            play.Do("wait 9.5");
             Assert.Contains("text UI/Panels/PopupGameOver/Panel/title: FIRE EXTINGUISHED! GOOD JOB!", play.Screen);
             Assert.Contains("sound_success", Played(1));
         }
@@ -464,6 +464,7 @@ namespace Tests
                 Assert.Contains("sound_achievement", Played(1));
                 play.Do("wait 5");
                 Assert.Equal(0f, window.alpha);
+                Assert.DoesNotContain("achievementNotification", play.Screen);
 
                 // the first taxi clearance ends the tips, in the next levels too
                 play.Do("click 1800 50\npress UI/Panels/Panel_RequestingTaxi/Panel/runwayA");
@@ -471,11 +472,17 @@ namespace Tests
                 play.Do("press UI/Panels/Panel_Toolbar/Quit\npress UI/Panels/PopupQuit/Panel/quitButton\npress Canvas/KingstonJamaica\npress \"Canvas/Pattern A\"\npress Canvas/ContinuousPlay\nwait 11");
                 Assert.DoesNotContain("UI/PopupInfo", play.Screen);
 
-                // the fullscreen toggle in the settings switches the window mode and remembers it
-                play.Do("press UI/Panels/Panel_Toolbar/Settings\npress UI/Panels/Settings/Panel/Fullscreen");
+                // the fullscreen toggle in the settings switches the window mode and remembers it; in the window the UI
+                // is scaled to it, so its buttons are clicked there, and fullscreen again fills the desktop
+                play.Do("press UI/Panels/Panel_Toolbar/Settings\npress UI/Panels/Settings/Panel/Fullscreen\npress UI/Panels/Settings/Panel/close");
                 Assert.Equal((false, 1280, 720, 0), (Screen.fullScreen, Screen.width, Screen.height, PlayerPrefs.GetInt("fullscreen")));
-                play.Do("press UI/Panels/Settings/Panel/Fullscreen\npress UI/Panels/Settings/Panel/close");
-                Assert.Equal((true, 1), (Screen.fullScreen, PlayerPrefs.GetInt("fullscreen")));
+                foreach (string button in new[] { "UI/Panels/Panel_Toolbar/Settings", "UI/Panels/Settings/Panel/Fullscreen" })
+                {
+                    Rect r = UnityEngine.StandIn.UIGeometry.ScreenRect((RectTransform)GameObject.Find(button).transform);
+                    Assert.True(r.yMin >= 0 && r.xMax <= 1280);
+                    play.Do(FormattableString.Invariant($"click {r.center.x} {r.center.y}"));
+                }
+                Assert.Equal((true, 1920, 1080, 1), (Screen.fullScreen, Screen.width, Screen.height, PlayerPrefs.GetInt("fullscreen")));
             }
             finally { Screen.SetResolution(1920, 1080, true); }
         }

@@ -105,6 +105,37 @@ namespace Tests
         }
 
         [Fact]
+        public void TheSatelliteAndDroneViewsTurnWithTheKeys()
+        {
+            using Play play = Level("KingstonJamaica", "A", "ContinuousPlay");
+            var kj = Object.FindObjectOfType<KingstonJamaica>();
+            play.Do("press UI/Panels/Panel_Toolbar/Threshold");
+            Quaternion satellite = kj.cam2.transform.rotation;
+            play.Do("hold left 0.5\npress UI/Panels/Panel_Toolbar/Sky");
+            Quaternion drone = kj.cam3.transform.rotation;
+            play.Do("hold right 0.5");
+            Assert.NotEqual((satellite, drone), (kj.cam2.transform.rotation, kj.cam3.transform.rotation));
+            Assert.DoesNotContain(UnityEngine.StandIn.Runtime.exceptions, e => e.StackTrace.Contains("CameraScript"));
+        }
+
+        [Fact]
+        public void APanelOpenedFromTheRadarClosesOnAClickElsewhere()
+        {
+            using Play play = Level("Boston", "A", "ContinuousPlay");
+            play.Do("wait 2");
+            string[] targets = Object.FindObjectsOfType<RadarTargetClickScript>().Where(t => t.transform.parent.name == "NewAsdePanel")
+                .Select(t => UnityEngine.StandIn.UIGeometry.ScreenRect((RectTransform)t.transform).center)
+                .Select(c => System.FormattableString.Invariant($"click {c.x} {c.y}")).Take(2).ToArray();
+            int Panels() => play.Screen.Split('\n').Where(l => l.Contains("/Panel/")).Select(l => l.Split('/')[2]).Distinct().Count(p => p.StartsWith("Panel_"));
+            play.Do(targets[0]);
+            Assert.Equal(1, Panels());
+            play.Do("wait 0.5\nclick 300 800");
+            Assert.Equal(0, Panels());
+            play.Do("wait 0.5\n" + targets[0] + "\nwait 0.5\n" + targets[1]);
+            Assert.True(Panels() <= 1);
+        }
+
+        [Fact]
         public void DragWheelAndKeysMoveTheTowerCamera()
         {
             using Play play = Level("Vancouver", "A", "ContinuousPlay");

@@ -88,10 +88,12 @@ namespace Tests
             play.Do("click 1800 30");
             Assert.Same(first, Main.instance.aircraftWithOpenPanel);
             Assert.Contains("Panel_RequestingTaxi/Panel/runwayA", play.Screen);
+            string Tag() => play.Screen.Split('\n').Single(l => l.StartsWith("tag " + first.callsign + ": READY"));
+            Assert.DoesNotContain("(image hidden)", Tag());
             play.Do("rclick " + At(first));
-            Assert.True(first.showAlternateTagInfo);
+            Assert.EndsWith("(image hidden)", Tag());
             play.Do("rclick " + At(first));
-            Assert.False(first.showAlternateTagInfo);
+            Assert.DoesNotContain("(image hidden)", Tag());
         }
 
         [Fact]
@@ -150,8 +152,9 @@ namespace Tests
             Assert.True(Tower.explosion1.activeInHierarchy);
             play.Do("wait 4");
             Assert.DoesNotContain("PopupGameOver", play.Screen);
-            play.Do("wait 2");
+            play.Do("wait 5");
             Assert.Contains("button UI/Panels/PopupGameOver/Panel/ReplayButton", play.Screen);
+            Assert.DoesNotContain("The fire must be out", play.Screen);
             play.Do("wait 2\npress UI/Panels/PopupGameOver/Panel/ReplayButton\nwait 1");
             Assert.DoesNotContain("PopupGameOver", play.Screen);
             Assert.True(arrival.gameObject.activeSelf && Tower.replaying);
@@ -192,7 +195,7 @@ namespace Tests
             using Play play = Level("LaGuardia", "A", mode);
             if (mode == "TimeTrial") Stats.sessionTimeElapsed = 899.5f;
             else { Stats.sessionLandings = 60; Stats.sessionTakeoffs = 39; Tower.adjustTakeoffs(1); }
-            play.Do("wait 1");
+            play.Do("wait 4");
             Assert.Equal(ends, play.Screen.Contains("UI/Panels/PopupGameOver"));
         }
 

@@ -51,7 +51,7 @@ namespace Player.Scenes
             KingstonJamaica kj = towerCam.AddComponent<KingstonJamaica>();
             kj.cam1 = cam1;
             kj.towerCam = towerCam;
-            GameObject threshold = World("ThresholdCam", null, 0, 3000, 0);
+            GameObject threshold = World("ThresholdCam", towerCam.transform.parent.gameObject, 0, 3000, 0);
             threshold.transform.eulerAngles = new Vector3(90, 0, 0);
             threshold.tag = "MainCamera";
             kj.cam2 = threshold.AddComponent<Camera>();
@@ -59,7 +59,7 @@ namespace Player.Scenes
             kj.cam2.orthographicSize = 2500;
             threshold.AddComponent<CameraScript2D>();
             kj.thresholdCam = threshold;
-            kj.skyCam = World("SkyCam", null, 0, 800, -3000);
+            kj.skyCam = World("SkyCam", towerCam.transform.parent.gameObject, 0, 800, -3000);
             kj.skyCam.tag = "MainCamera";
             kj.cam3 = kj.skyCam.AddComponent<Camera>();
             kj.skyCam.AddComponent<CameraScriptSky>();
@@ -202,6 +202,7 @@ namespace Player.Scenes
             Button(qp, "quitButton", "QUIT", kj.quitSceneFunction, -200, -100);
             Button(qp, "cancelButton", "CANCEL", kj.closeQuitPopup, 200, -100);
             Button(qp, "exitButton", "EXIT GAME", kj.quitGame, 0, -170);
+            Text(qp, "CannotSubmitText", "The fire must be out to submit a score.", 0, -220);
             GameObject pause = Panel(p, "PopupPause", 0, 0, 500, 300);
             Button(Node(pause, "Panel", 0, 0, 500, 300), "resume", "RESUME", kj.closePausePopup);
             Button(bar, "PausePopup", "II", kj.openPausePopup, -180, 0);
@@ -214,7 +215,6 @@ namespace Player.Scenes
             Button(op, "submitButton", "SUBMIT SCORE", kj.quitSceneAndSubmit, 0, -40);
             Button(op, "ReplayButton", "REPLAY", kj.replay, -200, -150);
             Button(op, "quitButton", "QUIT", kj.quitSceneFunction, 200, -150);
-            Text(op, "CannotSubmitText", "The fire must be out to submit a score.", 0, -220);
 
             // settings popup, its sliders wired to Settings as the inspector would
             GameObject sp = Node(Panel(p, "Settings", 0, 0, 900, 700), "Panel", 0, 0, 900, 700);

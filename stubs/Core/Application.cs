@@ -32,7 +32,8 @@ namespace UnityEngine
     {
         public static int width = 1920, height = 1080;
         public static bool fullScreen = true;
-        public static Resolution currentResolution => new Resolution { width = width, height = height };
+        /// The desktop's resolution, whatever the size of the game's window.
+        public static Resolution currentResolution => new Resolution { width = 1920, height = 1080 };
 
         public static void SetResolution(int w, int h, bool fullscreen)
         {

@@ -195,6 +195,7 @@ namespace UnityEngine.StandIn
             Time.Advance(dt);
             frameCount++;
             RunStarts();
+            if (EventSystems.EventSystem.current is Behaviour es && es.isActiveAndEnabled) Call(es, "TakeInput");
             foreach (Behaviour b in Live()) if (started.Contains(b)) Call(b, "Update");
             RunInvokes();
             RunRoutines(false);

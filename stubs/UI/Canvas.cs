@@ -3,8 +3,9 @@
 
 namespace UnityEngine
 {
-    /// A root Canvas (none above it) covers the screen: it keeps its RectTransform at the screen centre, sized to
-    /// the screen, unrotated and unscaled, as Unity's overlay canvas does (so Instantiate's position is ignored).
+    /// A root Canvas (none above it) covers the screen: it keeps its RectTransform at the screen centre, unrotated,
+    /// as Unity's overlay canvas does (so Instantiate's position is ignored), scaled with the screen's height against
+    /// 1080 as the game's canvas scaler does, so that its UI stays on a smaller screen.
     /// A disabled Canvas hides its graphics from raycasts.
     public sealed class Canvas : Behaviour
     {
@@ -18,9 +19,10 @@ namespace UnityEngine
             if (!(transform is RectTransform rt) || (parent != null && parent.GetComponentInParent<Canvas>() != null)) return;
             rt.rotation = Quaternion.identity;
             Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
-            rt.localScale = new Vector3(ps.x == 0 ? 1 : 1 / ps.x, ps.y == 0 ? 1 : 1 / ps.y, ps.z == 0 ? 1 : 1 / ps.z);
+            float k = Screen.height / 1080f;
+            rt.localScale = new Vector3(ps.x == 0 ? k : k / ps.x, ps.y == 0 ? k : k / ps.y, ps.z == 0 ? k : k / ps.z);
             rt.pivot = new Vector2(0.5f, 0.5f);
-            rt.sizeDelta = new Vector2(Screen.width, Screen.height);
+            rt.sizeDelta = new Vector2(Screen.width, Screen.height) / k;
             rt.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
         }
     }

@@ -49,9 +49,9 @@ namespace UnityEngine.EventSystems
 
         static bool Usable(Selectable s) => s != null && s.isActiveAndEnabled && s.IsInteractable();
 
-        void Update()
+        /// The frame's pointer input, handled by the current EventSystem only (as in Unity), before the scripts' Update.
+        void TakeInput()
         {
-            if (current != this) return;    // only the current EventSystem takes input, as in Unity
             Vector2 point = Input.mousePosition;
             if (Input.GetMouseButtonDown(0))
             {

@@ -4,7 +4,8 @@
 // The mapping, as in an overlay canvas, which the game relies on (it writes Input.mousePosition and
 // Camera.WorldToScreenPoint results into UI transform.position and clamps it to 0..Screen.width/height):
 //  - a RectTransform's world position (Transform.position) is its pivot in screen pixels, origin bottom-left, y up;
-//  - a root Canvas (no Canvas above it) keeps itself at the screen centre, sized to the screen, unrotated, scale 1;
+//  - a root Canvas (no Canvas above it) keeps itself at the screen centre, covering the screen, unrotated, scaled by
+//    the screen's height / 1080;
 //  - anchoredPosition is the local position (Core): the offset from the parent's pivot, scaled by the parent's scale;
 //    anchors are not applied, sizeDelta is the size;
 //  - the screen rectangle is the world position plus rect scaled by lossyScale (rotation is ignored).
