@@ -239,6 +239,49 @@ namespace Tests
             Assert.Contains("sound_success", Played(1));
         }
 
+        // issue 12: in either pattern the crew's landings turn off at their exit, taxi to the gates and out again without meeting
+        // head-on, so a player who sends the crew out round by round (once all are down), clears each at the hold-short line
+        // when the runway is free and sends the other arrivals around puts the fire out, and its time is the best shown on the scores
+        [Theory]
+        [InlineData("A")]
+        [InlineData("B")]
+        public void TheCrewPutsTheFireOutRoundAfterRoundAndTheBestTimeIsShown(string pattern)
+        {
+            using Play play = Level("Castlegar", pattern, "Fire");
+            KingstonJamaica kj = Airport;
+            var crew = kj.aircraftScriptList.Skip(30).ToList();
+            play.Do("wait 2");
+            ForestFire.fireIntensity = 7; // smaller than the mode's 15: the first round leaves it burning, the second puts it out
+            var missed = new List<string>();
+            bool On(Aircraft x) => x.gameObject.activeSelf;
+            bool Busy(Aircraft x) => x.flightPhase == FlightPhase.flare || x.flightPhase == FlightPhase.landingRoll || x.flightPhase == FlightPhase.takeoff
+                || x.flightPhase == FlightPhase.rotate || (x.flightPhase == FlightPhase.climbout && x.transform.position.y < 400)
+                || (x.arrivalOrDeparture == ArrivalOrDeparture.departure && x.instruction == Instruction.takeoff && !x.airborne && x.aircraftPath != null && x.aircraftPath.holdShortLine.expired)
+                || (x.fireFighter && x.flightPhase == FlightPhase.final && x.distanceToThreshold < 6000);
+            void Open(Aircraft x) =>
+                UnityEngine.Object.FindObjectOfType<NewAsdeDisplay>().targetList[kj.aircraftScriptList.IndexOf(x)].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+            bool Played()
+            {
+                foreach (Aircraft x in kj.aircraftScriptList.Where(x => On(x) && !x.fireFighter && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
+                foreach (Aircraft x in crew.Where(x => On(x) && x.flightPhase == FlightPhase.landingRoll))
+                    if ((pattern == "A" ? 1 : -1) * (x.transform.position.z - x.aircraftPath.exit.z) > 60 && !missed.Contains(x.callsign)) missed.Add(x.callsign);
+                Aircraft waiting = crew.FirstOrDefault(x => On(x) && x.flightPhase == FlightPhase.requestingTaxi);
+                bool down = !crew.Any(x => On(x) && (x.airborne || x.flightPhase == FlightPhase.flare || x.flightPhase == FlightPhase.landingRoll));
+                if (waiting != null && down) { Open(waiting); play.Do("press UI/Panels/Panel_RequestingTaxi/Panel/runwayA"); }
+                Aircraft holding = crew.FirstOrDefault(x => On(x) && x.flightPhase == FlightPhase.taxiOut && x.speed == 0 && x.aircraftPath.holdShortLine.expired
+                    && x.instruction != Instruction.takeoff);
+                if (holding != null && !kj.aircraftScriptList.Any(x => On(x) && Busy(x))) { Open(holding); play.Do("press UI/Panels/Panel_TaxiOut/Panel/TakeOff"); }
+                return ForestFire.notification_extinguished;
+            }
+            Assert.True(WaitFor(play, 30 * 60, Played), "fire " + ForestFire.fireIntensity);
+            Assert.Empty(missed);
+            Assert.Equal(0, Stats.sessionMishaps);
+            Assert.Equal(100000 - Stats.sessionTimeElapsed, PlayerPrefs.GetFloat("regfireExtinguishTime"));
+            string time = (int)(Stats.sessionTimeElapsed / 60) + ":" + ((int)Stats.sessionTimeElapsed % 60).ToString("00");
+            play.Do("press UI/Panels/Panel_Toolbar/Quit\npress UI/Panels/PopupQuit/Panel/quitButton\npress Canvas/Back\npress Canvas/Scores");
+            Assert.Contains("text Canvas/castlegar_fire/castlegar_fire_reg: " + time + "\n", play.Screen);
+        }
+
         [Theory]
         [InlineData(AircraftType.CL215L, 1)]
         [InlineData(AircraftType.BER2, 1)]

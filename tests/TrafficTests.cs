@@ -80,6 +80,35 @@ namespace Tests
             Assert.True(Stats.sessionScore > 0);
         }
 
+        // issue 12: the departure from gate 1 taxis on past the aircraft parked at the next gates (they never move, so one it
+        // gave way to would hold it for good), crosses on its clearance and takes off on the key
+        [Theory]
+        [InlineData("TorontoIsland")]
+        [InlineData("LosAngeles")]
+        public void TheDepartureFromGateOneTaxisPastItsParkedNeighboursAndTakesOff(string airport)
+        {
+            using Play play = Level(airport, "B", "ContinuousPlay");
+            Aircraft a = Active.Single(x => x.gate == 1 && x.flightPhase == FlightPhase.requestingTaxi);
+            void Clear(string key) // its target on the ground radar clicked, then the key
+            {
+                UnityEngine.Object.FindObjectOfType<NewAsdeDisplay>().targetList[a.arrayPos].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                play.Do("key " + key);
+            }
+            Select(play, a);
+            play.Do("press UI/Panels/Panel_RequestingTaxi/Panel/runwayA");
+            Until(play, () => a.flightPhase == FlightPhase.taxiShort && a.speed == 0 && a.aircraftPath.holdForOther.expired, 300);
+            Clear("c");
+            Until(play, () => a.flightPhase == FlightPhase.taxiOut && a.speed == 0 && a.aircraftPath.holdShortLine.expired, 300);
+            bool RunwayKeptFree() // its runway's arrivals on final sent around, as a controller keeping it free would
+            {
+                foreach (Aircraft x in Active.Where(x => x.runwayUsing == a.runwayUsing && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
+                return !Active.Any(x => x != a && x.runwayUsing == a.runwayUsing && (x.flightPhase == FlightPhase.flare || x.flightPhase == FlightPhase.landingRoll));
+            }
+            Until(play, RunwayKeptFree, 60);
+            Clear("t");
+            Until(play, () => RunwayKeptFree() && Stats.sessionTakeoffs == 1, 120);
+        }
+
         [Fact]
         public void TheBottomRightZoneOpensTheLongestWaitingDepartureAndARightClickTogglesItsTag()
         {

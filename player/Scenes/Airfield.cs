@@ -254,19 +254,22 @@ namespace Player.Scenes
                     return f;
                 case Airport.Castlegar:
                     // the runway east of both aprons; a taxiway 250 m west of it; gates 6-8 where ForestFire parks
-                    Runways(f, "34/16 1400 -3150 0 3300 1300/2100");
+                    Runways(f, "34/16 1400 -3150 0 3300 2300/2100");
                     Gates(f, "1 785.15 -1029.5 270; 2 785.97 -1212.8 270; 3 787.11 -1392.7 270; 4 789.9 -1578.8 270; " +
                              "6 1025.3 -2335 90; 7 1025.3 -2478.4 90; 8 1025.3 -2644 90");
+                    // regular arrivals turn off north of the aprons, departures taxi south of them; the fire fighters taxi
+                    // forward out of gates 6-8 (they don't push back), in and out on lanes apart
+                    string fighters = " pushbackStop6=g6:-100:0 pushbackStop7=g7:-100:0 pushbackStop8=g8:-100:0";
                     f.roots = new[]
                     {
-                        "Arr_34 L exit turn1=@1350:250 parkingQueue=g4:220:-200 a:1-4",
+                        "Arr_34 L exit turn1=@2300:250 parkingQueue=g1:220:200 a:1-4",
                         "Arr_16 R exit turn1=@2100:250 parkingQueue=g4:220:-200 a:1-4",
-                        "Arr_34_F L exit=@800:40 turn1=@1000:250 turn2 turn3 parkingQueue=g6:220:-185 a:6-8",
-                        "Arr_16_F R exit=@2200:40 turn1=@2300:250 turn2 turn3 parkingQueue=g6:220:-185 a:6-8",
+                        "Arr_34_F L decelerateForExit=@700:0 exit=@800:40 turn1=@1000:250 turn2 turn3 parkingQueue=g6:220:-185 a:6-8",
+                        "Arr_16_F R exit=@2950:40 turn1=@2950:250 turn2 turn3 parkingQueue=g8:220:200 a:6-8",
                         "Dep_34 L turn1=@1450:250 turn2=@-60:300 holdShortLine p:1-4",
-                        "Dep_34_F L turn1=g8:160:200 turn2=@-60:300 holdShortLine p:6-8",
+                        "Dep_34_F L" + fighters + " turn1=@300:250 turn2=@-60:300 holdShortLine",
                         "Dep_16 R turn1=@1050:250 turn2=@-60:300 holdShortLine p:1-4 | changeArrowDirection1 changeArrowDirectionDown",
-                        "Dep_16_F R turn1=g6:160:-185 turn2=@2300:250 turn3 turn4 turn5=@-60:300 holdShortLine p:6-8 " +
+                        "Dep_16_F R" + fighters + " turn1=@2300:250 turn2 turn3 turn4 turn5=@-60:300 holdShortLine " +
                             "| changeArrowDirection1 changeArrowDirectionDown",
                     };
                     return f;
@@ -274,6 +277,7 @@ namespace Player.Scenes
                     // 08/26 between the apron and the far ends of 15/33 and 06/24, which pass beyond its ends
                     Runways(f, "08/26 2868.1 4465.9 80 3550 1200", "15/33 7079.3 5817.7 150 3000 1800/2600", "24/06 2783.4 5009.4 240 3000 2300/2200");
                     Gates(f, "1 4290 5209 5; 2 4443 5238 350; 3 4620.6 5270.4 350; 4 4797.4 5301.8 350");
+                    f.push = 260;   // the taxi line from gate 1 clears the aircraft parked at gates 2-4
                     f.roots = new[]
                     {
                         "Arr_06 R exit turn1=08:-200:270 parkingQueue=g1:220:-110 a:1-4",
@@ -342,6 +346,7 @@ namespace Player.Scenes
                         "25R/07L 17154.7 -5963.8 263 3000 1400", "25L/07R 17308.8 -6398.3 263 3200 1400");
                     Gates(f, "1 16689.3 -4581 173; 2 16379.8 -4621 173; 3 16058.44 -4661.29 173; 4 15716.2 -4972.6 83; 5 15738.4 -5172.8 83; " +
                              "6 15764.32 -5390.09 83; 7 16199.22 -5617.03 353; 8 16509.1 -5567.7 353; 9 16825 -5528.8 353");
+                    f.push = 260;   // the taxi line from gate 1 clears the aircraft parked at gates 2-3
                     string north = " parkingQueue=06R:1471:-250 turn3=06R:1850:-250 gateBank1=06R:1471:-488 a:1-5",
                         south = " parkingQueue=07L:1471:250 turn3=07L:1850:250 gateBank1=07L:1471:490 a:6-9",
                         early = " decelerateForExit_early=@750:0 exit_early=@1000:40";
