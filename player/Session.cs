@@ -251,9 +251,10 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
         /// are hidden by moving them off it).
         public static bool Shown(GameObject go)
         {
-            if (!go.activeInHierarchy || go.GetComponent<Canvas>() is Canvas c && !c.enabled) return false;
+            Canvas canvas = go.GetComponent<Canvas>();
+            if (!go.activeInHierarchy || canvas != null && !canvas.enabled) return false;
             if (go.GetComponent<CanvasGroup>() is CanvasGroup g && g.enabled && g.alpha <= 0) return false;
-            if (!(go.transform is RectTransform rt) || go.GetComponent<Canvas>() != null) return true;
+            if (!(go.transform is RectTransform rt) || canvas != null) return true;
             Rect r = UIGeometry.ScreenRect(rt);
             return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height;
         }

@@ -23,6 +23,10 @@ namespace Tests
             play.Do(FormattableString.Invariant($"wait 0.2\nclick {p.x} {p.y}"));
         }
 
+        /// Opens an aircraft's panel by its target on the ground radar, wherever the aircraft is.
+        static void OpenOnTheGroundRadar(Aircraft a) => UnityEngine.Object.FindObjectOfType<NewAsdeDisplay>()
+            .targetList[Airport.aircraftScriptList.IndexOf(a)].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+
         // ---------- emergencies ----------
 
         /// Gives an aircraft an emergency of a type as Emergency.newFlight's pre-setup does; set up now (as for an arrival)
@@ -218,7 +222,7 @@ namespace Tests
             {
                 Aircraft next = null;
                 Assert.True(WaitFor(play, 120, () => RunwayKeptFree() && (next = new[] { dc10, dc6 }.FirstOrDefault(a => a.flightPhase == FlightPhase.taxiOut && a.aircraftPath.holdShortLine.expired && a.speed == 0)) != null));
-                UnityEngine.Object.FindObjectOfType<NewAsdeDisplay>().targetList[kj.aircraftScriptList.IndexOf(next)].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
+                OpenOnTheGroundRadar(next);
                 Assert.Same(next, UnityEngine.Object.FindObjectOfType<Main>().aircraftWithOpenPanel);
                 play.Do("press UI/Panels/Panel_TaxiOut/Panel/TakeOff");
                 Assert.True(WaitFor(play, 120, () => RunwayKeptFree() && next.airborne && !Drops()));
@@ -258,8 +262,6 @@ namespace Tests
                 || x.flightPhase == FlightPhase.rotate || (x.flightPhase == FlightPhase.climbout && x.transform.position.y < 400)
                 || (x.arrivalOrDeparture == ArrivalOrDeparture.departure && x.instruction == Instruction.takeoff && !x.airborne && x.aircraftPath != null && x.aircraftPath.holdShortLine.expired)
                 || (x.fireFighter && x.flightPhase == FlightPhase.final && x.distanceToThreshold < 6000);
-            void Open(Aircraft x) =>
-                UnityEngine.Object.FindObjectOfType<NewAsdeDisplay>().targetList[kj.aircraftScriptList.IndexOf(x)].GetComponent<UnityEngine.UI.Button>().onClick.Invoke();
             bool Played()
             {
                 foreach (Aircraft x in kj.aircraftScriptList.Where(x => On(x) && !x.fireFighter && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
@@ -267,10 +269,10 @@ namespace Tests
                     if ((pattern == "A" ? 1 : -1) * (x.transform.position.z - x.aircraftPath.exit.z) > 60 && !missed.Contains(x.callsign)) missed.Add(x.callsign);
                 Aircraft waiting = crew.FirstOrDefault(x => On(x) && x.flightPhase == FlightPhase.requestingTaxi);
                 bool down = !crew.Any(x => On(x) && (x.airborne || x.flightPhase == FlightPhase.flare || x.flightPhase == FlightPhase.landingRoll));
-                if (waiting != null && down) { Open(waiting); play.Do("press UI/Panels/Panel_RequestingTaxi/Panel/runwayA"); }
+                if (waiting != null && down) { OpenOnTheGroundRadar(waiting); play.Do("press UI/Panels/Panel_RequestingTaxi/Panel/runwayA"); }
                 Aircraft holding = crew.FirstOrDefault(x => On(x) && x.flightPhase == FlightPhase.taxiOut && x.speed == 0 && x.aircraftPath.holdShortLine.expired
                     && x.instruction != Instruction.takeoff);
-                if (holding != null && !kj.aircraftScriptList.Any(x => On(x) && Busy(x))) { Open(holding); play.Do("press UI/Panels/Panel_TaxiOut/Panel/TakeOff"); }
+                if (holding != null && !kj.aircraftScriptList.Any(x => On(x) && Busy(x))) { OpenOnTheGroundRadar(holding); play.Do("press UI/Panels/Panel_TaxiOut/Panel/TakeOff"); }
                 return ForestFire.notification_extinguished;
             }
             Assert.True(WaitFor(play, 30 * 60, Played), "fire " + ForestFire.fireIntensity);

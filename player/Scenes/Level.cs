@@ -33,7 +33,7 @@ namespace Player.Scenes
             Main main = World("main").AddComponent<Main>();
 
             // cameras: the tower (cam1, carrying the level's scripts), the threshold/satellite view and the drone
-            GameObject towerCam = World("TowerCam", World("Cameras"), 0, 60, -1500);
+            GameObject cameras = World("Cameras"), towerCam = World("TowerCam", cameras, 0, 60, -1500);
             towerCam.tag = "MainCamera";
             Camera cam1 = towerCam.AddComponent<Camera>();
             cam1.fieldOfView = 45;
@@ -51,7 +51,7 @@ namespace Player.Scenes
             KingstonJamaica kj = towerCam.AddComponent<KingstonJamaica>();
             kj.cam1 = cam1;
             kj.towerCam = towerCam;
-            GameObject threshold = World("ThresholdCam", towerCam.transform.parent.gameObject, 0, 3000, 0);
+            GameObject threshold = World("ThresholdCam", cameras, 0, 3000, 0);
             threshold.transform.eulerAngles = new Vector3(90, 0, 0);
             threshold.tag = "MainCamera";
             kj.cam2 = threshold.AddComponent<Camera>();
@@ -59,7 +59,7 @@ namespace Player.Scenes
             kj.cam2.orthographicSize = 2500;
             threshold.AddComponent<CameraScript2D>();
             kj.thresholdCam = threshold;
-            kj.skyCam = World("SkyCam", towerCam.transform.parent.gameObject, 0, 800, -3000);
+            kj.skyCam = World("SkyCam", cameras, 0, 800, -3000);
             kj.skyCam.tag = "MainCamera";
             kj.cam3 = kj.skyCam.AddComponent<Camera>();
             kj.skyCam.AddComponent<CameraScriptSky>();
