@@ -298,8 +298,9 @@ public class Aircraft : MonoBehaviour
 
         while (airportScript.replayFrameCount < 500)
         {
-            transform.position = replayPositionList[airportScript.replayFrameCount];
-            transform.rotation = replayRotationList[airportScript.replayFrameCount];
+            int replayIndex = Mathf.Max(0, airportScript.replayFrameCount - 500 + replayPositionList.Count);
+            transform.position = replayPositionList[replayIndex];
+            transform.rotation = replayRotationList[replayIndex];
             yield return null;
         }
 
