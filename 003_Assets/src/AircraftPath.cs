@@ -318,7 +318,7 @@ public class AircraftPath : MonoBehaviour
             if (getDistance(this.waypointList[0]) < (this.aircraft.speed) * coneOfAmbiguity * 1.5f
                 && a > 20f && a < 340f)
                 this.waypointList.RemoveAt(0);
-            if (getDistance(this.waypointList[0]) > (this.aircraft.speed) * coneOfAmbiguity)
+            else if (getDistance(this.waypointList[0]) > (this.aircraft.speed) * coneOfAmbiguity)
             {
                 if (aircraft.pushback)
                 {
