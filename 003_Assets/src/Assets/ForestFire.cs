@@ -75,6 +75,7 @@ public class ForestFire : MonoBehaviour
                                 fire21, fire22, fire23, fire24, fire25, fire26, fire27, fire28, fire29, fire30,
                                 fire31, fire32, fire33, fire34, fire35, fire36, fire37, fire38, fire39, fire40};
 
+        fireList.Clear();
         fireList.AddRange(fires);
 
         InvokeRepeating("increaseFire", 0f, 1f);
@@ -231,7 +232,7 @@ public class ForestFire : MonoBehaviour
         //setup aircraft setup at gate 700
         aircraftScript.gate = 7;
         aircraftScript.apron = 2;
-        GateManager.gate6.taken = true;
+        GateManager.gate7.taken = true;
         aircraft.transform.position = new Vector3(AdjustPositionByAngle.adjustInstantiationX(1025.3f, aircraftScript.aircraftType, 90), 0f, AdjustPositionByAngle.adjustInstantiationZ(-2478.4f, aircraftScript.aircraftType, 90));
         aircraft.transform.rotation = Quaternion.Euler(359.9f, 90, 0);
 
@@ -286,7 +287,7 @@ public class ForestFire : MonoBehaviour
         //setup aircraft setup at gate 800
         aircraftScript.gate = 8;
         aircraftScript.apron = 2;
-        GateManager.gate6.taken = true;
+        GateManager.gate8.taken = true;
         aircraft.transform.position = new Vector3(AdjustPositionByAngle.adjustInstantiationX(1025.3f, aircraftScript.aircraftType, 90), 0f, AdjustPositionByAngle.adjustInstantiationZ(-2644f, aircraftScript.aircraftType, 90));
         aircraft.transform.rotation = Quaternion.Euler(359.9f, 90, 0);
 
