@@ -22,6 +22,7 @@ public class RemoveTreeColliders : MonoBehaviour
                 {
                     DestroyImmediate(col);
                 }
+                prefabCopy.SetActive(false);
 
                 prefabCopy.name = originalPrefab.name + "_NoCollider";
 
