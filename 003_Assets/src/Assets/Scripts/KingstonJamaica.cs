@@ -3772,11 +3772,11 @@ public class KingstonJamaica : AirportScript
 
 								if (aircraftScriptA.crashed && aircraftScriptB.crashed)
 								{
-									return; // prevents repeated calls to the crash function, which fails because the activeSelf is already false
+									continue; // prevents repeated calls to the crash function, which fails because the activeSelf is already false
 								}
 								else if (aircraftGameObjectA.transform.position.y > 500 || aircraftGameObjectB.transform.position.y > 500)
 								{
-									return; // prevents a crash when planes are not close enough to the ground to actually crash
+									continue; // prevents a crash when planes are not close enough to the ground to actually crash
 								}
 
 								crashedAircraftScriptA = aircraftScriptA;
@@ -4471,7 +4471,7 @@ public class KingstonJamaica : AirportScript
 			main.rememberIfTagsWereOnBeforePilotCam = false;
 		}
 
-		GameManager.aircraftLabelSetting = AicraftLabelSetting.alwaysOn;
+		hideTags();
 	}
 
 	public override void showTagsAfterPilotCam()
