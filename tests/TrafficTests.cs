@@ -309,7 +309,12 @@ namespace Tests
             Select(play, a);
             play.Do("press UI/Panels/Panel_Takeoff/Panel/Abort");
             Assert.IsType<Path_BO_Arr_33L>(a.aircraftPath);
-            Until(play, () => a.flightPhase == FlightPhase.taxiIn, 120);
+            Until(play, () => // its runway's arrivals on final sent around while it rolls out
+            {
+                foreach (Aircraft x in Active.Where(x => x != a && x.runwayUsing == "33L" && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
+                return a.flightPhase == FlightPhase.taxiIn;
+            }, 120);
+            Assert.Equal(0, Stats.sessionMishaps);
         }
 
         [Fact]

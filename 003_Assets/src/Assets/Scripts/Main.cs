@@ -224,6 +224,8 @@ public class Main : MonoBehaviour
       GameManager.voicesVol = PlayerPrefs.GetFloat("voicesVolume");
       GameManager.soundsVol = PlayerPrefs.GetFloat("soundsVolume");
     }
+    else
+      PlayerPrefs.SetFloat("trafficRate", GameManager.busyness);
     PlayerPrefs.SetInt("settingsHaveBeenSaved", 2);
     PlayerPrefs.SetFloat("musicVolume", GameManager.musicVol);
     PlayerPrefs.SetFloat("voicesVolume", GameManager.voicesVol);
@@ -336,7 +338,7 @@ public class Main : MonoBehaviour
         GameObject.Find("Panel_Inbound/Panel/Faster").GetComponent<Button>().interactable = true;
         GameObject.Find("Panel_Inbound/Panel/Slower").GetComponent<Button>().interactable = true;
         if (GameManager.airport == Airport.KingstonJamaica || GameManager.airport == Airport.Castlegar)
-          GameObject.Find("Panel_Inbound/Panel/Change Runway").SetActive(false);
+          this.Panel_Inbound.transform.Find("Panel/Change Runway").gameObject.SetActive(false);
         switch (aircraft.speedAdjustment)
         {
           case SpeedAdjustment.faster:
@@ -355,7 +357,7 @@ public class Main : MonoBehaviour
         GameObject.Find("Panel_Inbound/Panel/Faster").GetComponent<Button>().interactable = true;
         GameObject.Find("Panel_Inbound/Panel/Slower").GetComponent<Button>().interactable = true;
         if (GameManager.airport == Airport.KingstonJamaica || GameManager.airport == Airport.Castlegar)
-          GameObject.Find("Panel_Inbound/Panel/Change Runway").SetActive(false);
+          this.Panel_Inbound.transform.Find("Panel/Change Runway").gameObject.SetActive(false);
         switch (aircraft.speedAdjustment)
         {
           case SpeedAdjustment.faster:
@@ -397,11 +399,11 @@ public class Main : MonoBehaviour
       case FlightPhase.taxiIn:
         this.Panel_TaxiIn.SetActive(true);
         this.tempText = GameObject.Find("Panel_TaxiIn/Panel/Image/Text").GetComponent<Text>();
-        GameObject.Find("Panel_TaxiIn/Panel/trafficJam").SetActive(false);
+        this.Panel_TaxiIn.transform.Find("Panel/trafficJam").gameObject.SetActive(false);
         this.tempText.text = aircraft.panelContent;
         if (!aircraft.givingWay || aircraft.airportScript.aircraftScriptList[aircraft.stopForTraffic].flightPhase == FlightPhase.taxiIn)
           break;
-        GameObject.Find("Panel_TaxiIn/Panel/trafficJam").SetActive(true);
+        this.Panel_TaxiIn.transform.Find("Panel/trafficJam").gameObject.SetActive(true);
         break;
       case FlightPhase.loading:
         this.Panel_Loading.SetActive(true);
@@ -435,7 +437,7 @@ public class Main : MonoBehaviour
             GameObject.Find("Panel_RunwayChange/Panel/runwayC/Text").GetComponent<Text>().text = aircraft.buttonCContent;
             break;
           case Airport.LosAngeles:
-            GameObject.Find("Panel_RunwayChange/Panel/pilotCam").SetActive(false);
+            this.Panel_RunwayChange.transform.Find("Panel/pilotCam").gameObject.SetActive(false);
             GameObject.Find("Panel_RunwayChange/Panel/runwayA/Text").GetComponent<Text>().text = aircraft.buttonAContent;
             GameObject.Find("Panel_RunwayChange/Panel/runwayB/Text").GetComponent<Text>().text = aircraft.buttonBContent;
             GameObject.Find("Panel_RunwayChange/Panel/runwayC/Text").GetComponent<Text>().text = aircraft.buttonCContent;
@@ -574,18 +576,18 @@ public class Main : MonoBehaviour
         GameObject.Find("Panel_RequestingTaxi/Panel/runwayC/Text").GetComponent<Text>().text = ac.buttonCContent;
         break;
       case Airport.LosAngeles:
-        GameObject.Find("Panel_RequestingTaxi/Panel/pilotCam").SetActive(false);
-        GameObject.Find("Panel_RequestingTaxi/Panel/runwayA").SetActive(true);
-        GameObject.Find("Panel_RequestingTaxi/Panel/runwayD").SetActive(true);
+        this.Panel_RequestingTaxi.transform.Find("Panel/pilotCam").gameObject.SetActive(false);
+        this.Panel_RequestingTaxi.transform.Find("Panel/runwayA").gameObject.SetActive(true);
+        this.Panel_RequestingTaxi.transform.Find("Panel/runwayD").gameObject.SetActive(true);
         if (GameManager.trafficPattern == GameManager.TrafficPattern.PatternA && (ac.gate == 1 || ac.gate == 2 || (ac.gate == 3 || ac.gate == 7) || (ac.gate == 8 || ac.gate == 9)))
         {
-          GameObject.Find("Panel_RequestingTaxi/Panel/runwayA").SetActive(false);
-          GameObject.Find("Panel_RequestingTaxi/Panel/runwayD").SetActive(false);
+          this.Panel_RequestingTaxi.transform.Find("Panel/runwayA").gameObject.SetActive(false);
+          this.Panel_RequestingTaxi.transform.Find("Panel/runwayD").gameObject.SetActive(false);
         }
-        GameObject.Find("Panel_RequestingTaxi/Panel/runwayA/Text").GetComponent<Text>().text = ac.buttonAContent;
+        this.Panel_RequestingTaxi.transform.Find("Panel/runwayA/Text").GetComponent<Text>().text = ac.buttonAContent;
         GameObject.Find("Panel_RequestingTaxi/Panel/runwayB/Text").GetComponent<Text>().text = ac.buttonBContent;
         GameObject.Find("Panel_RequestingTaxi/Panel/runwayC/Text").GetComponent<Text>().text = ac.buttonCContent;
-        GameObject.Find("Panel_RequestingTaxi/Panel/runwayD/Text").GetComponent<Text>().text = ac.buttonDContent;
+        this.Panel_RequestingTaxi.transform.Find("Panel/runwayD/Text").GetComponent<Text>().text = ac.buttonDContent;
         break;
       case Airport.LaGuardia:
         GameObject.Find("Panel_RequestingTaxi/Panel/runwayA/Text").GetComponent<Text>().text = ac.buttonAContent;
