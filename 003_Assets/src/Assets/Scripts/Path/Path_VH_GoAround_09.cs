@@ -18,7 +18,7 @@ public class Path_VH_GoAround_09 : AircraftPath {
         waypointList.Add(goAroundEndOfPath);
 
         // Assign runway using and runway crossing
-        aircraft.runwayUsing = "04";
+        aircraft.runwayUsing = "09";
 		aircraft.runwayCrossing = "99C";
 	}
 
