@@ -18,7 +18,7 @@ public class Path_VH_GoAround_17 : AircraftPath {
         waypointList.Add(goAroundEndOfPath);
 
         // Assign runway using and runway crossing
-        aircraft.runwayUsing = "31";
+        aircraft.runwayUsing = "17";
         aircraft.runwayCrossing = "99C";
     }
 
