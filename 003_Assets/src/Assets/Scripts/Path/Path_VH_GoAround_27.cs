@@ -18,7 +18,7 @@ public class Path_VH_GoAround_27 : AircraftPath {
         waypointList.Add(goAroundEndOfPath);
 
         // Assign runway using and runway crossing
-        aircraft.runwayUsing = "13";
+        aircraft.runwayUsing = "27";
         aircraft.runwayCrossing = "99C";
     }
 
