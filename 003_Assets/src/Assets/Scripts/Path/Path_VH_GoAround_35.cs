@@ -18,7 +18,7 @@ public class Path_VH_GoAround_35 : AircraftPath {
         waypointList.Add(goAroundEndOfPath);
 
         // Assign runway using and runway crossing
-        aircraft.runwayUsing = "22";
+        aircraft.runwayUsing = "35";
 		aircraft.runwayCrossing = "99C";
 	}
 
