@@ -105,6 +105,7 @@ public class PopupMessage : MonoBehaviour
     IEnumerator FadeOut()
     {
         isFading = true;
+        autoClose = false;
         canvasGroup.blocksRaycasts = false;
         canvasGroup.interactable = false;
 
