@@ -106,7 +106,6 @@ public class Sounds : MonoBehaviour
 
     public void transmissionQueue(int voice, string csign, string rep, string rwy, string optionalReply = "")
     {
-        pendingVoiceList.Clear();
         if (voice == 1)
         {
             voiceFile = this.transform.GetComponent<Voice1>();
