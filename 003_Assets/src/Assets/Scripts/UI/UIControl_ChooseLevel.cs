@@ -232,7 +232,7 @@ public class UIControl_ChooseLevel : MonoBehaviour
                         AirportDescription.text = "A complex airport\nmany conflict points\n5 crossing runways\n8 gates";
                         break;
                     case "Seattle":
-                        Airport_Boston_Image.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
+                        Airport_Seattle_Image.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, 0);
                         AirportName.text = "Try Seattle!";
                         AirportDescription.text = "Heavy traffic\n3 parallel runways\n12 gates";
                         break;
