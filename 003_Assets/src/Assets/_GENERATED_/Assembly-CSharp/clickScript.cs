@@ -91,7 +91,7 @@ public class clickScript : MonoBehaviour
                         radarSetsActivePlane(i);
                     }
                 }
-                if (activePlane.GetComponent<Aircraft>().flightPhase == FlightPhase.requestingTaxi)
+                if (activePlane != null && activePlane.GetComponent<Aircraft>().flightPhase == FlightPhase.requestingTaxi)
                 {
                     main.openAircraftPanel(activePlane, true, mouseUpPoint.x, mouseUpPoint.y);
                     return;
@@ -141,6 +141,10 @@ public class clickScript : MonoBehaviour
                         screenPosActivePlane = screenPos;
                     }
                 }
+            }
+            if (!activePlane)
+            {
+                return;
             }
             float cameraDistance = Vector3.Distance(Camera.main.transform.position, activePlane.transform.position);
             float radiusAdjustment = 1f;
@@ -220,6 +224,10 @@ public class clickScript : MonoBehaviour
                         screenPosActivePlane = screenPos;
                     }
                 }
+            }
+            if (!activePlane)
+            {
+                return;
             }
             float cameraDistance = Vector3.Distance(Camera.main.transform.position, activePlane.transform.position);
             float radius = 0f;
