@@ -20,6 +20,7 @@ public class MoveLandingGear : MonoBehaviour
     }
     public bool gearFailure;
     public bool testMode;
+    private bool moving;
     public Transform frontGear;
     public Transform leftGear1;
     public Transform leftGear2;
@@ -69,18 +70,25 @@ public class MoveLandingGear : MonoBehaviour
 
     }
 
+    void OnDisable()
+    {
+        moving = false;
+    }
+
     public void raise()
     {
-        if (gearPosition == GearPosition.up)
+        if (gearPosition == GearPosition.up || moving)
             return;
+        moving = true;
         StartCoroutine(raiseTheLandingGear(90));
         gearPosition = GearPosition.up;
     }
 
     public void lower()
     {
-        if (gearPosition == GearPosition.down)
+        if (gearPosition == GearPosition.down || moving)
             return;
+        moving = true;
         StartCoroutine(lowerTheDoors(90));
         gearPosition = GearPosition.down;
     }
@@ -377,6 +385,7 @@ public class MoveLandingGear : MonoBehaviour
             yield return new WaitForSeconds(.03f);
             if (i + 1 == number)
             {
+                moving = false;
                 if (testMode)
                     Invoke("lower", 1f);
                 if (frontLeftDoor_go != null)
@@ -531,6 +540,8 @@ public class MoveLandingGear : MonoBehaviour
                 }
             }
             yield return new WaitForSeconds(.03f);
+            if (i + 1 == number)
+                moving = false;
             if ((i + 1 == number) && (testMode))
                 Invoke("raise", 1f);
         }
