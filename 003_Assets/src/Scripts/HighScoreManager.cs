@@ -115,7 +115,7 @@ public class HighScoreManager : MonoBehaviour
         // Connect buttons directly to Show/Hide functions
         if (hideButton != null)
         {
-            hideButton.onClick.AddListener(HideHighScorePanel);
+            hideButton.onClick.AddListener(OnHideButtonClicked);
         }
         else
         {
@@ -424,11 +424,14 @@ public class HighScoreManager : MonoBehaviour
             }
         }
 
-        if (tierFadeCoroutine != null)
+        if (oldTier != newTier)
         {
-            StopCoroutine(tierFadeCoroutine);
+            if (tierFadeCoroutine != null)
+            {
+                StopCoroutine(tierFadeCoroutine);
+            }
+            tierFadeCoroutine = StartCoroutine(FadeTierTextAndHeader(newTier));
         }
-        tierFadeCoroutine = StartCoroutine(FadeTierTextAndHeader(newTier));
         isFirstLoad = false;
     }
 
@@ -486,6 +489,7 @@ public class HighScoreManager : MonoBehaviour
         hColor.a = 1f;
         headerImage.color = hColor;
         tierText.alpha = 0f;
+        tierText.text = newTier;
 
         while (time < half)
         {
@@ -546,6 +550,11 @@ public class HighScoreManager : MonoBehaviour
                 minimizedPlaceholder.SetActive(true);
             }
         }
+    }
+
+    private void OnHideButtonClicked()
+    {
+        HideHighScorePanel();
         PlayerPrefs.SetInt("highScoresHidden", 1);
     }
 
