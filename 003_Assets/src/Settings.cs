@@ -48,9 +48,9 @@ public class Settings : MonoBehaviour
         //Default settings for first time user
         if (Main.controlRoom == ControlRoom.off)
         {
-            controlRoomSlider.value = 0f;
+            controlRoomSlider.value = 1f;
         }
-        else { controlRoomSlider.value = 1f; }
+        else { controlRoomSlider.value = 0f; }
 
         //If this isn't the first time using the app, use saved settings
         if (PlayerPrefs.GetInt("settingsHaveBeenSaved") == 2)
@@ -74,14 +74,14 @@ public class Settings : MonoBehaviour
         }
         if (GameManager.gameMode == GameMode.buildingTraffic || GameManager.gameMode == GameMode.timeTrial || GameManager.gameMode == GameMode.move100)
         {
-            GameObject.Find("UI/Panels/Settings/Panel/TrafficRate").SetActive(false);
+            trafficRateSlider.transform.parent.gameObject.SetActive(false);
         }
         trafficRateText.text = "TRAFFIC RATE " + GameManager.busyness.ToString();
         if (GameManager.gameMode == GameMode.timeTrial)
         {
-            GameObject.Find("UI/Panels/Settings/Panel/TrafficRate").SetActive(false);
+            trafficRateSlider.transform.parent.gameObject.SetActive(false);
         }
-        PlayerPrefs.SetInt("settingsHaveBeenSaved", 2);
+        close();
     }
 
     public void close()
