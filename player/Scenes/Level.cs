@@ -23,7 +23,7 @@ namespace Player.Scenes
         {
             var go = new GameObject(name);
             if (parent != null) go.transform.SetParent(parent.transform, false);
-            go.transform.position = new Vector3(x, y, z);
+            go.transform.localPosition = new Vector3(x, y, z);
             return go;
         }
 
