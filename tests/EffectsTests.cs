@@ -454,6 +454,7 @@ namespace Tests
             using Play play = Level("Boston", "A", "ContinuousPlay");
             play.Do("wait 1\npress UI/Panels/Panel_Toolbar/Settings");
             Assert.Equal(0f, Time.timeScale);
+            Assert.Contains("text UI/Panels/Settings/Panel/TrafficRate/Text: TRAFFIC RATE 5", play.Screen); // a new player's default
             play.Do("set UI/Panels/Settings/Panel/TrafficRate/Slider 8\nset UI/Panels/Settings/Panel/aircraftTags 0\nset UI/Panels/Settings/Panel/swipeDirection 1\n" +
                     "set UI/Panels/Settings/Panel/comments 1\nset UI/Panels/Settings/Panel/controlRoom 0\nset UI/Panels/Settings/Panel/musicVolume 0.3\n" +
                     "set UI/Panels/Settings/Panel/soundsVolume 0.7\nset UI/Panels/Settings/Panel/voicesVolume 0.9");

@@ -63,6 +63,8 @@ namespace Tests
         {
             using Play play = Returning();
             for (int i = 0; i < 25; i++) Post(230, "Pilot" + i, 250 - 10 * i); // Boston time trial
+            ToLevel(play, "Castlegar", "Fire"); // a mode the panel hides itself in, which the next game does not keep
+            play.Do("press UI/Panels/Panel_Toolbar/Quit\npress UI/Panels/PopupQuit/Panel/quitButton\npress Canvas/Back");
             ToLevel(play, "Boston", "TimeTrial");
             Assert.Contains("text UI/PopupHighScores/tier: Bronze Tier", play.Screen);
             Assert.Contains("name: Pilot20", Row(play, 0));

@@ -60,6 +60,28 @@ namespace Tests
         }
 
         [Fact]
+        public void PanelsThatHideAButtonForTheAirportOpenAgain()
+        {
+            using (Play play = Level("KingstonJamaica", "A", "ContinuousPlay"))
+            {
+                Aircraft a = Arrival(play);
+                Select(play, a);
+                play.Do("key f\nwait 0.5");
+                Select(play, a);
+                Assert.EndsWith("(disabled)", play.Screen.Split('\n').Single(l => l.Contains("Panel_Inbound/Panel/Faster")));
+            }
+            using (Play play = Level("LosAngeles", "A", "ContinuousPlay"))
+            {
+                Select(play, Active.First(a => a.flightPhase == FlightPhase.requestingTaxi && a.gate == 1));
+                Assert.DoesNotContain("Panel_RequestingTaxi/Panel/runwayA", play.Screen);
+                Aircraft next = Active.First(a => a.flightPhase == FlightPhase.requestingTaxi && a.gate == 4);
+                Select(play, next); // a click closes the open panel
+                Select(play, next);
+                Assert.Contains("Panel_RequestingTaxi/Panel/runwayA", play.Screen);
+            }
+        }
+
+        [Fact]
         public void ADepartureClickedAtItsGateTaxisHoldsShortAndTakesOffOnTheKey()
         {
             using Play play = Level("Boston", "A", "BuildingTraffic");
@@ -187,6 +209,8 @@ namespace Tests
             play.Do("wait 2\npress UI/Panels/PopupGameOver/Panel/ReplayButton\nwait 1");
             Assert.DoesNotContain("PopupGameOver", play.Screen);
             Assert.True(arrival.gameObject.activeSelf && Tower.replaying);
+            play.Do("wait 25"); // up to the crash again, the aircraft that flew fewer than the 500 replayed frames included
+            Assert.True(Tower.popupGameOver.activeSelf);
         }
 
         [Fact]
