@@ -1,4 +1,4 @@
-// Issue 4's jobs in a level: emergencies and the fire trucks, the forest fire, weather, the radio, the radar and
+// The jobs in a level: emergencies and the fire trucks, the forest fire, weather, the radio, the radar and
 // ASDE screens, the in-game settings, the level's popups and the aircraft's moving parts.
 using System;
 using System.Collections.Generic;
@@ -243,7 +243,7 @@ namespace Tests
             Assert.Contains("sound_success", Played(1));
         }
 
-        // issue 12: in either pattern the crew's landings turn off at their exit, taxi to the gates and out again without meeting
+        // in either pattern the crew's landings turn off at their exit, taxi to the gates and out again without meeting
         // head-on, so a player who sends the crew out round by round (once all are down), clears each at the hold-short line
         // when the runway is free and sends the other arrivals around puts the fire out, and its time is the best shown on the scores
         [Theory]

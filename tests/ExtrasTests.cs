@@ -1,4 +1,4 @@
-// Issue 7's jobs: Instructions, the menu Settings, HighScores, the rest of Intro, the mobile layouts, device
+// The jobs of Instructions, the menu Settings, HighScores, the rest of Intro, the mobile layouts, device
 // tuning and the components no script adds.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 3's jobs in a level: pausing, quitting with the best score saved, and the cameras.
+// The jobs in a level: pausing, quitting with the best score saved, and the cameras.
 using System.Linq;
 using UnityEngine;
 using Xunit;

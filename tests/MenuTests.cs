@@ -1,4 +1,4 @@
-// Issue 2's jobs, from the start of the program through the menus to the game-mode choice.
+// The jobs from the start of the program through the menus to the game-mode choice.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;

@@ -1,4 +1,4 @@
-// Issue 5's jobs: local high scores and awards, the live leaderboard panel against the server stand-in, score
+// The jobs of local high scores and awards, the live leaderboard panel against the server stand-in, score
 // submission, career stats and the version check; then the rules they rest on.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Issue 6's jobs: in-app purchase, unlock codes, the free and limited version screens, cross-promotion and update.
+// The jobs of in-app purchase, unlock codes, the free and limited version screens, cross-promotion and update.
 using System;
 using System.Linq;
 using System.Net;

@@ -1,4 +1,4 @@
-// Issue 3's traffic jobs: playing each airport, selecting and commanding aircraft, scoring and the modes' ends,
+// The traffic jobs: playing each airport, selecting and commanding aircraft, scoring and the modes' ends,
 // separation; then the rules they rest on.
 using System;
 using System.Globalization;
@@ -102,7 +102,7 @@ namespace Tests
             Assert.True(Stats.sessionScore > 0);
         }
 
-        // issue 12: the departure from gate 1 taxis on past the aircraft parked at the next gates (they never move, so one it
+        // the departure from gate 1 taxis on past the aircraft parked at the next gates (they never move, so one it
         // gave way to would hold it for good), crosses on its clearance and takes off on the key
         [Theory]
         [InlineData("TorontoIsland")]

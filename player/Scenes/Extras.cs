@@ -1,5 +1,5 @@
 // The menu scenes with no controller of their own in Intro's list: Instructions (SlideManager's 12 slides),
-// Settings (SettingsAtStart, named as mobile_settings_start finds its parts) and HighScores (SCENES.md §2.3, 2.4, 2.14).
+// Settings (SettingsAtStart, named as mobile_settings_start finds its parts) and HighScores.
 using System.Linq;
 using TMPro;
 using UnityEngine;

@@ -1,5 +1,5 @@
-// The 12 airport scenes: one set of objects for every airport, driven by KingstonJamaica on TowerCam
-// (SCENES.md §2.15 and §3), with the waypoints of the airport's paths from Airfield; blank art.
+// The 12 airport scenes: one set of objects for every airport, driven by KingstonJamaica on TowerCam,
+// with the waypoints of the airport's paths from Airfield; blank art.
 using System;
 using System.Linq;
 using DigitalRuby.RainMaker;

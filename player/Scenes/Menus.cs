@@ -1,5 +1,5 @@
 // The menu scenes before a level: Intro, Tutorial, ChooseLevel, ChooseTrafficPattern and ChooseGameMode,
-// each holding the objects and inspector references its scripts look up (SCENES.md §2.1-2.12).
+// each holding the objects and inspector references its scripts look up.
 using UnityEngine;
 using UnityEngine.StandIn;
 using static Player.Kit;
@@ -72,7 +72,7 @@ namespace Player.Scenes
                 typeof(UIControl_ChooseLevel).GetField(airports[i] + "_buy").SetValue(ui, buy);
             }
             Text(canvas, "pleaseWait", "Please wait...", 0, -300);
-            var purchaser = new GameObject("Purchaser").AddComponent<Purchaser>(); // persistent, as is IAPStoreManager (SCENES.md §1.3)
+            var purchaser = new GameObject("Purchaser").AddComponent<Purchaser>(); // persistent, as is IAPStoreManager
             purchaser.RestorePurchasesButton = Button(canvas, "RestorePurchasesButton", "RESTORE PURCHASES", null, 500, -450).gameObject;
             purchaser.HelpButton = Button(canvas, "Help", "HELP", null, 200, -450).gameObject;
             GameObject store = new GameObject("IAPStoreManager");

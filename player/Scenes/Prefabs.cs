@@ -1,5 +1,5 @@
 // The prefabs a level instantiates: the 38 aircraft, the data tag, explosion and debris, and the Resources
-// prefabs pathLine and NewRadarTarget; blank placeholders for their art (SCENES.md §2.15 B, C, F).
+// prefabs pathLine and NewRadarTarget; blank placeholders for their art.
 using UnityEngine;
 using UnityEngine.StandIn;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 // The score scenes: LocalHighScores (best scores and awards), CareerStats, CareerStatsExplained and SubmitScore,
-// each holding the objects and inspector references its script looks up (SCENES.md §2.5-2.7, §2.13). A badge is a
+// each holding the objects and inspector references its script looks up. A badge is a
 // label standing for its art; the greyed-out copy LocalHighScores hides once the award is earned lies on it.
 using UnityEngine;
 using UnityEngine.StandIn;

@@ -1,6 +1,6 @@
 // The free-version scenes: FreeVersion (key check, web purchase by price phase, the two free airports) and
 // PlayingLimitedVersion (a free time trial or buy now), each with the objects and inspector references its
-// script looks up (SCENES.md §2.8, §2.9). The in-app purchase objects sit in ChooseLevel (Menus.ChooseLevel).
+// script looks up. The in-app purchase objects sit in ChooseLevel (Menus.ChooseLevel).
 using UnityEngine;
 using UnityEngine.StandIn;
 using static Player.Kit;
