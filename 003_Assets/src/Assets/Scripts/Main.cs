@@ -115,7 +115,7 @@ public class Main : MonoBehaviour
 
   private void Update()
   {
-    if ((UnityEngine.Object) this.aircraftWithOpenPanel == (UnityEngine.Object) null)
+    if (this.aircraftWithOpenPanel == null)
       return;
     if (Input.GetKeyUp("t"))
     {
@@ -160,7 +160,7 @@ public class Main : MonoBehaviour
       if (this.aircraftWithOpenPanel.flightPhase == FlightPhase.final)
       {
         this.aircraftWithOpenPanel.assignedGoAround();
-        UnityEngine.MonoBehaviour.print((object) "g");
+        print("g");
       }
       this.closeAircraftPanel();
     }
@@ -168,13 +168,13 @@ public class Main : MonoBehaviour
       return;
     if (this.aircraftWithOpenPanel.flightPhase == FlightPhase.landingRoll)
     {
-      UnityEngine.MonoBehaviour.print((object) "e");
+      print("e");
       this.aircraftWithOpenPanel.expediteOff();
     }
     if (this.aircraftWithOpenPanel.flightPhase == FlightPhase.downWind || this.aircraftWithOpenPanel.flightPhase == FlightPhase.baseLeg)
     {
       this.aircraftWithOpenPanel.extendApproach();
-      UnityEngine.MonoBehaviour.print((object) "e");
+      print("e");
     }
     this.closeAircraftPanel();
   }
@@ -195,28 +195,28 @@ public class Main : MonoBehaviour
       PlayerPrefs.SetFloat("controlRoom", 1f);
       PlayerPrefs.SetInt("setControlRoomToOff", 1);
     }
-    UnityEngine.MonoBehaviour.print((object) ("settingsHaveBeenSaved " + (object) PlayerPrefs.GetInt("settingsHaveBeenSaved")));
+    print("settingsHaveBeenSaved " + PlayerPrefs.GetInt("settingsHaveBeenSaved"));
     if (PlayerPrefs.GetInt("settingsHaveBeenSaved") == 2)
     {
       if (GameManager.gameMode != GameMode.buildingTraffic)
         GameManager.busyness = PlayerPrefs.GetFloat("trafficRate");
-      if ((double) PlayerPrefs.GetFloat("aircraftTags") == 1.0)
+      if (PlayerPrefs.GetFloat("aircraftTags") == 1f)
         GameManager.aircraftLabelSetting = AicraftLabelSetting.alwaysOn;
       else
         GameManager.aircraftLabelSetting = AicraftLabelSetting.alwaysOn;
-      if ((double) PlayerPrefs.GetFloat("swipeDirection") == 1.0)
+      if (PlayerPrefs.GetFloat("swipeDirection") == 1f)
         GameManager.swipeDirection = SwipeDirection.reverse;
       else
         GameManager.swipeDirection = SwipeDirection.normal;
-      if ((double) PlayerPrefs.GetFloat("weather") == 1.0)
+      if (PlayerPrefs.GetFloat("weather") == 1f)
         GameManager.weather = Weather.rain;
       else
         GameManager.weather = Weather.sun;
-      if ((double) PlayerPrefs.GetFloat("controlRoom") == 0.0)
+      if (PlayerPrefs.GetFloat("controlRoom") == 0f)
         Main.controlRoom = ControlRoom.on;
       else
         Main.controlRoom = ControlRoom.off;
-      if ((double) PlayerPrefs.GetFloat("tweetComments") == 1.0)
+      if (PlayerPrefs.GetFloat("tweetComments") == 1f)
         GameManager.madTweetsOn = false;
       else
         GameManager.madTweetsOn = true;
@@ -267,29 +267,29 @@ public class Main : MonoBehaviour
     this.rain = GameObject.Find("RainPrefab").GetComponent<RainScript>();
     this.rain.RainIntensity = 0.0f;
     this.rain.Camera = Camera.main;
-    UnityEngine.MonoBehaviour.print((object) ("settingsHaveBeenSaved " + (object) PlayerPrefs.GetInt("settingsHaveBeenSaved")));
+    print("settingsHaveBeenSaved " + PlayerPrefs.GetInt("settingsHaveBeenSaved"));
   }
 
   public void openAircraftPanel(GameObject activePlane, bool openOnRightClick = false, float rightClickX = 400f, float rightClickY = 300f)
   {
-    UnityEngine.MonoBehaviour.print((object) ("attempt to openAircraftPanel, aPanelIsOpen=" + (object) GameManager.aPanelIsOpen));
+    print("attempt to openAircraftPanel, aPanelIsOpen=" + GameManager.aPanelIsOpen);
     if (this.activeAirport.replaying)
       return;
     this.openOnRightClick = openOnRightClick;
     Vector2 innerPanelPosition = new Vector2(0.0f, 0.0f);
     float panelX;
-    float panelY = (float) Screen.height * 0.55f;
-    if ((double) rightClickX < (double) Screen.width * 0.300000011920929)
-      panelX = (float) Screen.width * 0.5f;
-    else if ((double) rightClickX < (double) Screen.width * 0.5)
-      panelX = (float) Screen.width * 0.67f;
-    else if ((double) rightClickX < (double) Screen.width * 0.699999988079071)
-      panelX = (float) Screen.width * 0.33f;
+    float panelY = Screen.height * 0.55f;
+    if (rightClickX < Screen.width * 0.300000011920929)
+      panelX = Screen.width * 0.5f;
+    else if (rightClickX < Screen.width * 0.5)
+      panelX = Screen.width * 0.67f;
+    else if (rightClickX < Screen.width * 0.699999988079071)
+      panelX = Screen.width * 0.33f;
     else
-      panelX = (float) Screen.width * 0.5f;
+      panelX = Screen.width * 0.5f;
     if (GameManager.hideControlPopups)
     {
-      panelX = (float) Screen.width * 0.85f;
+      panelX = Screen.width * 0.85f;
       panelY = 500f;
     }
     Vector2 panelPosition = new Vector2(panelX, panelY);
@@ -312,11 +312,11 @@ public class Main : MonoBehaviour
         this.Panel_Takeoff,
         this.Panel_Climbout
       };
-      this.listOfAllPanels.AddRange((IEnumerable<GameObject>) panels);
+      this.listOfAllPanels.AddRange(panels);
       for (int index = 0; index < this.listOfAllPanels.Count; ++index)
       {
-        this.listOfAllPanels[index].transform.Find("Panel").transform.localPosition = (Vector3) innerPanelPosition;
-        this.listOfAllPanels[index].transform.position = (Vector3) panelPosition;
+        this.listOfAllPanels[index].transform.Find("Panel").transform.localPosition = innerPanelPosition;
+        this.listOfAllPanels[index].transform.position = panelPosition;
       }
     }
     activePlane.GetComponent<Aircraft>().planeIsSelected = true;
@@ -325,10 +325,10 @@ public class Main : MonoBehaviour
       return;
     this.panelIsOpen = true;
     FlightPhase flightPhase = activePlane.GetComponent<Aircraft>().flightPhase;
-    this.aircraftWithOpenPanel = (Aircraft) null;
+    this.aircraftWithOpenPanel = null;
     this.aircraftWithOpenPanel = activePlane.GetComponent<Aircraft>();
     Aircraft aircraft = activePlane.GetComponent<Aircraft>();
-    if ((UnityEngine.Object) this.aircraftWithOpenPanel != (UnityEngine.Object) null && GameManager.aircraftLabelSetting == AicraftLabelSetting.clickOn)
+    if (this.aircraftWithOpenPanel != null && GameManager.aircraftLabelSetting == AicraftLabelSetting.clickOn)
       this.aircraftWithOpenPanel.aircraftLabel.SetActive(true);
     switch (flightPhase)
     {
@@ -474,9 +474,9 @@ public class Main : MonoBehaviour
         }
         break;
       case FlightPhase.taxiOut:
-        if ((UnityEngine.Object) aircraft.aircraftPath != (UnityEngine.Object) null && !aircraft.aircraftPath.pushbackStop1.expired && (!aircraft.aircraftPath.pushbackStop2.expired && !aircraft.aircraftPath.pushbackStop3.expired) && (!aircraft.aircraftPath.pushbackStop4.expired && !aircraft.aircraftPath.pushbackStop5.expired && (!aircraft.aircraftPath.pushbackStop6.expired && !aircraft.aircraftPath.pushbackStop7.expired) && (!aircraft.aircraftPath.pushbackStop8.expired && !aircraft.aircraftPath.pushbackStop9.expired && !aircraft.aircraftPath.pushbackStop10.expired)) && (!aircraft.aircraftPath.pushbackStop11.expired && !aircraft.aircraftPath.pushbackStop12.expired))
+        if (aircraft.aircraftPath != null && !aircraft.aircraftPath.pushbackStop1.expired && (!aircraft.aircraftPath.pushbackStop2.expired && !aircraft.aircraftPath.pushbackStop3.expired) && (!aircraft.aircraftPath.pushbackStop4.expired && !aircraft.aircraftPath.pushbackStop5.expired && (!aircraft.aircraftPath.pushbackStop6.expired && !aircraft.aircraftPath.pushbackStop7.expired) && (!aircraft.aircraftPath.pushbackStop8.expired && !aircraft.aircraftPath.pushbackStop9.expired && !aircraft.aircraftPath.pushbackStop10.expired)) && (!aircraft.aircraftPath.pushbackStop11.expired && !aircraft.aircraftPath.pushbackStop12.expired))
         {
-          UnityEngine.Debug.Log((object) GameManager.airport);
+          Debug.Log(GameManager.airport);
           if (GameManager.airport != Airport.Castlegar && GameManager.airport != Airport.KingstonJamaica)
           {
             this.requestingTaxi(aircraft);
@@ -510,9 +510,9 @@ public class Main : MonoBehaviour
         }
         break;
       case FlightPhase.taxiShort:
-        if ((UnityEngine.Object) aircraft.aircraftPath != (UnityEngine.Object) null && aircraft.arrivalOrDeparture == ArrivalOrDeparture.departure && (!aircraft.aircraftPath.pushbackStop1.expired && !aircraft.aircraftPath.pushbackStop2.expired && (!aircraft.aircraftPath.pushbackStop3.expired && !aircraft.aircraftPath.pushbackStop4.expired) && (!aircraft.aircraftPath.pushbackStop5.expired && !aircraft.aircraftPath.pushbackStop6.expired && (!aircraft.aircraftPath.pushbackStop7.expired && !aircraft.aircraftPath.pushbackStop8.expired) && (!aircraft.aircraftPath.pushbackStop9.expired && !aircraft.aircraftPath.pushbackStop10.expired && !aircraft.aircraftPath.pushbackStop11.expired))) && !aircraft.aircraftPath.pushbackStop12.expired)
+        if (aircraft.aircraftPath != null && aircraft.arrivalOrDeparture == ArrivalOrDeparture.departure && (!aircraft.aircraftPath.pushbackStop1.expired && !aircraft.aircraftPath.pushbackStop2.expired && (!aircraft.aircraftPath.pushbackStop3.expired && !aircraft.aircraftPath.pushbackStop4.expired) && (!aircraft.aircraftPath.pushbackStop5.expired && !aircraft.aircraftPath.pushbackStop6.expired && (!aircraft.aircraftPath.pushbackStop7.expired && !aircraft.aircraftPath.pushbackStop8.expired) && (!aircraft.aircraftPath.pushbackStop9.expired && !aircraft.aircraftPath.pushbackStop10.expired && !aircraft.aircraftPath.pushbackStop11.expired))) && !aircraft.aircraftPath.pushbackStop12.expired)
         {
-          UnityEngine.Debug.Log((object) GameManager.airport);
+          Debug.Log(GameManager.airport);
           if (GameManager.airport != Airport.Castlegar && GameManager.airport != Airport.KingstonJamaica)
           {
             this.requestingTaxi(aircraft);
@@ -544,7 +544,7 @@ public class Main : MonoBehaviour
         this.tempText = GameObject.Find("Panel_Takeoff/Panel/Image/Text").GetComponent<Text>();
         this.tempText.text = aircraft.panelContent;
         GameObject.Find("Panel_Takeoff/Panel/Abort").GetComponent<Button>().interactable = true;
-        if ((double) aircraft.speed <= 110.0)
+        if (aircraft.speed <= 110f)
           break;
         GameObject.Find("Panel_Takeoff/Panel/Abort").GetComponent<Button>().interactable = false;
         break;
@@ -624,14 +624,14 @@ public class Main : MonoBehaviour
   {
     GameManager.aPanelIsOpen = false;
     this.openedPanelByRadar = false;
-    if ((UnityEngine.Object) this.aircraftWithOpenPanel != (UnityEngine.Object) null && GameManager.aircraftLabelSetting == AicraftLabelSetting.clickOn)
+    if (this.aircraftWithOpenPanel != null && GameManager.aircraftLabelSetting == AicraftLabelSetting.clickOn)
       this.aircraftWithOpenPanel.aircraftLabel.SetActive(false);
-    if ((UnityEngine.Object) this.aircraftWithOpenPanel != (UnityEngine.Object) null)
+    if (this.aircraftWithOpenPanel != null)
     {
       this.aircraftWithOpenPanel.aircraftLabel.transform.Find("DataTagPanel/SuperText").GetComponent<Text>().color = Color.white;
       this.aircraftWithOpenPanel.GetComponent<Aircraft>().planeIsSelected = false;
     }
-    this.aircraftWithOpenPanel = (Aircraft) null;
+    this.aircraftWithOpenPanel = null;
     this.Panel_Inbound.SetActive(false);
     this.Panel_FinalApproach.SetActive(false);
     this.Panel_GoAround.SetActive(false);
@@ -649,7 +649,7 @@ public class Main : MonoBehaviour
     if (!this.openOnRightClick)
       return;
     this.listOfAllPanels.Clear();
-    this.listOfAllPanels = (List<GameObject>) null;
+    this.listOfAllPanels = null;
     this.openOnRightClick = false;
   }
 
@@ -658,7 +658,7 @@ public class Main : MonoBehaviour
     if (!this.panelIsOpen)
       return;
     Aircraft aircraft = aircraftToRefresh.GetComponent<Aircraft>();
-    if (!((UnityEngine.Object) this.aircraftWithOpenPanel != (UnityEngine.Object) null) || this.aircraftWithOpenPanel.arrayPos != aircraft.arrayPos)
+    if (this.aircraftWithOpenPanel == null || this.aircraftWithOpenPanel.arrayPos != aircraft.arrayPos)
       return;
     this.aircraftWithPanelToBeRefreshed = this.aircraftWithOpenPanel.gameObject;
     this.closeAircraftPanel();
