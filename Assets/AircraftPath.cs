@@ -306,28 +306,28 @@ public class AircraftPath : MonoBehaviour
 
     public void directActivePoint()
     {
-        float a = 0f;
+        float headingError = 0f;
         if ((this.waypointList.Count > 0 && this.aircraft.parked == false))
         {
-            float num = this.waypointList[0].x - base.gameObject.transform.position.x;
-            float num2 = this.waypointList[0].z - base.gameObject.transform.position.z;
-            float num3 = (float)Math.Atan2((double)num, (double)num2);
-            num3 *= this.MATH180DIVPI;
+            float dx = this.waypointList[0].x - base.gameObject.transform.position.x;
+            float dz = this.waypointList[0].z - base.gameObject.transform.position.z;
+            float bearing = (float)Math.Atan2(dx, dz);
+            bearing *= this.MATH180DIVPI;
             this.aircraft.altitudeAssigned = this.waypointList[0].y;
-            a = Mathf.Abs(this.aircraft.heading - num3);
+            headingError = Mathf.Abs(this.aircraft.heading - bearing);
             if (getDistance(this.waypointList[0]) < (this.aircraft.speed) * coneOfAmbiguity * 1.5f
-                && a > 20f && a < 340f)
+                && headingError > 20f && headingError < 340f)
                 this.waypointList.RemoveAt(0);
             else if (getDistance(this.waypointList[0]) > (this.aircraft.speed) * coneOfAmbiguity)
             {
                 if (aircraft.pushback)
                 {
-                    this.aircraft.headingAssigned = this.fixDegrees(num3 + 180f);
+                    this.aircraft.headingAssigned = this.fixDegrees(bearing + 180f);
                     this.headingHoldInsideCone = this.aircraft.headingAssigned;
                 }
                 else
                 {
-                    this.aircraft.headingAssigned = this.fixDegrees(num3);
+                    this.aircraft.headingAssigned = this.fixDegrees(bearing);
                     this.headingHoldInsideCone = this.aircraft.headingAssigned;
                 }
             }
@@ -335,8 +335,8 @@ public class AircraftPath : MonoBehaviour
             {
                 
                 this.aircraft.headingAssigned = this.headingHoldInsideCone;
-                a = Mathf.Abs(this.aircraft.heading - num3);
-                if (a > 4f && a < 356f)
+                headingError = Mathf.Abs(this.aircraft.heading - bearing);
+                if (headingError > 4f && headingError < 356f)
                 {
                     this.waypointList.RemoveAt(0);
                 }
@@ -1967,31 +1967,31 @@ public class AircraftPath : MonoBehaviour
 
     public float getDistance(Waypoint waypoint)
     {
-        float num = waypoint.x - base.gameObject.transform.position.x;
-        float num2 = waypoint.z - base.gameObject.transform.position.z;
-        return Mathf.Sqrt(num * num + num2 * num2);
+        float dx = waypoint.x - base.gameObject.transform.position.x;
+        float dz = waypoint.z - base.gameObject.transform.position.z;
+        return Mathf.Sqrt(dx * dx + dz * dz);
     }
 
     public float measureDistanceOnDeparture()
     {
-        float num = this.accelerate.x - base.gameObject.transform.position.x;
-        float num2 = this.accelerate.z - base.gameObject.transform.position.z;
-        return Mathf.Sqrt(num * num + num2 * num2);
+        float dx = this.accelerate.x - base.gameObject.transform.position.x;
+        float dz = this.accelerate.z - base.gameObject.transform.position.z;
+        return Mathf.Sqrt(dx * dx + dz * dz);
     }
 
     public float directPoint(Waypoint waypoint)
     {
-        float num = this.waypointList[0].x - base.gameObject.transform.position.x;
-        float num2 = this.waypointList[0].z - base.gameObject.transform.position.z;
-        float oldHeadingAssigned = (float)Math.Atan2((double)num, (double)num2);
-        oldHeadingAssigned *= this.MATH180DIVPI;
+        float dx = this.waypointList[0].x - base.gameObject.transform.position.x;
+        float dz = this.waypointList[0].z - base.gameObject.transform.position.z;
+        float bearing = (float)Math.Atan2(dx, dz);
+        bearing *= this.MATH180DIVPI;
         this.aircraft.altitudeAssigned = this.waypointList[0].y;
-        return this.fixDegrees(oldHeadingAssigned);
+        return this.fixDegrees(bearing);
     }
 
-    public float fixDegrees(float oldHeadingAssigned)
+    public float fixDegrees(float degrees)
     {
-        float result = oldHeadingAssigned;
+        float result = degrees;
         if (result > 360f)
         {
             result -= 360f;

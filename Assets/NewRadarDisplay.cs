@@ -375,9 +375,9 @@ public class NewRadarDisplay : MonoBehaviour
         };
     }
 
-    public float fixDegrees(float oldHeadingAssigned)
+    public float fixDegrees(float degrees)
     {
-        float ret = oldHeadingAssigned;
+        float ret = degrees;
 
         if (ret > 360f)
         {
