@@ -78,7 +78,7 @@ public class CameraScript : MonoBehaviour
 			{
 				return;
 			}
-			Vector3 vector = Input.mousePosition - lastPosition;
+			Vector3 delta = Input.mousePosition - lastPosition;
 			if (GameManager.forMobile)
 			{
 				mouseSensitivity = 0.1f * (Camera.main.fieldOfView / 40f);
@@ -91,8 +91,8 @@ public class CameraScript : MonoBehaviour
 			{
 				mouseSensitivity = 0.35f;
 			}
-			transform.Rotate(0f, (0f - rotationValue) * (vector.x * mouseSensitivity), 0f, Space.World);
-			transform.Rotate(rotationValue * (vector.y * mouseSensitivity), 0f, 0f, Space.Self);
+			transform.Rotate(0f, (0f - rotationValue) * (delta.x * mouseSensitivity), 0f, Space.World);
+			transform.Rotate(rotationValue * (delta.y * mouseSensitivity), 0f, 0f, Space.Self);
 			if (transform.eulerAngles.x > 42f && transform.eulerAngles.x < 180f)
 			{
 				transform.localEulerAngles = new Vector3(42f, transform.localEulerAngles.y, transform.localEulerAngles.z);
@@ -105,17 +105,17 @@ public class CameraScript : MonoBehaviour
 			transform.localEulerAngles = new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, 0f);
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, 0f);
 		}
-		float num = ((!GameManager.forMobile) ? 1f : 0.1f);
-		float axis = Input.GetAxis("Mouse ScrollWheel");
-		if (axis != 0f)
+		float zoomSpeed = ((!GameManager.forMobile) ? 1f : 0.1f);
+		float scroll = Input.GetAxis("Mouse ScrollWheel");
+		if (scroll != 0f)
 		{
-			Vector3 normalized = (Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane)) - Camera.main.transform.position).normalized;
-			Camera.main.fieldOfView -= axis * 20f * num;
+			Vector3 dir = (Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane)) - Camera.main.transform.position).normalized;
+			Camera.main.fieldOfView -= scroll * 20f * zoomSpeed;
 			Camera.main.fieldOfView = Mathf.Clamp(Camera.main.fieldOfView, 15f, 65f);
-			if (axis > 0f)
+			if (scroll > 0f)
 			{
-				Quaternion quaternion = Quaternion.LookRotation(normalized, Vector3.up);
-				Camera.main.transform.rotation = Quaternion.Slerp(Camera.main.transform.rotation, quaternion, 0.03f);
+				Quaternion targetRot = Quaternion.LookRotation(dir, Vector3.up);
+				Camera.main.transform.rotation = Quaternion.Slerp(Camera.main.transform.rotation, targetRot, 0.03f);
 			}
 		}
 		if (Input.GetKeyDown(KeyCode.LeftShift))
@@ -140,7 +140,7 @@ public class CameraScript : MonoBehaviour
 
 	public void toggleFullScreen()
 	{
-		GameObject gameObject = GameObject.Find("UI/Panels");
+		GameObject uiAllPanels = GameObject.Find("UI/Panels");
 		if (airportScript == null)
 		{
 			airportScript = main.activeAirport;
@@ -152,16 +152,16 @@ public class CameraScript : MonoBehaviour
 			if (GameManager.fullScreenOn)
 			{
 				airportScript.suspendTags();
-				Vector3 position = gameObject.transform.position;
-				position.x -= 6000f;
-				gameObject.transform.position = position;
+				Vector3 pos = uiAllPanels.transform.position;
+				pos.x -= 6000f;
+				uiAllPanels.transform.position = pos;
 			}
 			else
 			{
 				airportScript.unsuspendTags();
-				Vector3 position2 = gameObject.transform.position;
-				position2.x += 6000f;
-				gameObject.transform.position = position2;
+				Vector3 pos = uiAllPanels.transform.position;
+				pos.x += 6000f;
+				uiAllPanels.transform.position = pos;
 			}
 		}
 		if (Input.GetKeyUp("x"))

@@ -60,7 +60,7 @@ public class CameraScript2D : MonoBehaviour
 
 	public void toggleFullScreen()
 	{
-		GameObject gameObject = GameObject.Find("UI/Panels");
+		GameObject uiAllPanels = GameObject.Find("UI/Panels");
 		if (airportScript == null)
 		{
 			airportScript = main.activeAirport;
@@ -72,16 +72,16 @@ public class CameraScript2D : MonoBehaviour
 			if (GameManager.fullScreenOn)
 			{
 				airportScript.suspendTags();
-				Vector3 position = gameObject.transform.position;
-				position.x -= 6000f;
-				gameObject.transform.position = position;
+				Vector3 pos = uiAllPanels.transform.position;
+				pos.x -= 6000f;
+				uiAllPanels.transform.position = pos;
 			}
 			else
 			{
 				airportScript.unsuspendTags();
-				Vector3 position2 = gameObject.transform.position;
-				position2.x += 6000f;
-				gameObject.transform.position = position2;
+				Vector3 pos = uiAllPanels.transform.position;
+				pos.x += 6000f;
+				uiAllPanels.transform.position = pos;
 			}
 		}
 		if (Input.GetKeyUp("x"))
@@ -119,7 +119,7 @@ public class CameraScript2D : MonoBehaviour
 			{
 				return;
 			}
-			Vector3 vector = Input.mousePosition - lastPosition;
+			Vector3 delta = Input.mousePosition - lastPosition;
 			if (GameManager.forMobile)
 			{
 				mouseSensitivity = 0.1f * (Camera.main.fieldOfView / 40f);
@@ -132,20 +132,20 @@ public class CameraScript2D : MonoBehaviour
 			{
 				mouseSensitivity = 0.35f;
 			}
-			transform.position += new Vector3(vector.x * mouseSensitivity * -20f, 0f, vector.y * mouseSensitivity * -20f);
+			transform.position += new Vector3(delta.x * mouseSensitivity * -20f, 0f, delta.y * mouseSensitivity * -20f);
 			lastPosition = Input.mousePosition;
 		}
-		float axis = Input.GetAxis("Mouse ScrollWheel");
-		if (axis != 0f)
+		float scroll = Input.GetAxis("Mouse ScrollWheel");
+		if (scroll != 0f)
 		{
-			Vector3 pePoint = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, cam.nearClipPlane));
-			float num = Camera.main.orthographicSize - axis * 100f;
-			Camera.main.orthographicSize = Mathf.Clamp(num, 500f, 6000f);
-			Vector3 position = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, cam.nearClipPlane));
-			Vector3 vector2 = pePoint - position;
-			if (axis > 0f)
+			Vector3 pointBefore = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, cam.nearClipPlane));
+			float newSize = Camera.main.orthographicSize - scroll * 100f;
+			Camera.main.orthographicSize = Mathf.Clamp(newSize, 500f, 6000f);
+			Vector3 pointAfter = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, cam.nearClipPlane));
+			Vector3 zoomShift = pointBefore - pointAfter;
+			if (scroll > 0f)
 			{
-				transform.position += vector2;
+				transform.position += zoomShift;
 			}
 		}
 		if (Camera.main.fieldOfView > 65f)
@@ -175,10 +175,10 @@ public class CameraScript2D : MonoBehaviour
 		droneAction();
 		panWithKeyboard();
 		toggleFullScreen();
-		Vector3 vector3 = transform.position - initialPosition;
-		if (vector3.magnitude > maxDistanceFromStart)
+		Vector3 offsetFromStart = transform.position - initialPosition;
+		if (offsetFromStart.magnitude > maxDistanceFromStart)
 		{
-			transform.position = initialPosition + vector3.normalized * maxDistanceFromStart;
+			transform.position = initialPosition + offsetFromStart.normalized * maxDistanceFromStart;
 		}
 	}
 

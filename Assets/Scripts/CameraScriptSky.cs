@@ -201,18 +201,18 @@ public class CameraScriptSky : MonoBehaviour
             isPanningThisDrag = false;
         }
 
-        // smaller maxZoomOut for mobile
-        float maxZoomOut = 1f;
+        // slower zoom on mobile
+        float zoomSpeed = 1f;
         if (GameManager.forMobile)
         {
-            maxZoomOut = 0.1f;
+            zoomSpeed = 0.1f;
         }
 
         float scroll = Input.GetAxis("Mouse ScrollWheel");
         if (scroll != 0.0f)
         {
             Vector3 dir = (Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Camera.main.nearClipPlane)) - Camera.main.transform.position).normalized;
-            Camera.main.fieldOfView -= scroll * 20.0f * maxZoomOut;
+            Camera.main.fieldOfView -= scroll * 20.0f * zoomSpeed;
             Camera.main.fieldOfView = Mathf.Clamp(Camera.main.fieldOfView, 15f, 65f);
             if (scroll > 0f)
             {
