@@ -598,9 +598,9 @@ public class KingstonJamaica : AirportScript
 		}
 	}
 
-	string convertTimeForDisplay(float temp)
+	string convertTimeForDisplay(float invertedTime)
 	{
-		float time = temp * -1 + 100000;
+		float time = invertedTime * -1 + 100000;
 		float minutes = Mathf.Floor(time / 60);
 		float seconds = Mathf.Floor(time % 60);
 
@@ -867,12 +867,12 @@ public class KingstonJamaica : AirportScript
 		{
 			GameObject prefabToInstantiate = Original747;
 
-			int q;
+			int prefabChoice;
 			if (GameManager.airport == Airport.Castlegar)
 			{
-				q = UnityEngine.Random.Range(1, 13);
+				prefabChoice = UnityEngine.Random.Range(1, 13);
 
-				switch (q)
+				switch (prefabChoice)
 				{
 					case 1:
 						prefabToInstantiate = B737;
@@ -928,8 +928,8 @@ public class KingstonJamaica : AirportScript
 			}
 			else if (GameManager.airport == Airport.Vancouver)
 			{
-				q = UnityEngine.Random.Range(1, 6);
-				switch (q)
+				prefabChoice = UnityEngine.Random.Range(1, 6);
+				switch (prefabChoice)
 				{
 					case 1:
 						prefabToInstantiate = C172F;
@@ -957,8 +957,8 @@ public class KingstonJamaica : AirportScript
 			}
 			else
 			{
-				q = UnityEngine.Random.Range(1, 33);
-				switch (q)
+				prefabChoice = UnityEngine.Random.Range(1, 33);
+				switch (prefabChoice)
 				{
 					case 1:
 						prefabToInstantiate = Original747;
@@ -1111,7 +1111,7 @@ public class KingstonJamaica : AirportScript
 			//Set aircraft-specific variables
 			if (GameManager.airport == Airport.Castlegar)
 			{
-				switch (q)
+				switch (prefabChoice)
 				{
 					case 1:
 						aircraftScript.aircraftType = AircraftType.B737;
@@ -1179,7 +1179,7 @@ public class KingstonJamaica : AirportScript
 			}
 			else if (GameManager.airport == Airport.Vancouver)
 			{
-				switch (q)
+				switch (prefabChoice)
 				{
 					case 1:
 						aircraftScript.aircraftType = AircraftType.C172F;
@@ -1212,7 +1212,7 @@ public class KingstonJamaica : AirportScript
 			}
 			else
 			{
-				switch (q)
+				switch (prefabChoice)
 				{
 					case 1:
 						aircraftScript.aircraftType = AircraftType.B747;
@@ -1927,15 +1927,15 @@ public class KingstonJamaica : AirportScript
 		newRadar.transform.rotation = angleRotation;
 		newAsde.transform.rotation = angleRotation;
 
-		Quaternion tempQuaternion = new Quaternion();
-		tempQuaternion.eulerAngles =
+		Quaternion radarCamRotation = new Quaternion();
+		radarCamRotation.eulerAngles =
 			new Vector3(radarCam.transform.localEulerAngles.x, radarCam.transform.localEulerAngles.x, angle);
-		radarCam.transform.rotation = tempQuaternion;
+		radarCam.transform.rotation = radarCamRotation;
 
-		Quaternion tempQuaternionB = new Quaternion();
-		tempQuaternionB.eulerAngles =
+		Quaternion asdeCamRotation = new Quaternion();
+		asdeCamRotation.eulerAngles =
 			new Vector3(ASDECam.transform.localEulerAngles.x, ASDECam.transform.localEulerAngles.x, angle);
-		ASDECam.transform.rotation = tempQuaternionB;
+		ASDECam.transform.rotation = asdeCamRotation;
 
 		//UI
 		trafficRateValueText.text = "FLOW RATE: " + GameManager.busyness;
@@ -3958,8 +3958,8 @@ public class KingstonJamaica : AirportScript
 		foreach (Transform child in debris1.transform)
 		{
 			child.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(
-				Mathf.Cos((-90 + crashedAircraftScript.heading) * 0.017453292f) * crashedAircraftScript.speed, 0,
-				Mathf.Sin((90 - crashedAircraftScript.heading) * 0.017453292f) * crashedAircraftScript.speed);
+				Mathf.Cos((-90 + crashedAircraftScript.heading) * Mathf.Deg2Rad) * crashedAircraftScript.speed, 0,
+				Mathf.Sin((90 - crashedAircraftScript.heading) * Mathf.Deg2Rad) * crashedAircraftScript.speed);
 		}
 		Destroy(debris1, 15f);
 
@@ -4183,15 +4183,15 @@ public class KingstonJamaica : AirportScript
 		foreach (Transform child in debris1.transform)
 		{
 			child.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(
-				Mathf.Cos((-90 + aircraftScriptA.heading) * 0.017453292f) * aircraftScriptA.speed, 0,
-				Mathf.Sin((90 - aircraftScriptA.heading) * 0.017453292f) * aircraftScriptA.speed);
+				Mathf.Cos((-90 + aircraftScriptA.heading) * Mathf.Deg2Rad) * aircraftScriptA.speed, 0,
+				Mathf.Sin((90 - aircraftScriptA.heading) * Mathf.Deg2Rad) * aircraftScriptA.speed);
 		}
 
 		foreach (Transform child in debris2.transform)
 		{
 			child.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(
-				Mathf.Cos((-90 + aircraftScriptB.heading) * 0.017453292f) * aircraftScriptB.speed, 0,
-				Mathf.Sin((90 - aircraftScriptB.heading) * 0.017453292f) * aircraftScriptB.speed);
+				Mathf.Cos((-90 + aircraftScriptB.heading) * Mathf.Deg2Rad) * aircraftScriptB.speed, 0,
+				Mathf.Sin((90 - aircraftScriptB.heading) * Mathf.Deg2Rad) * aircraftScriptB.speed);
 		}
 
 		Destroy(debris1, 15f);
@@ -4228,8 +4228,8 @@ public class KingstonJamaica : AirportScript
 		scoreText.text = "SCORE:  " + Stats.sessionScore;
 		if (GameManager.gameMode == GameMode.continuousPlay || GameManager.gameMode == GameMode.timeTrial)
 		{
-			int temp = (int)Stats.sessionLandings + (int)Stats.sessionTakeoffs;
-			scoreText.text = "TOTAL:   " + temp;
+			int movements = (int)Stats.sessionLandings + (int)Stats.sessionTakeoffs;
+			scoreText.text = "TOTAL:   " + movements;
 		}
 
 		switch (GameManager.gameMode)
@@ -4265,8 +4265,8 @@ public class KingstonJamaica : AirportScript
 		takeActionForGameMode();
 		if (GameManager.gameMode == GameMode.move100)
 		{
-			float temp = (100f - Stats.sessionLandings - Stats.sessionTakeoffs);
-			timeElapsedText.text = "PLANES LEFT: " + temp;
+			float planesLeft = (100f - Stats.sessionLandings - Stats.sessionTakeoffs);
+			timeElapsedText.text = "PLANES LEFT: " + planesLeft;
 		}
 
 		GameManager.checkForAndSaveAchievements(this, MovementType.landing);
@@ -4282,8 +4282,8 @@ public class KingstonJamaica : AirportScript
 		takeActionForGameMode();
 		if (GameManager.gameMode == GameMode.move100)
 		{
-			float temp = (100f - Stats.sessionLandings - Stats.sessionTakeoffs);
-			timeElapsedText.text = "PLANES LEFT: " + temp;
+			float planesLeft = (100f - Stats.sessionLandings - Stats.sessionTakeoffs);
+			timeElapsedText.text = "PLANES LEFT: " + planesLeft;
 		}
 
 		GameManager.checkForAndSaveAchievements(this, MovementType.takeoff);
@@ -4343,13 +4343,13 @@ public class KingstonJamaica : AirportScript
 		if (GameManager.gameMode == GameMode.timeTrial)
 		{
 			float minutesLeft = 14 - minutes;
-			float seconds2 = 60 - seconds;
+			float secondsLeft = 60 - seconds;
 
-			if (seconds2 < 10)
+			if (secondsLeft < 10)
 			{
-				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":0" + seconds2;
+				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":0" + secondsLeft;
 			}
-			else if (seconds2 == 60)
+			else if (secondsLeft == 60)
 			{
 				float convertedMinutes = minutesLeft + 1;
 				timeElapsedText.text = "TIME LEFT: " + convertedMinutes + ":00";
@@ -4360,7 +4360,7 @@ public class KingstonJamaica : AirportScript
 			}
 			else
 			{
-				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":" + seconds2;
+				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":" + secondsLeft;
 			}
 		}
 
@@ -4373,13 +4373,13 @@ public class KingstonJamaica : AirportScript
 		if (GameManager.gameMode == GameMode.timeTrial)
 		{
 			float minutesLeft = 14 - minutes;
-			float seconds2 = 60 - seconds;
+			float secondsLeft = 60 - seconds;
 
-			if (seconds2 < 10)
+			if (secondsLeft < 10)
 			{
-				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":0" + seconds2;
+				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":0" + secondsLeft;
 			}
-			else if (seconds2 == 60)
+			else if (secondsLeft == 60)
 			{
 				float convertedMinutes = minutesLeft + 1;
 				timeElapsedText.text = "TIME LEFT: " + convertedMinutes + ":00";
@@ -4390,7 +4390,7 @@ public class KingstonJamaica : AirportScript
 			}
 			else
 			{
-				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":" + seconds2;
+				timeElapsedText.text = "TIME LEFT: " + minutesLeft + ":" + secondsLeft;
 			}
 		}
 	}
@@ -4748,8 +4748,8 @@ public class KingstonJamaica : AirportScript
 		{
 			case GameMode.move100:
 				gameOverTitle = "EXCELLENT JOB!";
-				float milliseconds = Stats.sessionTimeElapsedSaved * -1 + 100000;
-				gameOverFeedback = "YOUR TIME WAS " + convertTimeForDisplay(milliseconds);
+				float invertedTime = Stats.sessionTimeElapsedSaved * -1 + 100000;
+				gameOverFeedback = "YOUR TIME WAS " + convertTimeForDisplay(invertedTime);
 				break;
 
 			case GameMode.timeTrial:
@@ -4830,7 +4830,7 @@ public class KingstonJamaica : AirportScript
 		float duration = 0.5f;
 		float magnitude = 0.1f;
 
-		Transform originalCamRotation = Camera.main.transform;
+		Transform cameraTransform = Camera.main.transform;
 
 		while (elapsed < duration)
 		{
@@ -4843,7 +4843,7 @@ public class KingstonJamaica : AirportScript
 			x *= magnitude * damper;
 			y *= magnitude * damper;
 
-			Camera.main.transform.Rotate(x, y, originalCamRotation.transform.localEulerAngles.z);
+			Camera.main.transform.Rotate(x, y, cameraTransform.transform.localEulerAngles.z);
 
 			yield return null;
 		}
@@ -4987,8 +4987,8 @@ public class KingstonJamaica : AirportScript
 			foreach (Transform child in debris1.transform)
 			{
 				child.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(
-					Mathf.Cos((-90 + aircraftScript.heading) * 0.017453292f) * aircraftScript.speed, 0,
-					Mathf.Sin((90 - aircraftScript.heading) * 0.017453292f) * aircraftScript.speed);
+					Mathf.Cos((-90 + aircraftScript.heading) * Mathf.Deg2Rad) * aircraftScript.speed, 0,
+					Mathf.Sin((90 - aircraftScript.heading) * Mathf.Deg2Rad) * aircraftScript.speed);
 			}
 
 			Destroy(debris1, 15f);
@@ -5000,8 +5000,8 @@ public class KingstonJamaica : AirportScript
 			foreach (Transform child in debris2.transform)
 			{
 				child.gameObject.GetComponent<Rigidbody>().velocity = new Vector3(
-					Mathf.Cos((-90 + aircraftScript.heading) * 0.017453292f) * aircraftScript.speed, 0,
-					Mathf.Sin((90 - aircraftScript.heading) * 0.017453292f) * aircraftScript.speed);
+					Mathf.Cos((-90 + aircraftScript.heading) * Mathf.Deg2Rad) * aircraftScript.speed, 0,
+					Mathf.Sin((90 - aircraftScript.heading) * Mathf.Deg2Rad) * aircraftScript.speed);
 			}
 
 			Destroy(debris2, 15f);
@@ -5027,12 +5027,12 @@ public class KingstonJamaica : AirportScript
 
 	public override void showPassengers(Aircraft ac)
 	{
-		float pos1x = Mathf.Cos((-90 + ac.heading + 90) * 0.017453292f) * 80;
-		float pos1z = -Mathf.Sin((-90 + ac.heading + 90) * 0.017453292f) * 80;
+		float pos1x = Mathf.Cos((-90 + ac.heading + 90) * Mathf.Deg2Rad) * 80;
+		float pos1z = -Mathf.Sin((-90 + ac.heading + 90) * Mathf.Deg2Rad) * 80;
 		passengerGroup1.transform.position = ac.transform.position + new Vector3(pos1x, 4.1f, pos1z);
 
-		float pos2x = Mathf.Cos((-90 + ac.heading - 90) * 0.017453292f) * 80;
-		float pos2z = -Mathf.Sin((-90 + ac.heading - 90) * 0.017453292f) * 80;
+		float pos2x = Mathf.Cos((-90 + ac.heading - 90) * Mathf.Deg2Rad) * 80;
+		float pos2z = -Mathf.Sin((-90 + ac.heading - 90) * Mathf.Deg2Rad) * 80;
 		passengerGroup2.transform.position = ac.transform.position + new Vector3(pos2x, 4.1f, pos2z);
 	}
 
