@@ -22,7 +22,7 @@ public class SubmitScore : MonoBehaviour {
 
     void Start (){
         TimeSpan t = DateTime.UtcNow - new DateTime(1970, 1, 1);
-        time = (double) t.TotalSeconds;
+        time = t.TotalSeconds;
         timeInMilliseconds = time * 1000;
         timeString = timeInMilliseconds.ToString();
 

@@ -26,7 +26,7 @@ public class CameraScriptSky : MonoBehaviour
     {
         cam = transform.GetComponent<Camera>();
         main = GameObject.Find("main").GetComponent<Main>();
-        if ((int)GameManager.swipeDirection == (int)SwipeDirection.normal)
+        if (GameManager.swipeDirection == SwipeDirection.normal)
         {
             rotationValue = 1f;
         }
@@ -47,7 +47,7 @@ public class CameraScriptSky : MonoBehaviour
 
     public void resetSwipeDirection()
     {
-        if ((int)GameManager.swipeDirection == (int)SwipeDirection.normal)
+        if (GameManager.swipeDirection == SwipeDirection.normal)
         {
             rotationValue = 1f;
         }

@@ -1991,7 +1991,7 @@ public class KingstonJamaica : AirportScript
 		{
 			aircraftInstantiateCounter = 0;
 			currentRandomInstantiateNumber =
-				38 + UnityEngine.Random.Range(1, 21) - ((float)GameManager.busyness * 3);
+				38 + UnityEngine.Random.Range(1, 21) - (GameManager.busyness * 3);
 			if (GameManager.airport == Airport.LosAngeles)
 			{
 				currentRandomInstantiateNumber -= 5;

@@ -227,13 +227,13 @@ public class NewAsdeDisplay : MonoBehaviour {
                 transform.position = new Vector3 (0, transform.position.y, transform.position.z);
             }
             if (transform.position.x > Screen.width) {
-                transform.position = new Vector3 ((float) Screen.width, transform.position.y, transform.position.z);
+                transform.position = new Vector3 (Screen.width, transform.position.y, transform.position.z);
             }
             if (transform.position.y < 0) {
                 transform.position = new Vector3 (transform.position.x, 0, transform.position.z);
             }
             if (transform.position.y > Screen.height) {
-                transform.position = new Vector3 (transform.position.x, (float) Screen.height, transform.position.z);
+                transform.position = new Vector3 (transform.position.x, Screen.height, transform.position.z);
             }
             bg.transform.position = transform.position;
 

@@ -103,13 +103,13 @@ public class Path_CG_Arr_16_F : AircraftPath
     public override void checkForCone()
     {
         this.aircraft.flightPhase = FlightPhase.downWind;
-        if ((double)this.directPoint(this.final) > 120.0 && (double)this.directPoint(this.final) < 240.0)
+        if (this.directPoint(this.final) > 120f && this.directPoint(this.final) < 240f)
         {
             this.waypointList.RemoveAt(0);
             this.waypointList.RemoveAt(0);
             this.aircraft.flightPhase = FlightPhase.baseLeg;
         }
-        else if ((double)this.directPoint(this.final) > 80.0 && (double)this.directPoint(this.final) < 280.0)
+        else if (this.directPoint(this.final) > 80f && this.directPoint(this.final) < 280f)
         {
             this.waypointList.RemoveAt(0);
             this.aircraft.flightPhase = FlightPhase.baseLeg;
