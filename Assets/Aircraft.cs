@@ -706,10 +706,10 @@ public class Aircraft : MonoBehaviour
         }
 
         // show/hide aircraft label
-        Vector3 playerPos = gameObject.transform.position - Camera.main.transform.position;
-        Vector3 cameraPos = Camera.main.transform.forward;
+        Vector3 toAircraft = gameObject.transform.position - Camera.main.transform.position;
+        Vector3 cameraForward = Camera.main.transform.forward;
 
-        if (Vector3.Angle(playerPos, cameraPos) > 45)
+        if (Vector3.Angle(toAircraft, cameraForward) > 45)
         {
             aircraftLabelCanvas.enabled = false;
         }
@@ -3528,13 +3528,12 @@ public class Aircraft : MonoBehaviour
 
     public void returnForLanding()
     {
-        int tempNum = airportScript.numArrivalRunways + 1;
-        int other = UnityEngine.Random.Range(1, tempNum);
+        int runway = UnityEngine.Random.Range(1, airportScript.numArrivalRunways + 1);
 
         if (arrivalOrDeparture == ArrivalOrDeparture.departure)
         {
             arrivalOrDeparture = ArrivalOrDeparture.arrival;
-            assignArrivalRunway(other);
+            assignArrivalRunway(runway);
         }
     }
 

@@ -17,7 +17,7 @@ public class CameraScriptSky : MonoBehaviour
 
     // --- Sticky drag variables (for testing) ---
     private const float StickyThresholdPixels = 50f;
-    private readonly float stickyThresholdSqr = 50f * 50f; // 50 pixels squared
+    private readonly float stickyThresholdSqr = StickyThresholdPixels * StickyThresholdPixels;
     private bool isPanningThisDrag;
     private Vector3 mouseDownPosition;
     // ------------------------------------------

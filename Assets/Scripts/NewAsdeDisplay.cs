@@ -179,8 +179,8 @@ public class NewAsdeDisplay : MonoBehaviour {
         }
         for (int i = 0; i < numPlanes; i++) {
             target = GameManager.activeAirport.aircraftList[i];
-            Aircraft s = target.GetComponent<Aircraft> ();
-            setTargetColor (targetList[i], s);
+            Aircraft aircraftScript = target.GetComponent<Aircraft> ();
+            setTargetColor (targetList[i], aircraftScript);
         }
     }
 
