@@ -83,36 +83,36 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
         /// Runs one command line; false once the game is to end.
         public bool Run(string line)
         {
-            List<string> a = Tokens(line);
-            if (a.Count == 0) return true;
+            List<string> words = Tokens(line);
+            if (words.Count == 0) return true;
             try
             {
-                switch (a[0])
+                switch (words[0])
                 {
                     case "help": output.WriteLine(Help); break;
-                    case "wait": Wait(Number(a[1])); break;
-                    case "frames": Frames((int)Number(a[1])); break;
+                    case "wait": Wait(Number(words[1])); break;
+                    case "frames": Frames((int)Number(words[1])); break;
                     case "key":
-                        Input.SetKey(a[1], true); Frames(1);
-                        Input.SetKey(a[1], false); Frames(1);
+                        Input.SetKey(words[1], true); Frames(1);
+                        Input.SetKey(words[1], false); Frames(1);
                         break;
                     case "hold":
-                        Input.SetKey(a[1], true); Wait(Number(a[2]));
-                        Input.SetKey(a[1], false); Frames(1);
+                        Input.SetKey(words[1], true); Wait(Number(words[2]));
+                        Input.SetKey(words[1], false); Frames(1);
                         break;
-                    case "click": Click(0, Number(a[1]), Number(a[2])); break;
-                    case "rclick": Click(1, Number(a[1]), Number(a[2])); break;
-                    case "drag": Drag(Number(a[1]), Number(a[2]), Number(a[3]), Number(a[4])); break;
-                    case "scroll": Input.SetScroll(Number(a[1])); Frames(1); break;
-                    case "press": Press(a[1]); Frames(1); break;
-                    case "call": Call(a[1], a[2], a.Count > 3 ? a[3] : null); Frames(1); break;
-                    case "set": Set(a[1], a[2]); Frames(1); break;
+                    case "click": Click(0, Number(words[1]), Number(words[2])); break;
+                    case "rclick": Click(1, Number(words[1]), Number(words[2])); break;
+                    case "drag": Drag(Number(words[1]), Number(words[2]), Number(words[3]), Number(words[4])); break;
+                    case "scroll": Input.SetScroll(Number(words[1])); Frames(1); break;
+                    case "press": Press(words[1]); Frames(1); break;
+                    case "call": Call(words[1], words[2], words.Count > 3 ? words[3] : null); Frames(1); break;
+                    case "set": Set(words[1], words[2]); Frames(1); break;
                     case "screen": output.Write(Screen()); break;
                     case "aircraft": output.Write(Aircraft()); break;
                     case "panel": output.Write(Part("/Panels/Panel_", "/Panel/")); break;
                     case "hud": output.Write(Part("Text:", "sanitySlider")); break;
                     case "quit": Application.Quit(); return false;
-                    default: output.WriteLine("unknown command '" + a[0] + "' (try help)"); break;
+                    default: output.WriteLine("unknown command '" + words[0] + "' (try help)"); break;
                 }
             }
             catch (Exception e) when (e is ArgumentException || e is InvalidOperationException || e is FormatException || e is ArgumentOutOfRangeException)
@@ -201,7 +201,7 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
         {
             var sb = new StringBuilder("[" + Scene + "]\n");
             foreach (GameObject root in Runtime.Roots())
-                if (root.GetComponent<Canvas>() != null) Describe(root, "", sb);
+                if (root.GetComponent<Canvas>() != null) Describe(root, sb);
             Tags(sb);
             return sb.ToString();
         }
@@ -259,7 +259,7 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
             return r.xMax > 0 && r.yMax > 0 && r.xMin < UnityEngine.Screen.width && r.yMin < UnityEngine.Screen.height;
         }
 
-        static void Describe(GameObject go, string indent, StringBuilder sb)
+        static void Describe(GameObject go, StringBuilder sb)
         {
             if (!Shown(go)) return;
             string path = PathOf(go);
@@ -280,7 +280,7 @@ paths name objects from the root, e.g. Canvas/Play; quote a path with spaces: ""
             }
             else if (go.GetComponent<Text>() is Text x && x.enabled && x.text != "") sb.Append("text ").Append(path).Append(": ").Append(x.text.Replace("\n", " / ")).Append('\n');
             else if (go.GetComponent<TMPro.TMP_Text>() is TMPro.TMP_Text m && m.text != "" && m.text != null) sb.Append("text ").Append(path).Append(": ").Append(m.text.Replace("\n", " / ")).Append('\n');
-            foreach (Transform child in go.transform) Describe(child.gameObject, indent, sb);
+            foreach (Transform child in go.transform) Describe(child.gameObject, sb);
         }
     }
 }
