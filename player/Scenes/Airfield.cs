@@ -31,7 +31,7 @@ namespace Player.Scenes
 
         static Vector3 Dir(float heading) => new Vector3(Mathf.Sin(heading * Mathf.Deg2Rad), 0, Mathf.Cos(heading * Mathf.Deg2Rad));
 
-        class Runway { public Vector3 t; public float h, len, exit; }
+        class Runway { public Vector3 threshold; public float heading, len, exit; }
 
         class Field
         {
@@ -51,8 +51,8 @@ namespace Player.Scenes
                 float x = F(a[1]), z = F(a[2]), h = F(a[3]), len = F(a[4]);
                 string[] d = a[0].Split('/'), exit = a[5].Split('/');
                 var t = new Vector3(x, 0, z);
-                f.runways[d[0]] = new Runway { t = t, h = h, len = len, exit = F(exit[0]) };
-                if (d.Length > 1) f.runways[d[1]] = new Runway { t = t + Dir(h) * len, h = h + 180, len = len, exit = F(exit[exit.Length - 1]) };
+                f.runways[d[0]] = new Runway { threshold = t, heading = h, len = len, exit = F(exit[0]) };
+                if (d.Length > 1) f.runways[d[1]] = new Runway { threshold = t + Dir(h) * len, heading = h + 180, len = len, exit = F(exit[exit.Length - 1]) };
             }
         }
 
@@ -156,13 +156,13 @@ namespace Player.Scenes
             }
             Runway r = a[0] == "@" ? own : f.runways[a[0]];
             float o = a[0] == "@" ? side : 1;
-            return r.t + Dir(r.h) * F(a[1]) + Dir(r.h - 90) * (o * F(a[2]));
+            return r.threshold + Dir(r.heading) * F(a[1]) + Dir(r.heading - 90) * (o * F(a[2]));
         }
 
         // The names every arrival or departure root of runway r has, on side `side` (+1 left of its heading).
         static void Standard(Field f, Runway r, float side, bool arrival, Dictionary<string, Vector3> at)
         {
-            Vector3 u = Dir(r.h), left = Dir(r.h - 90), n = left * side, t = r.t;
+            Vector3 u = Dir(r.heading), left = Dir(r.heading - 90), n = left * side, t = r.threshold;
             float c = f.circuit;
             Vector3 Air(Vector3 p, float y) => new Vector3(p.x, y, p.z);
             Vector3 Slope(float d) => Air(t - u * d, d * Glide + 11);
@@ -195,8 +195,8 @@ namespace Player.Scenes
                 at["rotate_l"] = t + u * 2100;
                 Vector3 turn = t + u * (r.len + 4000 * c);
                 at["departureTurn"] = Air(turn, f.height);
-                at["endOfPath1"] = Air(turn + Dir(r.h - 30) * 8000 * c, f.height);
-                at["endOfPath2"] = Air(turn + Dir(r.h + 30) * 8000 * c, f.height);
+                at["endOfPath1"] = Air(turn + Dir(r.heading - 30) * 8000 * c, f.height);
+                at["endOfPath2"] = Air(turn + Dir(r.heading + 30) * 8000 * c, f.height);
                 // Castlegar's fire fighters circle back to the circuit on the root's side over the fire
                 at["crosswind"] = Air(t + u * (r.len + 1500) + n * 1500, 700);
                 at["downwind"] = Air(t + u * (r.len + 500) + n * 3000, 700);
