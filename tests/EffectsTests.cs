@@ -262,7 +262,7 @@ namespace Tests
                 || x.flightPhase == FlightPhase.rotate || (x.flightPhase == FlightPhase.climbout && x.transform.position.y < 400)
                 || (x.arrivalOrDeparture == ArrivalOrDeparture.departure && x.instruction == Instruction.takeoff && !x.airborne && x.aircraftPath != null && x.aircraftPath.holdShortLine.expired)
                 || (x.fireFighter && x.flightPhase == FlightPhase.final && x.distanceToThreshold < 6000);
-            bool Played()
+            bool ClearTheCrewAndCheckTheFire()
             {
                 foreach (Aircraft x in kj.aircraftScriptList.Where(x => On(x) && !x.fireFighter && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
                 foreach (Aircraft x in crew.Where(x => On(x) && x.flightPhase == FlightPhase.landingRoll))
@@ -275,7 +275,7 @@ namespace Tests
                 if (holding != null && !kj.aircraftScriptList.Any(x => On(x) && Busy(x))) { OpenOnTheGroundRadar(holding); play.Do("press UI/Panels/Panel_TaxiOut/Panel/TakeOff"); }
                 return ForestFire.notification_extinguished;
             }
-            Assert.True(WaitFor(play, 30 * 60, Played), "fire " + ForestFire.fireIntensity);
+            Assert.True(WaitFor(play, 30 * 60, ClearTheCrewAndCheckTheFire), "fire " + ForestFire.fireIntensity);
             Assert.Empty(missed);
             Assert.Equal(0, Stats.sessionMishaps);
             Assert.Equal(100000 - Stats.sessionTimeElapsed, PlayerPrefs.GetFloat("regfireExtinguishTime"));
