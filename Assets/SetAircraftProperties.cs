@@ -70,18 +70,18 @@ public static class SetAircraftProperties
     // Gibraltar, SanDiego and Dallas fly Boston's paths.
     private static List<string> arrivalRunways()
     {
-        bool a = GameManager.trafficPattern == GameManager.TrafficPattern.PatternA;
+        bool patternA = GameManager.trafficPattern == GameManager.TrafficPattern.PatternA;
         switch (GameManager.airport)
         {
-            case Airport.KingstonJamaica: return new List<string>(a ? new[] { "30" } : new[] { "12" });
-            case Airport.Castlegar: return new List<string>(a ? new[] { "33" } : new[] { "15" });
-            case Airport.TorontoIsland: return new List<string>(a ? new[] { "15", "06", "08" } : new[] { "33", "24", "26" });
-            case Airport.RockyMountain: return new List<string>(a ? new[] { "21", "12L", "12R" } : new[] { "03", "30L", "30R" });
-            case Airport.LosAngeles: return new List<string>(a ? new[] { "25L", "25R", "24L", "24R" } : new[] { "07R", "07L", "06R", "06L" });
-            case Airport.LaGuardia: return new List<string>(a ? new[] { "22", "31" } : new[] { "04", "13" });
-            case Airport.Vancouver: return new List<string>(a ? new[] { "27", "35" } : new[] { "09", "17" });
-            case Airport.Seattle: return new List<string>(a ? new[] { "34L", "34C", "34R" } : new[] { "16L", "16C", "16R" });
-            default: return new List<string>(a ? new[] { "32", "33L", "27" } : new[] { "04L", "04R", "09" });
+            case Airport.KingstonJamaica: return new List<string>(patternA ? new[] { "30" } : new[] { "12" });
+            case Airport.Castlegar: return new List<string>(patternA ? new[] { "33" } : new[] { "15" });
+            case Airport.TorontoIsland: return new List<string>(patternA ? new[] { "15", "06", "08" } : new[] { "33", "24", "26" });
+            case Airport.RockyMountain: return new List<string>(patternA ? new[] { "21", "12L", "12R" } : new[] { "03", "30L", "30R" });
+            case Airport.LosAngeles: return new List<string>(patternA ? new[] { "25L", "25R", "24L", "24R" } : new[] { "07R", "07L", "06R", "06L" });
+            case Airport.LaGuardia: return new List<string>(patternA ? new[] { "22", "31" } : new[] { "04", "13" });
+            case Airport.Vancouver: return new List<string>(patternA ? new[] { "27", "35" } : new[] { "09", "17" });
+            case Airport.Seattle: return new List<string>(patternA ? new[] { "34L", "34C", "34R" } : new[] { "16L", "16C", "16R" });
+            default: return new List<string>(patternA ? new[] { "32", "33L", "27" } : new[] { "04L", "04R", "09" });
         }
     }
 

@@ -242,10 +242,10 @@ namespace UnityEngine.StandIn
         }
 
         internal static void CancelInvoke(MonoBehaviour target, string method) =>
-            invocations.RemoveAll(i => i.target == (Object)target && (method == null || i.method == method));
+            invocations.RemoveAll(i => i.target == target && (method == null || i.method == method));
 
         internal static bool IsInvoking(MonoBehaviour target, string method) =>
-            invocations.Any(i => i.target == (Object)target && i.method == method);
+            invocations.Any(i => i.target == target && i.method == method);
 
         static void RunInvokes()
         {
@@ -285,14 +285,14 @@ namespace UnityEngine.StandIn
 
         internal static void StopCoroutine(MonoBehaviour owner, object which)
         {
-            foreach (Routine r in routines.Where(r => r.handle.owner == (Object)owner &&
+            foreach (Routine r in routines.Where(r => r.handle.owner == owner &&
                 (r.handle == which || r.handle.routine == which || (which is string s && r.handle.routine.GetType().Name.Contains("<" + s + ">")))).ToList())
                 Finish(r);
         }
 
         internal static void StopCoroutines(MonoBehaviour owner)
         {
-            foreach (Routine r in routines.Where(r => r.handle.owner == (Object)owner).ToList()) Finish(r);
+            foreach (Routine r in routines.Where(r => r.handle.owner == owner).ToList()) Finish(r);
         }
 
         static void Finish(Routine r)
