@@ -24,14 +24,14 @@ public static class AdjustPositionByAngle
 
 	public static float adjustWaypointX(float xPos, float runwayHeading)
 	{
-		float num = 1500f;
-		return xPos - Mathf.Cos((-90f + runwayHeading) * Mathf.Deg2Rad) * num;
+		float waypointOffset = 1500f;
+		return xPos - Mathf.Cos((-90f + runwayHeading) * Mathf.Deg2Rad) * waypointOffset;
 	}
 
 	public static float adjustWaypointZ(float zPos, float runwayHeading)
 	{
-		float num = 1500f;
-		return zPos + Mathf.Sin((-90f + runwayHeading) * Mathf.Deg2Rad) * num;
+		float waypointOffset = 1500f;
+		return zPos + Mathf.Sin((-90f + runwayHeading) * Mathf.Deg2Rad) * waypointOffset;
 	}
 
 	private static float doorDistance(AircraftType type)

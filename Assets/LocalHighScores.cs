@@ -420,9 +420,9 @@ public class LocalHighScores : MonoBehaviour {
         }
     }
 
-    private string convertTimeForDisplay(float temp){
-        float minutes = Mathf.Floor(temp / 60);
-        float seconds = Mathf.Floor(temp % 60);
+    private string convertTimeForDisplay(float time){
+        float minutes = Mathf.Floor(time / 60);
+        float seconds = Mathf.Floor(time % 60);
         string minutesDisplay = minutes.ToString();
         string secondsDisplay = seconds.ToString();
 

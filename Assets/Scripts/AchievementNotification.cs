@@ -19,8 +19,8 @@ public class AchievementNotification : MonoBehaviour
     }
 
     /// <param name="text">Message shown</param>
-    /// <param name="img">true for an award (award image and achievement sound), false for a plain notification</param>
-    public void showWindow(string text, bool img)
+    /// <param name="isAward">true for an award (award image and achievement sound), false for a plain notification</param>
+    public void showWindow(string text, bool isAward)
     {
         if (GameManager.activeAirport.silenceAllNotifications)
         {
@@ -28,10 +28,10 @@ public class AchievementNotification : MonoBehaviour
         }
 
         messageText.text = text;
-        awardImage.SetActive(img);
+        awardImage.SetActive(isAward);
 
         Sounds sounds = GameManager.activeAirport.GetComponent<Sounds>();
-        if (img)
+        if (isAward)
         {
             sounds.playAchievement();
         }
