@@ -214,6 +214,25 @@ namespace Tests
         }
 
         [Fact]
+        public void ANearMissHighUpDoesNotStopACollisionBelowFromCounting()
+        {
+            using Play play = Level("Boston", "A", "ContinuousPlay");
+            Aircraft departure = In(FlightPhase.requestingTaxi);
+            play.Do("click " + At(departure) + "\npress UI/Panels/Panel_RequestingTaxi/Panel/runwayA\nwait 1");
+            Until(play, () => !departure.pushback && departure.speed == 0 && departure.aircraftPath.getDistance(departure.aircraftPath.holdShortLine) < 60, 400);
+            Select(play, departure);
+            play.Do("key t");
+            Aircraft[] arrivals = null;
+            Until(play, () => departure.transform.position.y > 600 && (arrivals = Active.Where(x => x.arrivalOrDeparture == ArrivalOrDeparture.arrival
+                && x.transform.position.y > 500).ToArray()).Length >= 2, 400);
+            Aircraft parked = Active.Where(x => x.flightPhase == FlightPhase.requestingTaxi && x.arrayPos > departure.arrayPos).First();
+            arrivals[0].transform.position = departure.transform.position + Vector3.right * 10; // checked first, as the departure's slot is lower
+            arrivals[1].transform.position = parked.transform.position + Vector3.up * 10;
+            play.Do("wait 0.3");
+            Assert.Equal(1, Stats.sessionMishaps);
+        }
+
+        [Fact]
         public void InContinuousPlayACrashCountsButTheShiftGoesOn()
         {
             using Play play = Level("Boston", "B", "ContinuousPlay");
