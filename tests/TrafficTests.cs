@@ -17,6 +17,12 @@ namespace Tests
 
         static Aircraft In(FlightPhase phase) => Active.First(a => a.flightPhase == phase);
 
+        // the arrivals on final for the runway sent around, as a controller keeping it free would
+        static void SendAroundOnFinal(string runway)
+        {
+            foreach (Aircraft x in Active.Where(x => x.runwayUsing == runway && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
+        }
+
         // wait, up to `seconds`, until the condition holds
         static void Until(Play play, Func<bool> done, float seconds) => Assert.True(WaitFor(play, seconds, done));
 
@@ -121,9 +127,9 @@ namespace Tests
             Until(play, () => a.flightPhase == FlightPhase.taxiShort && a.speed == 0 && a.aircraftPath.holdForOther.expired, 300);
             Clear("c");
             Until(play, () => a.flightPhase == FlightPhase.taxiOut && a.speed == 0 && a.aircraftPath.holdShortLine.expired, 300);
-            bool RunwayKeptFree() // its runway's arrivals on final sent around, as a controller keeping it free would
+            bool RunwayKeptFree()
             {
-                foreach (Aircraft x in Active.Where(x => x.runwayUsing == a.runwayUsing && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
+                SendAroundOnFinal(a.runwayUsing);
                 return !Active.Any(x => x != a && x.runwayUsing == a.runwayUsing && (x.flightPhase == FlightPhase.flare || x.flightPhase == FlightPhase.landingRoll));
             }
             Until(play, RunwayKeptFree, 60);
@@ -352,9 +358,9 @@ namespace Tests
             Select(play, a);
             play.Do("press UI/Panels/Panel_Takeoff/Panel/Abort");
             Assert.IsType<Path_BO_Arr_33L>(a.aircraftPath);
-            Until(play, () => // its runway's arrivals on final sent around while it rolls out
+            Until(play, () => // its runway kept free while it rolls out
             {
-                foreach (Aircraft x in Active.Where(x => x != a && x.runwayUsing == "33L" && x.flightPhase == FlightPhase.final)) x.assignedGoAround();
+                SendAroundOnFinal(a.runwayUsing);
                 return a.flightPhase == FlightPhase.taxiIn;
             }, 120);
             Assert.Equal(0, Stats.sessionMishaps);
